@@ -1,0 +1,10 @@
+public enum RankingPeriodType
+{
+	/// <summary>
+	/// Implicit values 0 to 3, with NONE as the default.
+	/// </summary>
+	NONE,
+	DAILY,
+	WEEKLY,
+	MONTHLY
+}

@@ -1,0 +1,9 @@
+public enum SoulStatus
+{
+	/// <summary>
+	/// Implicit values 0 to 2. Their order fixes the numbers.
+	/// </summary>
+	NONE,
+	APPEARED,
+	RECEIVED
+}
