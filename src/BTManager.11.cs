@@ -305,7 +305,7 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerPos = params_Renamed[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								BTManager.UnitCardStruct na80 = unitCards[(int)targetPlayerNum, (int)targetPlayerPos];
+								UnitCardStruct na80 = unitCards[(int)targetPlayerNum, (int)targetPlayerPos];
 								// The change is the unit's current power times the amount, cast to
 								// short. For example, power 300 with amount 2 passes 600. A
 								// product above 32767 wraps when cast.
@@ -694,7 +694,7 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerPos = params_Renamed[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								BTManager.UnitCardStruct na220 = unitCards[(int)targetPlayerNum, (int)targetPlayerPos];
+								UnitCardStruct na220 = unitCards[(int)targetPlayerNum, (int)targetPlayerPos];
 								// The multiple is taken from the power at turn end, which can
 								// differ from the value used at turn start.
 								changeAttackPower((short) targetPlayerNum, (short) targetPlayerPos, (short) (calcNowPower(targetPlayerNum, targetPlayerPos, (int) na220.PositionID) * na210));

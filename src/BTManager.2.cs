@@ -12,8 +12,8 @@ public partial class BTManager : MonoBehaviour {
 		nextPhaseID				= 1;																		//ÉEGíÔðÛ¶·éÏ
 		// The phase stack is created only once and is not emptied here, so any entries pushed
 		// earlier remain after init.
-		if(this.stackPhaseID==null) {
-			this.stackPhaseID	= new List<int[]>();														//íQÆñïÛ¶Ï
+		if(stackPhaseID==null) {
+			stackPhaseID	= new List<int[]>();														//íQÆñïÛ¶Ï
 		}
 		// specialInfo is a fresh list each time. getSpecialInfo reads it as a first-in, first-out
 		// queue.
@@ -435,10 +435,10 @@ public partial class BTManager : MonoBehaviour {
 		}
 	}
 	public int getNowPhaseID() {
-		return this.nowPhaseID;
+		return nowPhaseID;
 	}
 	public int getNextPhaseID() {
-		return this.nextPhaseID;
+		return nextPhaseID;
 	}
 	public short getNowHP(int pID) {
 		// Reported HP is clamped to 0..9999 for display. The stored value may be outside that

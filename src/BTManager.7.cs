@@ -44,8 +44,8 @@ public partial class BTManager : MonoBehaviour {
 					if (attackMode != PLAYER_ID_ALL) {
 
 						// アタックモードが指定されている場合は指定のアタックモードに発動
-						this.btSpecialTriggerAttackEnd [index].Add (new short[] {
-							this.btLogID,
+						btSpecialTriggerAttackEnd [index].Add (new short[] {
+							btLogID,
 							1,
 							14,
 							(short)(pID ^ attackMode),
@@ -60,8 +60,8 @@ public partial class BTManager : MonoBehaviour {
 					} else {
 
 						// アタックモードが指定されていない場合は双方にトリガーを発動
-						this.btSpecialTriggerAttackEnd [index].Add (new short[] {
-							this.btLogID,
+						btSpecialTriggerAttackEnd [index].Add (new short[] {
+							btLogID,
 							1,
 							14,
 							PLAYER_ID_USER,
@@ -71,8 +71,8 @@ public partial class BTManager : MonoBehaviour {
 						});
 						// The second entry gives the CPU side its own trigger, in addition to the
 						// user-side entry above.
-						this.btSpecialTriggerAttackEnd [index].Add (new short[] {
-							this.btLogID,
+						btSpecialTriggerAttackEnd [index].Add (new short[] {
+							btLogID,
 							1,
 							14,
 							PLAYER_ID_CPU,
@@ -478,18 +478,18 @@ public partial class BTManager : MonoBehaviour {
 			// オペレーター効果発動
 			short otherPid_162 = (short)(pID ^ PLAYER_ID_YOU);
 
-			if (this.btIsUseSPCardArray [otherPid_162] != -1) {
+			if (btIsUseSPCardArray [otherPid_162] != -1) {
 
 				// The operator branch keys on the Identification of the opponent's SP card at the
 				// slot recorded in btIsUseSPCardArray; -1 there means no SP card is in use, so the
 				// whole block is skipped.
-				switch (this.spCard [otherPid_162, this.btIsUseSPCardArray [otherPid_162]].Identification) {
+				switch (this.spCard [otherPid_162, btIsUseSPCardArray [otherPid_162]].Identification) {
 
 				case 1:  // 咆哮
 
 					var focusPlayerID_105 = PLAYER_ID_MY;
 					var focusPositionID_105 = POSITION_ID_BATTLE;
-					var changePoint_105 = PHASE_ID_PRE_ATK_ODR_1ST_REAR_SPECIAL;
+					short changePoint_105 = PHASE_ID_PRE_ATK_ODR_1ST_REAR_SPECIAL;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -641,7 +641,7 @@ public partial class BTManager : MonoBehaviour {
 
 							// Scales btRedDamage as a percentage: the multiply happens before the
 							// integer divide by 100, so fractions are truncated only once.
-							this.btRedDamage [playerIndex] = (short)(this.btRedDamage [playerIndex] * changePoint_107 / 100);
+							btRedDamage [playerIndex] = (short)(btRedDamage [playerIndex] * changePoint_107 / 100);
 
 							baos.write (APP_EFFECT_POSITION [playerIndex] [3]);
 							baos.write (APP_EFFECT_ID [5]);
@@ -713,7 +713,7 @@ public partial class BTManager : MonoBehaviour {
 
 					var focusPlayerID_4 = PLAYER_ID_YOU;
 					var effectValue_4 = PLAYER_ID_YOU;
-					var changePoint_4 = PHASE_ID_1ST_USE_BOOSTER_02;
+					short changePoint_4 = PHASE_ID_1ST_USE_BOOSTER_02;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -723,8 +723,8 @@ public partial class BTManager : MonoBehaviour {
 							if (effectValue_4 != PLAYER_ID_ALL) {
 
 								// 対象が指定されている場合は指定の対象にトリガーを発動
-								this.btSpecialTriggerAttack [playerIndex].Add (new short[] {
-									this.btLogID,
+								btSpecialTriggerAttack [playerIndex].Add (new short[] {
+									btLogID,
 									32767,
 									9,
 									(short)(pID ^ effectValue_4),
@@ -737,8 +737,8 @@ public partial class BTManager : MonoBehaviour {
 							} else {
 
 								// 対象が指定されていない場合は双方にトリガーを発動
-								this.btSpecialTriggerAttack [playerIndex].Add (new short[] {
-									this.btLogID,
+								btSpecialTriggerAttack [playerIndex].Add (new short[] {
+									btLogID,
 									32767,
 									9,
 									PLAYER_ID_USER,
@@ -747,8 +747,8 @@ public partial class BTManager : MonoBehaviour {
 									card.Index,
 									card.Type
 								});
-								this.btSpecialTriggerAttack [playerIndex].Add (new short[] {
-									this.btLogID,
+								btSpecialTriggerAttack [playerIndex].Add (new short[] {
+									btLogID,
 									32767,
 									9,
 									PLAYER_ID_CPU,
@@ -825,7 +825,7 @@ public partial class BTManager : MonoBehaviour {
 					var focusPlayerID_110 = PLAYER_ID_MY;
 					// Morale changes by the current turn number, so the amount grows each turn. A
 					// turn number of 0 or less selects the decrease effect code.
-					var changePoint_110 = this.nowTurnNum;
+					var changePoint_110 = nowTurnNum;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -852,7 +852,7 @@ public partial class BTManager : MonoBehaviour {
 				case 7:  // 英雄より
 
 					var focusPlayerID_113 = PLAYER_ID_MY;
-					var changePoint_113 = PHASE_ID_PRE_2ND_USE_BOOSTER_02;
+					short changePoint_113 = PHASE_ID_PRE_2ND_USE_BOOSTER_02;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -860,7 +860,7 @@ public partial class BTManager : MonoBehaviour {
 						if ((pID ^ focusPlayerID_113) == playerIndex) {
 
 							// 戦闘開始時攻撃力加算
-							this.btAddAttackPower[playerIndex] += changePoint_113;
+							btAddAttackPower[playerIndex] += changePoint_113;
 
 							// コアエフェクトのセット
 							this.setSpecialEfficacy (
@@ -903,7 +903,7 @@ public partial class BTManager : MonoBehaviour {
 						if (focusPlayerID_114 == PLAYER_ID_ALL || (pID ^ focusPlayerID_114) == playerIndex) {
 
 							// 戦闘開始時速さ変動
-							this.btSpeed[playerIndex] += changePoint_114;
+							btSpeed[playerIndex] += changePoint_114;
 
 							this.setSpecialEfficacy (
 								new int[] {
@@ -1140,8 +1140,8 @@ public partial class BTManager : MonoBehaviour {
 						if (playerID_127 == PLAYER_ID_MY_OR_YOU || (pID ^ playerID_127) == playerIndex) {
 
 							// ダイスログをセットする
-							this.btSpecialTriggerSpecial [playerIndex].Add (new short[] {
-								this.btLogID,
+							btSpecialTriggerSpecial [playerIndex].Add (new short[] {
+								btLogID,
 								1,
 								triggerID_127,
 								(short)(effectValue_127 == PLAYER_ID_ALL ? playerIndex : (pID ^ effectValue_127)),
@@ -1294,7 +1294,7 @@ public partial class BTManager : MonoBehaviour {
 
 					var focusPlayerID_105 = PLAYER_ID_MY;
 					var focusPositionID_105 = POSITION_ID_BATTLE;
-					var changePoint_105 = PHASE_ID_PRE_ATK_ODR_1ST_REAR_SPECIAL;
+					short changePoint_105 = PHASE_ID_PRE_ATK_ODR_1ST_REAR_SPECIAL;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -1446,7 +1446,7 @@ public partial class BTManager : MonoBehaviour {
 
 							// Scales btRedDamage as a percentage: the multiply happens before the
 							// integer divide by 100, so fractions are truncated only once.
-							this.btRedDamage [playerIndex] = (short)(this.btRedDamage [playerIndex] * changePoint_107 / 100);
+							btRedDamage [playerIndex] = (short)(btRedDamage [playerIndex] * changePoint_107 / 100);
 
 							baos.write (APP_EFFECT_POSITION [playerIndex] [3]);
 							baos.write (APP_EFFECT_ID [5]);
@@ -1512,7 +1512,7 @@ public partial class BTManager : MonoBehaviour {
 
 					var focusPlayerID_4 = PLAYER_ID_YOU;
 					var effectValue_4 = PLAYER_ID_YOU;
-					var changePoint_4 = PHASE_ID_1ST_USE_BOOSTER_02;
+					short changePoint_4 = PHASE_ID_1ST_USE_BOOSTER_02;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -1522,8 +1522,8 @@ public partial class BTManager : MonoBehaviour {
 							if (effectValue_4 != PLAYER_ID_ALL) {
 
 								// 対象が指定されている場合は指定の対象にトリガーを発動
-								this.btSpecialTriggerAttack [playerIndex].Add (new short[] {
-									this.btLogID,
+								btSpecialTriggerAttack [playerIndex].Add (new short[] {
+									btLogID,
 									32767,
 									9,
 									(short)(pID ^ effectValue_4),
@@ -1536,8 +1536,8 @@ public partial class BTManager : MonoBehaviour {
 							} else {
 
 								// 対象が指定されていない場合は双方にトリガーを発動
-								this.btSpecialTriggerAttack [playerIndex].Add (new short[] {
-									this.btLogID,
+								btSpecialTriggerAttack [playerIndex].Add (new short[] {
+									btLogID,
 									32767,
 									9,
 									PLAYER_ID_USER,
@@ -1546,8 +1546,8 @@ public partial class BTManager : MonoBehaviour {
 									card.Index,
 									card.Type
 								});
-								this.btSpecialTriggerAttack [playerIndex].Add (new short[] {
-									this.btLogID,
+								btSpecialTriggerAttack [playerIndex].Add (new short[] {
+									btLogID,
 									32767,
 									9,
 									PLAYER_ID_CPU,
@@ -1624,7 +1624,7 @@ public partial class BTManager : MonoBehaviour {
 					var focusPlayerID_110 = PLAYER_ID_MY;
 					// Morale changes by the current turn number, so the amount grows each turn. A
 					// turn number of 0 or less selects the decrease effect code.
-					var changePoint_110 = this.nowTurnNum;
+					var changePoint_110 = nowTurnNum;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -1651,7 +1651,7 @@ public partial class BTManager : MonoBehaviour {
 				case 7:  // 英雄より
 
 					var focusPlayerID_113 = PLAYER_ID_MY;
-					var changePoint_113 = PHASE_ID_PRE_2ND_USE_BOOSTER_02;
+					short changePoint_113 = PHASE_ID_PRE_2ND_USE_BOOSTER_02;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -1659,7 +1659,7 @@ public partial class BTManager : MonoBehaviour {
 						if ((pID ^ focusPlayerID_113) == playerIndex) {
 
 							// 戦闘開始時攻撃力加算
-							this.btAddAttackPower[playerIndex] += changePoint_113;
+							btAddAttackPower[playerIndex] += changePoint_113;
 
 							// コアエフェクトのセット
 							this.setSpecialEfficacy (
@@ -1702,7 +1702,7 @@ public partial class BTManager : MonoBehaviour {
 						if (focusPlayerID_114 == PLAYER_ID_ALL || (pID ^ focusPlayerID_114) == playerIndex) {
 
 							// 戦闘開始時速さ変動
-							this.btSpeed[playerIndex] += changePoint_114;
+							btSpeed[playerIndex] += changePoint_114;
 
 							this.setSpecialEfficacy (
 								new int[] {
@@ -1939,8 +1939,8 @@ public partial class BTManager : MonoBehaviour {
 						if (playerID_127 == PLAYER_ID_MY_OR_YOU || (pID ^ playerID_127) == playerIndex) {
 
 							// ダイスログをセットする
-							this.btSpecialTriggerSpecial [playerIndex].Add (new short[] {
-								this.btLogID,
+							btSpecialTriggerSpecial [playerIndex].Add (new short[] {
+								btLogID,
 								1,
 								triggerID_127,
 								(short)(effectValue_127 == PLAYER_ID_ALL ? playerIndex : (pID ^ effectValue_127)),

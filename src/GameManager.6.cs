@@ -2,23 +2,8 @@ using UnityEngine;
 using System.Xml;
 using System;
 
-public class GameManager {
+public partial class GameManager {
 
-	[HideInInspector] public int[] player_point_type;
-	[HideInInspector] public long[] player_point_amount;
-	[HideInInspector] public TitleMasterData[] TitleMasterDataList;
-	[HideInInspector] public PlayerSkillMasterData[] PlayerSkillMasterDataList;
-	[HideInInspector] public NPCMasterData[] NPCMasterDataList;
-	[HideInInspector] public NPCVoiceMasterData[] NPCVoiceMasterDataList;
-	[HideInInspector] public ItemMasterData[] ItemMasterDataList;
-	[HideInInspector] public MissionMasterData[] MissionMasterDataList;
-	[HideInInspector] public GachaMasterData[] GachaMasterDataList;
-	[HideInInspector] public LoginBonusMasterData[] LoginBonusMasterDataList;
-	[HideInInspector] public ArenaShopMasterData[] ArenaShopMasterDataList;
-	[HideInInspector] public HomeNaviMasterData[] HomeNaviMasterDataList;
-	[HideInInspector] public KyoukaPointMasterData[] KyoukaPointMasterDataList;
-	[HideInInspector] public CardAlbumMasterData[] CardAlbumMasterDataList;
-	[HideInInspector] public int magnificationt_info_duplicate_enhance_point;
 
 	//称号マスターデータのロード
 	public void LoadTitleMasterData(string data){

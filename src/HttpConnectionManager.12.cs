@@ -5,8 +5,6 @@ using UnityEngine.Networking;
 
 public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 {
-	private GameManager gameManagerComponent;
-
 	/// <summary>
 	/// Replaces the whole base set of story paragraph arrays with the given list. All fourteen
 	/// arrays are parallel: index i in each one describes the same paragraph. A null list returns

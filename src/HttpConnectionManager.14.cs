@@ -5,8 +5,6 @@ using System;
 
 public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 {
-    public delegate void ConnectOnComplete();
-
     /// <summary>
     /// Builds the message from the result code lookup file; errorCode, cid and eMessage are not
     /// read here. The file is reloaded and reparsed on every call.

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using MiniJSON;
 
-public class HttpConnectionManager : Singleton<HttpConnectionManager> {
+public partial class HttpConnectionManager : Singleton<HttpConnectionManager> {
 	/// <summary>
 	/// Parses one batch of server replies and stores each decoded record into game state. Records
 	/// are separated by '#', and each record is "protocolID;payload". The payload is decrypted only

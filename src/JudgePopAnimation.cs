@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
-using SimpleJSON;
 
 /// <summary>
 /// Pops a judgment image in after a per-type delay: alpha rises from 0 to 1, and types below 2 also

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
-using SimpleJSON;
 
 /// <summary>
 /// After a delay, shows the title and shrinks it from 4x scale to 1x.

@@ -3,7 +3,6 @@ using UnityEngine.Networking;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using SimpleJSON;
 using System;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Networking;
 using Kayac;
-using DB;
 
 public class SceneResult : SceneObject
 {
