@@ -1843,7 +1843,7 @@ public class MainFrame :  MonoBehaviour, IStoreListener
     /// window replaces and destroys the oldest one still open. The returned slot index is what
     /// CloseGeneralPurposeWindow(int) and IsOpenGeneralPurposeWindow(int) expect.
     /// </summary>
-    public int OpenGeneralPurposeWindow(string title, string message, bool isUseRetry, bool isUseOk, bool isUseYesNo, bool isUseReview, GeneralPurposeWindowCallBack callBack)
+    public int OpenGeneralPurposeWindow(string title, string message, bool isUseRetry, bool isUseOk, bool isUseYesNo, bool isUseReview, GeneralPurposeWindowCallBack callBack = null)
     {
         int index = generalPurposeWindowIndex;
         generalPurposeWindowIndex = (generalPurposeWindowIndex + 1) % generalPurposeWindowObjects.Length;

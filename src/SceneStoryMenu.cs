@@ -190,7 +190,7 @@ public class SceneStoryMenu : SceneObject
 					// Any uncleared section of chapter 1 suppresses the prompt, unless ReviewState
 					// is 1.
 					if( gameManagerComponent.story_section_info_chapter_id[i] == 1 &&
-						gameManagerComponent.story_section_info_is_cleared[i] == (int)GameManager.IsClearType.IS_NOT_CLEAR ){
+						gameManagerComponent.story_section_info_is_cleared[i] == (int)IsClearType.IS_NOT_CLEAR ){
 						isNotReviewed = false;
 						break;
 					}
@@ -215,7 +215,7 @@ public class SceneStoryMenu : SceneObject
 						                                             false, false, false, true, this.ReceiveGeneralPurposeWindowButtonAction);
 						
 						// 2重起動防止
-						gameManagerComponent.ReviewState = (int) GameManager.ReviewStateType.NOT_YET;
+						gameManagerComponent.ReviewState = (int) ReviewStateType.NOT_YET;
 					
 					}
 
@@ -305,13 +305,13 @@ public class SceneStoryMenu : SceneObject
 					
 					// Only chapters whose type equals value get a button, in server order.
 					if( gameManagerComponent.story_chapter_info_chapter_type[i] == value ){
-						if( value == (int)GameManager.ChapterType.NORMAL ){// ノーマル
+						if( value == (int)StoryChapterType.NORMAL ){// ノーマル
 							buttonChapter[ContIndex] = Instantiate( Resources.Load( "Prefab/ButtonChapterNormal", typeof( GameObject ) ) ) as GameObject;
 							
-						}else if( value == (int)GameManager.ChapterType.CHARACTER ){// キャラ
+						}else if( value == (int)StoryChapterType.CHARACTER ){// キャラ
 							buttonChapter[ContIndex] = Instantiate( Resources.Load( "Prefab/ButtonChapterCharacter", typeof( GameObject ) ) ) as GameObject;
 							
-						}else if( value == (int)GameManager.ChapterType.EVENT ){// イベント
+						}else if( value == (int)StoryChapterType.EVENT ){// イベント
 							buttonChapter[ContIndex] = Instantiate( Resources.Load( "Prefab/ButtonChapterEvent", typeof( GameObject ) ) ) as GameObject;
 							
 						}
@@ -329,8 +329,8 @@ public class SceneStoryMenu : SceneObject
 								
 								if (gameManagerComponent.story_chapter_info_chapter_id [i] == gameManagerComponent.story_paragraph_info_chapter_id [j]) {
 									
-									if (gameManagerComponent.story_paragraph_info_paragraph_status [j] == (int)GameManager.ParagraphStatusType.NOT_CLEARED ||
-									    gameManagerComponent.story_paragraph_info_paragraph_status [j] == (int)GameManager.ParagraphStatusType.ADAPTATION
+									if (gameManagerComponent.story_paragraph_info_paragraph_status [j] == (int)StoryParagraphStatus.AVAILABLE ||
+									    gameManagerComponent.story_paragraph_info_paragraph_status [j] == (int)StoryParagraphStatus.CLEAR
 									    ) {
 										// チャプター名を取得する
 										titleName = getChapterTitle (value, 
@@ -342,7 +342,7 @@ public class SceneStoryMenu : SceneObject
 										// A not-cleared paragraph marks this button for the NEW
 										// animation; if several chapters have one, the last
 										// chapter in the list wins.
-										if( gameManagerComponent.story_paragraph_info_paragraph_status[j] == (int)GameManager.ParagraphStatusType.NOT_CLEARED ){
+										if( gameManagerComponent.story_paragraph_info_paragraph_status[j] == (int)StoryParagraphStatus.AVAILABLE ){
 										    // NEW表示用
 										    tmpSelectChapter = ContIndex;
 										}
@@ -365,7 +365,7 @@ public class SceneStoryMenu : SceneObject
 						for( int j = 0; j < gameManagerComponent.story_section_info_chapter_id.Length; j++ ){
 							
 							if( gameManagerComponent.story_section_info_chapter_id[j] == gameManagerComponent.story_chapter_info_chapter_id[i] ){
-								if( gameManagerComponent.story_section_info_is_cleared[j] == (int)GameManager.IsClearType.IS_NOT_CLEAR ){
+								if( gameManagerComponent.story_section_info_is_cleared[j] == (int)IsClearType.IS_NOT_CLEAR ){
 									flgAllCleared = false;
 									break;
 								}
@@ -381,16 +381,16 @@ public class SceneStoryMenu : SceneObject
 						// The title may be null if the paragraph text has no CHAPTER line.
 						buttonChapter[ContIndex].transform.Find( "Title" ).gameObject.GetComponent<Text>().text = titleName;
 						
-						if( value == (int)GameManager.ChapterType.NORMAL ){// ノーマル
+						if( value == (int)StoryChapterType.NORMAL ){// ノーマル
 							// チャプター番号を表示する
 							buttonChapter[ContIndex].transform.Find( "No" ).gameObject.GetComponent<Text>().text = gameManagerComponent.story_chapter_info_chapter_id[i].ToString();
 							
-						}else if( value == (int)GameManager.ChapterType.CHARACTER ){// キャラ
+						}else if( value == (int)StoryChapterType.CHARACTER ){// キャラ
 							
 							// チャプター番号を表示する
 							buttonChapter[ContIndex].transform.Find( "No" ).gameObject.GetComponent<Text>().text = "";
 							
-						}else if( value == (int)GameManager.ChapterType.EVENT ){// イベント
+						}else if( value == (int)StoryChapterType.EVENT ){// イベント
 							
 							// チャプター番号を表示する
 							buttonChapter[ContIndex].transform.Find( "No" ).gameObject.GetComponent<Text>().text = "";
@@ -419,8 +419,8 @@ public class SceneStoryMenu : SceneObject
 							
 							if( gameManagerComponent.story_chapter_info_chapter_id[i] == gameManagerComponent.story_paragraph_info_chapter_id[j] ){
 								
-								if( ( tmpSelectChapter != -1 && gameManagerComponent.story_paragraph_info_paragraph_status[j] == (int)GameManager.ParagraphStatusType.NOT_CLEARED ) ||
-								    ( tmpSelectChapter == -1 && gameManagerComponent.story_paragraph_info_paragraph_status[j] == (int)GameManager.ParagraphStatusType.ADAPTATION )
+								if( ( tmpSelectChapter != -1 && gameManagerComponent.story_paragraph_info_paragraph_status[j] == (int)StoryParagraphStatus.AVAILABLE ) ||
+								    ( tmpSelectChapter == -1 && gameManagerComponent.story_paragraph_info_paragraph_status[j] == (int)StoryParagraphStatus.CLEAR )
 								  ){
 									
 									// The null check lets only the first matching paragraph fill
@@ -488,13 +488,13 @@ public class SceneStoryMenu : SceneObject
 		string[] retText = null;
 		string chapterBundleName = null;
 		
-		if( categoryID == (int)GameManager.ChapterType.NORMAL ){// ノーマル
+		if( categoryID == (int)StoryChapterType.NORMAL ){// ノーマル
 			// The bundle name encodes category and chapter, e.g. main chapter 3 gives
 			// "scenario_m_c3".
 			chapterBundleName = "scenario_m_c" + chapterID;
-		}else if( categoryID == (int)GameManager.ChapterType.CHARACTER ){// キャラ
+		}else if( categoryID == (int)StoryChapterType.CHARACTER ){// キャラ
 			chapterBundleName = "scenario_c_c" + chapterID;
-		}else if( categoryID == (int)GameManager.ChapterType.EVENT ){// イベント
+		}else if( categoryID == (int)StoryChapterType.EVENT ){// イベント
 			chapterBundleName = "scenario_e_c" + chapterID;
 			
 		}
@@ -533,11 +533,11 @@ public class SceneStoryMenu : SceneObject
 		string[] retText = null;
 		string chapterBundleName = null;
 		
-		if( categoryID == (int)GameManager.ChapterType.NORMAL ){// ノーマル
+		if( categoryID == (int)StoryChapterType.NORMAL ){// ノーマル
 			chapterBundleName = "scenario_m_c" + chapterID;
-		}else if( categoryID == (int)GameManager.ChapterType.CHARACTER ){// キャラ
+		}else if( categoryID == (int)StoryChapterType.CHARACTER ){// キャラ
 			chapterBundleName = "scenario_c_c" + chapterID;
-		}else if( categoryID == (int)GameManager.ChapterType.EVENT ){// イベント
+		}else if( categoryID == (int)StoryChapterType.EVENT ){// イベント
 			chapterBundleName = "scenario_e_c" + chapterID;
 			
 		}
@@ -567,7 +567,7 @@ public class SceneStoryMenu : SceneObject
 		// already selected.
 		criManagerComponent.PlaySE( "menu_select" );
 		
-		selectStoryTypeDisp( (int)GameManager.ChapterType.NORMAL );
+		selectStoryTypeDisp( (int)StoryChapterType.NORMAL );
 		
 		transform.Find ("uGUI/SubCanvas/TabBG").GetComponent<Image>().sprite = TabBGMainSprite;
 		transform.Find ("uGUI/SubCanvas/ButtonMain").gameObject.SetActive (false);
@@ -582,7 +582,7 @@ public class SceneStoryMenu : SceneObject
 	{
 		criManagerComponent.PlaySE( "menu_select" );
 		
-		selectStoryTypeDisp( (int)GameManager.ChapterType.CHARACTER );
+		selectStoryTypeDisp( (int)StoryChapterType.CHARACTER );
 		
 		transform.Find ("uGUI/SubCanvas/TabBG").GetComponent<Image>().sprite = TabBGCharaSprite;
 		transform.Find ("uGUI/SubCanvas/ButtonMain").gameObject.SetActive (true);
@@ -597,7 +597,7 @@ public class SceneStoryMenu : SceneObject
 	{
 		criManagerComponent.PlaySE( "menu_select" );
 		
-		selectStoryTypeDisp( (int)GameManager.ChapterType.EVENT );
+		selectStoryTypeDisp( (int)StoryChapterType.EVENT );
 
 		transform.Find ("uGUI/SubCanvas/TabBG").GetComponent<Image>().sprite = TabBGEventSprite;
 		transform.Find ("uGUI/SubCanvas/ButtonMain").gameObject.SetActive (true);
@@ -652,25 +652,25 @@ public class SceneStoryMenu : SceneObject
 			
 			// After the reward window is closed, a pending review request (STANDBY) is shown next
 			// and then moved to NOT_YET so it shows only once.
-			if( gameManagerComponent.ReviewState == (int) GameManager.ReviewStateType.STANDBY ){
+			if( gameManagerComponent.ReviewState == (int) ReviewStateType.STANDBY ){
 				
 				// 汎用ウインドウを表示する
 				mainFrameComponent.OpenGeneralPurposeWindow ("レビューのお願い", "ピリオドゼロを\n遊んでくれてありがとうございます。\nもしよかったらレビュ―を\nお願いします。",
 				                                             false, false, false, true, this.ReceiveGeneralPurposeWindowButtonAction);
 				
 				// 2重起動防止
-				gameManagerComponent.ReviewState = (int) GameManager.ReviewStateType.NOT_YET;
+				gameManagerComponent.ReviewState = (int) ReviewStateType.NOT_YET;
 				
 			}
 		}else if( objectName == "ButtonGeneralPurposeWindowReviewYES" ){		
 			// レビューした情報にしておく
-			PlayerPrefs.SetInt ("ReviewState", (int) GameManager.ReviewStateType.FINISH );
+			PlayerPrefs.SetInt ("ReviewState", (int) ReviewStateType.FINISH );
 			// ストアにジャンプさせる
 			Application.OpenURL( "market://details?id=" + "com.example.periodzero" );
 			
 		}else if( objectName == "ButtonGeneralPurposeWindowReviewNO" ){
 			// レビューお願いのカウント数を戻す
-			PlayerPrefs.SetInt ("ReviewStateCount", (int) GameManager.ReviewStateType.REVIEW_COUNT );
+			PlayerPrefs.SetInt ("ReviewStateCount", (int) ReviewStateType.REVIEW_COUNT );
 		}
 	}
 

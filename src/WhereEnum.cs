@@ -1,0 +1,7 @@
+/// <summary>
+/// An on/off option as PlayerPrefs keeps it (OptionLobiRec).
+/// </summary>
+public enum WhereEnum
+{
+	On = 1
+}

@@ -1,0 +1,365 @@
+// Stand-in of the game server, its session bridge and its resource (static) server: one plain HTTP server on 127.0.0.1.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Encodings.Web;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Threading;
+using System.Xml;
+
+namespace GameServerStandIn
+{
+	/// <summary>
+	/// The HTTP side: routes by path (the client's WWW maps every https://HOST/path to this server), the protocol's
+	/// encryption with the project's EncodeAes, the static files and the generated images.
+	/// Routes: POST /api/environment/ (record 2001), POST /native/session (bridge), POST /api/protocol/nosessioncheck and
+	/// /api/protocol/ (form pid, param, Method), GET /static/android/{file}, GET /avatar/... and /img/... (PNG), any other
+	/// GET (a plain web page).
+	/// </summary>
+	public sealed class GameServer : IDisposable
+	{
+		const string ApiVersion = "0.1";
+		const string Header = "X-Dramevio-BridgeApplication-";
+
+		readonly HttpListener listener = new HttpListener();
+		readonly Thread thread;
+		readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
+		readonly HashSet<string> corrupt = new HashSet<string>();
+		readonly Handlers game;
+		readonly string resourceVersion;
+
+		/// <summary>The port the server listens on.</summary>
+		public int Port { get; }
+
+		/// <summary>The client version the server reports as current (record 2005 and the ClientVersion-android header).</summary>
+		public string ClientVersion { get; set; } = Environment.GetEnvironmentVariable("GAME_APP_VERSION") ?? "1.0.0";
+
+		/// <summary>
+		/// Starts the server on 127.0.0.1:port (0 = a free port). State is kept in dataDir/server-state.json; a fresh
+		/// state is seeded from data/seed.json, or from data/seed-{seed}.json when seed (default: env GAME_SEED) names one.
+		/// </summary>
+		public static GameServer Start(int port, string dataDir, string seed = null)
+		{
+			return new GameServer(port, dataDir, seed ?? Environment.GetEnvironmentVariable("GAME_SEED"));
+		}
+
+		GameServer(int port, string dataDir, string seed)
+		{
+			string data = Path.Combine(Path.GetDirectoryName(typeof(GameServer).Assembly.Location), "data");
+			Directory.CreateDirectory(dataDir);
+			game = new Handlers(data, Path.Combine(dataDir, "server-state.json"), seed);
+			BuildFiles(data);
+			resourceVersion = new SlicingBy8().CalcCRC32(files["GameResourceList.txt"]).ToString("x");
+			if (port == 0) {
+				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+				probe.Start();
+				port = ((IPEndPoint)probe.LocalEndpoint).Port;
+				probe.Stop();
+			}
+			Port = port;
+			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Start();
+			thread = new Thread(Serve) { IsBackground = true, Name = "GameServer" };
+			thread.Start();
+		}
+
+		/// <summary>
+		/// The next download of the static file arrives damaged (its last byte changed), as over a bad line; the one
+		/// after that is whole again.
+		/// </summary>
+		public void CorruptOnce(string fileName)
+		{
+			lock (corrupt) {
+				corrupt.Add(fileName);
+			}
+		}
+
+		public void Dispose()
+		{
+			try {
+				listener.Close();
+			} catch (ObjectDisposedException) {
+			}
+		}
+
+		void Serve()
+		{
+			while (true) {
+				HttpListenerContext context;
+				try {
+					context = listener.GetContext();
+				} catch (Exception) {
+					return;
+				}
+				try {
+					Answer(context);
+				} catch (Exception e) {
+					Console.WriteLine("GameServer: " + context.Request.Url + ": " + e);
+					try {
+						context.Response.StatusCode = 500;
+					} catch (Exception) {
+					}
+				}
+				try {
+					context.Response.Close();
+				} catch (Exception) {
+				}
+			}
+		}
+
+		void Answer(HttpListenerContext context)
+		{
+			HttpListenerRequest request = context.Request;
+			string path = request.Url.AbsolutePath;
+			string body = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
+			if (path == "/native/session") {
+				Send(context, "application/json", Encoding.UTF8.GetBytes(game.Bridge(body)));
+			} else if (path == "/api/environment/") {
+				Protocol(context, null, body);
+			} else if (path == "/api/protocol/nosessioncheck" || path == "/api/protocol/") {
+				Protocol(context, path, body);
+			} else if (path.StartsWith("/static/android/")) {
+				byte[] file;
+				string name = path.Substring("/static/android/".Length);
+				if (files.TryGetValue(name, out file)) {
+					lock (corrupt) {
+						if (corrupt.Remove(name)) {
+							file = (byte[])file.Clone();
+							file[file.Length - 1] ^= 0xFF;
+						}
+					}
+					Send(context, "application/octet-stream", file);
+				} else {
+					context.Response.StatusCode = 404;
+				}
+			} else if (path.EndsWith(".png")) {
+				Send(context, "image/png", Png(path));
+			} else {
+				Send(context, "text/html; charset=utf-8", Encoding.UTF8.GetBytes("<html><body><h1>" + WebUtility.HtmlEncode(path) + "</h1></body></html>"));
+			}
+		}
+
+		static void Send(HttpListenerContext context, string type, byte[] bytes)
+		{
+			context.Response.ContentType = type;
+			context.Response.ContentLength64 = bytes.Length;
+			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+		}
+
+		/// <summary>
+		/// The protocol: endpoint null is the environment call. nosessioncheck uses EncodeAes's default key, /protocol/
+		/// the bridge's sharedSecurityKey of the session named in the SessionId header; headers always use the default
+		/// key. The environment reply is read by the client with its sharedSecurityKey, still null at that time.
+		/// A request without "X-...-enc: ON" is a non-Product client: plain fields, plain replies.
+		/// </summary>
+		void Protocol(HttpListenerContext context, string endpoint, string body)
+		{
+			HttpListenerRequest request = context.Request;
+			bool encrypted = request.Headers[Header + "enc"] == "ON";
+			Dictionary<string, string> form = ParseForm(body);
+			string session = HeaderValue(request, "SessionId", encrypted);
+			string userId = HeaderValue(request, "MyNativeUserId", encrypted);
+			string key = endpoint == "/api/protocol/" ? game.SharedKey(session) : null;
+			bool defaultKey = endpoint == "/api/protocol/nosessioncheck";
+			string baseUrl = "http://127.0.0.1:" + Port;
+			Handlers.Reply reply;
+			if (endpoint == null) {
+				reply = game.Environment(baseUrl);
+			} else {
+				string pid = Field(form, "pid", encrypted, key, defaultKey);
+				string param = Field(form, "param", encrypted, key, defaultKey);
+				if (endpoint == "/api/protocol/" && key == null) {
+					reply = Handlers.Fail(pid, ResultCode.SESSION_ID_ERROR);
+				} else {
+					reply = game.Call(pid, param, userId, baseUrl, ClientVersion, defaultKey);
+				}
+			}
+			StringBuilder text = new StringBuilder();
+			foreach (KeyValuePair<int, JsonObject> record in reply.Records) {
+				string json = Json(record.Value).Replace("#", "\\u0023").Replace(";", "\\u003B");
+				if (encrypted) {
+					json = defaultKey ? EncodeAes.EncryptString(json, EncodeAes.eEncodeType.URLSafe) : EncodeAes.EncryptString(json, EncodeAes.eEncodeType.URLSafe, key);
+				}
+				text.Append(text.Length == 0 ? "" : "#").Append(record.Key).Append(';').Append(json);
+			}
+			context.Response.Headers[Header + "API-Version"] = ApiVersion;
+			context.Response.Headers[Header + "GameResource-Version"] = resourceVersion;
+			context.Response.Headers[Header + "ClientVersion-android"] = ClientVersion;
+			if (!string.IsNullOrEmpty(reply.Session ?? session)) {
+				context.Response.Headers[Header + "SessionId"] = reply.Session ?? session;
+			}
+			Send(context, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(text.ToString()));
+		}
+
+		static string HeaderValue(HttpListenerRequest request, string name, bool encrypted)
+		{
+			string value = request.Headers[Header + name];
+			return encrypted && !string.IsNullOrEmpty(value) ? EncodeAes.DecryptString(value, EncodeAes.eEncodeType.URLSafe) : value;
+		}
+
+		static string Field(Dictionary<string, string> form, string name, bool encrypted, string key, bool defaultKey)
+		{
+			string value;
+			if (!form.TryGetValue(name, out value) || !encrypted || key == null && !defaultKey) {
+				return value;
+			}
+			return defaultKey ? EncodeAes.DecryptString(value, EncodeAes.eEncodeType.URLSafe) : EncodeAes.DecryptString(value, EncodeAes.eEncodeType.URLSafe, key);
+		}
+
+		static Dictionary<string, string> ParseForm(string body)
+		{
+			Dictionary<string, string> form = new Dictionary<string, string>();
+			foreach (string pair in body.Split('&', StringSplitOptions.RemoveEmptyEntries)) {
+				int eq = pair.IndexOf('=');
+				string name = WebUtility.UrlDecode(eq < 0 ? pair : pair.Substring(0, eq));
+				if (!form.ContainsKey(name)) {
+					form[name] = eq < 0 ? "" : WebUtility.UrlDecode(pair.Substring(eq + 1));
+				}
+			}
+			return form;
+		}
+
+		static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
+		internal static string Json(JsonNode node)
+		{
+			return node.ToJsonString(jsonOptions);
+		}
+
+		/// <summary>
+		/// The files under static_url/android/: the master XML files, zip bundles built from data/bundles/{bundle}/
+		/// (entry = file name without extension), blank sprite bundles listed in data/bundles/sprites.txt, card art
+		/// bundles expansion{Version}_m/_l named from the master data, and GameResourceList.txt listing them all.
+		/// </summary>
+		void BuildFiles(string data)
+		{
+			foreach (string file in Directory.GetFiles(Path.Combine(data, "master"), "*.xml")) {
+				files[Path.GetFileName(file)] = File.ReadAllBytes(file);
+			}
+			SortedDictionary<string, SortedDictionary<string, byte[]>> bundles = new SortedDictionary<string, SortedDictionary<string, byte[]>>(StringComparer.Ordinal);
+			Func<string, SortedDictionary<string, byte[]>> bundle = name => {
+				if (!bundles.ContainsKey(name)) {
+					bundles[name] = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
+				}
+				return bundles[name];
+			};
+			foreach (string dir in Directory.GetDirectories(Path.Combine(data, "bundles"))) {
+				foreach (string file in Directory.GetFiles(dir)) {
+					bundle(Path.GetFileName(dir))[Path.GetFileNameWithoutExtension(file)] = File.ReadAllBytes(file);
+				}
+			}
+			foreach (string line in File.ReadAllLines(Path.Combine(data, "bundles", "sprites.txt"))) {
+				int colon = line.IndexOf(':');
+				if (line.StartsWith("#") || colon < 0) {
+					continue;
+				}
+				foreach (string asset in line.Substring(colon + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries)) {
+					bundle(line.Substring(0, colon).Trim())[asset] = new byte[0];
+				}
+			}
+			foreach (var card in Cards(data, "UnitMasterData.xml", "UnitData", "UnitID", "U").Concat(Cards(data, "SPCardMasterData.xml", "SPCardData", "SPCardID", "S"))) {
+				bundle("expansion" + card.Value + "_m")[card.Key + "m"] = new byte[0];
+				bundle("expansion" + card.Value + "_l")[card.Key + "l"] = new byte[0];
+			}
+			foreach (var pair in bundles) {
+				files[pair.Key] = Zip(pair.Value);
+			}
+			StringBuilder list = new StringBuilder().Append(files.Count).Append('\n');
+			foreach (string name in files.Keys.OrderBy(n => n, StringComparer.Ordinal)) {
+				list.Append(name).Append(',').Append(new SlicingBy8().CalcCRC32(files[name]).ToString("x")).Append(',').Append(files[name].Length).Append('\n');
+			}
+			files["GameResourceList.txt"] = Encoding.UTF8.GetBytes(list.ToString());
+		}
+
+		/// <summary>Sprite name prefix (U0001 / S0001) and Version of every card in a master file.</summary>
+		static IEnumerable<KeyValuePair<string, string>> Cards(string data, string file, string tag, string idTag, string prefix)
+		{
+			XmlDocument xml = new XmlDocument();
+			xml.Load(Path.Combine(data, "master", file));
+			foreach (XmlElement card in xml.GetElementsByTagName(tag)) {
+				yield return new KeyValuePair<string, string>(prefix + int.Parse(card[idTag].InnerText).ToString("D4"), card["Version"].InnerText);
+			}
+		}
+
+		/// <summary>A zip with fixed entry times, so the same files give the same bytes (and CRC) on every start.</summary>
+		static byte[] Zip(SortedDictionary<string, byte[]> entries)
+		{
+			MemoryStream stream = new MemoryStream();
+			using (ZipArchive zip = new ZipArchive(stream, ZipArchiveMode.Create, true)) {
+				foreach (var pair in entries) {
+					ZipArchiveEntry entry = zip.CreateEntry(pair.Key, CompressionLevel.Optimal);
+					entry.LastWriteTime = new DateTimeOffset(2000, 1, 1, 0, 0, 0, TimeSpan.Zero);
+					using (Stream output = entry.Open()) {
+						output.Write(pair.Value, 0, pair.Value.Length);
+					}
+				}
+			}
+			return stream.ToArray();
+		}
+
+		/// <summary>
+		/// A plain PNG for an image path: the size comes from a "_WxH" suffix (e.g. banner_1_391x161.png), else 256x256;
+		/// the colour from the path's CRC, so each path has its own image.
+		/// </summary>
+		static byte[] Png(string path)
+		{
+			int width = 256, height = 256;
+			string name = Path.GetFileNameWithoutExtension(path);
+			string[] size = name.Substring(name.LastIndexOf('_') + 1).Split('x');
+			if (size.Length == 2 && int.TryParse(size[0], out int w) && int.TryParse(size[1], out int h) && w > 0 && h > 0 && w <= 2048 && h <= 2048) {
+				width = w;
+				height = h;
+			}
+			uint colour = new SlicingBy8().CalcCRC32(Encoding.UTF8.GetBytes(path));
+			byte[] raw = new byte[(width * 3 + 1) * height];
+			for (int y = 0; y < height; y++) {
+				for (int x = 0; x < width; x++) {
+					int at = y * (width * 3 + 1) + 1 + x * 3;
+					raw[at] = (byte)colour;
+					raw[at + 1] = (byte)(colour >> 8);
+					raw[at + 2] = (byte)(colour >> 16);
+				}
+			}
+			MemoryStream idat = new MemoryStream();
+			using (ZLibStream z = new ZLibStream(idat, CompressionLevel.Fastest, true)) {
+				z.Write(raw, 0, raw.Length);
+			}
+			MemoryStream png = new MemoryStream();
+			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+			byte[] header = new byte[13];
+			BigEndian(header, 0, (uint)width);
+			BigEndian(header, 4, (uint)height);
+			header[8] = 8;
+			header[9] = 2;
+			Chunk(png, "IHDR", header);
+			Chunk(png, "IDAT", idat.ToArray());
+			Chunk(png, "IEND", new byte[0]);
+			return png.ToArray();
+		}
+
+		static void Chunk(MemoryStream png, string type, byte[] data)
+		{
+			byte[] chunk = new byte[data.Length + 12];
+			BigEndian(chunk, 0, (uint)data.Length);
+			Encoding.ASCII.GetBytes(type).CopyTo(chunk, 4);
+			data.CopyTo(chunk, 8);
+			BigEndian(chunk, data.Length + 8, new SlicingBy8().CalcCRC32(chunk.Skip(4).Take(data.Length + 4).ToArray()));
+			png.Write(chunk);
+		}
+
+		static void BigEndian(byte[] bytes, int at, uint value)
+		{
+			bytes[at] = (byte)(value >> 24);
+			bytes[at + 1] = (byte)(value >> 16);
+			bytes[at + 2] = (byte)(value >> 8);
+			bytes[at + 3] = (byte)value;
+		}
+	}
+}
