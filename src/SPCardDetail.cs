@@ -29,9 +29,14 @@ public class SPCardDetail : MonoBehaviour {
 		transform.Find("rarity/Text").GetComponent<Text>().text = new string('★', sp_master_data.Rarity);
 		transform.Find("levelBack/Text").GetComponent<Text>().text = "Lv." + disp_level;
 		transform.Find("cp/Text").GetComponent<Text>().text = "チャージ " + sp_master_data.NeedCP;
-		// SP text table is indexed [sp_id-1, level-1]; a level past the table shows its last entry.
+		// SP text table is indexed [sp_id-1, level-1]; a level past the table shows its last entry,
+		// and a level without a text shows the master data's text.
 		int text_level = Mathf.Min(disp_level, GameUtil.SPECIAL_ATTACK_TEXT.GetLength(1));
-		transform.Find("point_base/abilityText/Text").GetComponent<Text>().text = GameUtil.SPECIAL_ATTACK_TEXT[id - 1, text_level - 1];
+		string ability_text = GameUtil.SPECIAL_ATTACK_TEXT[id - 1, text_level - 1];
+		if(ability_text == null) {
+			ability_text = sp_master_data.SpecialAttackText;
+		}
+		transform.Find("point_base/abilityText/Text").GetComponent<Text>().text = ability_text;
 		transform.Find("flavorText/Text").GetComponent<Text>().text = sp_master_data.FlavorText;
 		transform.Find("illustrator/Text").GetComponent<Text>().text = sp_master_data.IllustratorName;
 

@@ -31,7 +31,7 @@ namespace GameServerStandIn
 		readonly HttpListener listener = new HttpListener();
 		readonly Thread thread;
 		readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
-		readonly HashSet<string> corrupt = new HashSet<string>();
+		readonly HashSet<string> faults = new HashSet<string>((Environment.GetEnvironmentVariable("GAME_FAULTS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries));
 		readonly Handlers game;
 		readonly string resourceVersion;
 
@@ -39,7 +39,7 @@ namespace GameServerStandIn
 		public int Port { get; }
 
 		/// <summary>The client version the server reports as current (record 2005 and the ClientVersion-android header).</summary>
-		public string ClientVersion { get; set; } = Environment.GetEnvironmentVariable("GAME_APP_VERSION") ?? "1.0.0";
+		public string ClientVersion { get; set; } = Environment.GetEnvironmentVariable("GAME_CLIENT_VERSION") ?? Environment.GetEnvironmentVariable("GAME_APP_VERSION") ?? "1.0.0";
 
 		/// <summary>
 		/// Starts the server on 127.0.0.1:port (0 = a free port). State is kept in dataDir/server-state.json; a fresh
@@ -68,17 +68,6 @@ namespace GameServerStandIn
 			listener.Start();
 			thread = new Thread(Serve) { IsBackground = true, Name = "GameServer" };
 			thread.Start();
-		}
-
-		/// <summary>
-		/// The next download of the static file arrives damaged (its last byte changed), as over a bad line; the one
-		/// after that is whole again.
-		/// </summary>
-		public void CorruptOnce(string fileName)
-		{
-			lock (corrupt) {
-				corrupt.Add(fileName);
-			}
 		}
 
 		public void Dispose()
@@ -129,8 +118,8 @@ namespace GameServerStandIn
 				byte[] file;
 				string name = path.Substring("/static/android/".Length);
 				if (files.TryGetValue(name, out file)) {
-					lock (corrupt) {
-						if (corrupt.Remove(name)) {
+					lock (faults) {
+						if (faults.Remove("file:" + name)) {
 							file = (byte[])file.Clone();
 							file[file.Length - 1] ^= 0xFF;
 						}
@@ -175,7 +164,17 @@ namespace GameServerStandIn
 			} else {
 				string pid = Field(form, "pid", encrypted, key, defaultKey);
 				string param = Field(form, "param", encrypted, key, defaultKey);
-				if (endpoint == "/api/protocol/" && key == null) {
+				string fault;
+				lock (faults) {
+					fault = faults.FirstOrDefault(f => f == "http:" + pid || f.StartsWith("result:" + pid + "="));
+					faults.Remove(fault ?? "");
+				}
+				if (fault != null && fault.StartsWith("http:")) {
+					context.Response.StatusCode = 500;
+					return;
+				} else if (fault != null) {
+					reply = Handlers.Fail(pid, (ResultCode)int.Parse(fault.Substring(fault.IndexOf('=') + 1)));
+				} else if (endpoint == "/api/protocol/" && key == null) {
 					reply = Handlers.Fail(pid, ResultCode.SESSION_ID_ERROR);
 				} else {
 					reply = game.Call(pid, param, userId, baseUrl, ClientVersion, defaultKey);

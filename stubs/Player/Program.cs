@@ -31,12 +31,15 @@ public static class Program
 				}
 				Console.WriteLine("> " + line);
 				if (!Run(line)) {
-					return EngineHost.QuitRequested ? 0 : 1;
+					break;
 				}
 			}
 		} catch (Exception e) {
 			Console.WriteLine("FAILED: " + e);
 			return 1;
+		}
+		if (EngineHost.QuitRequested) {
+			Console.WriteLine("application quit");
 		}
 		return 0;
 	}
@@ -49,7 +52,7 @@ public static class Program
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		switch (w[0]) {
 		case "run":
-			Frames(Seconds(w, 1, 1));
+			Frames((int)(Seconds(w, 1, 1) * FPS));
 			break;
 		case "until":
 			double limit = Seconds(w, 2, 60);

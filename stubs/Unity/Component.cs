@@ -223,27 +223,34 @@ namespace UnityEngine
 
 		static Transform Walk(Transform from, string path, bool makeBlank)
 		{
+			string[] segments = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+			Transform found = Search(from, segments, 0);
+			if (found != null || !makeBlank) return found;
 			Transform cur = from;
-			foreach (string seg in path.Split('/'))
+			foreach (string seg in segments)
 			{
-				if (seg.Length == 0) continue;
-				Transform next = null;
-				foreach (Transform c in cur.children)
-				{
-					if (!c.destroyed && c.name == seg)
-					{
-						next = c;
-						break;
-					}
-				}
+				Transform next = cur.children.Find(c => !c.destroyed && c.name == seg);
 				if (next == null)
 				{
-					if (!makeBlank || !cur.gameObject.IsBlank) return null;
+					if (!cur.gameObject.IsBlank) return null;
 					next = cur.MakeBlankChild(seg);
 				}
 				cur = next;
 			}
 			return cur;
+		}
+
+		/// <summary>Like Unity: among children of the same name, the first one under which the rest of the path exists.</summary>
+		static Transform Search(Transform cur, string[] segments, int index)
+		{
+			if (index == segments.Length) return cur;
+			foreach (Transform c in cur.children.ToArray())
+			{
+				if (c.destroyed || c.name != segments[index]) continue;
+				Transform found = Search(c, segments, index + 1);
+				if (found != null) return found;
+			}
+			return null;
 		}
 
 		internal Transform MakeBlankChild(string childName)

@@ -36,14 +36,10 @@ namespace UnityEngine
 
 		public static int targetFrameRate { get; set; } = -1;
 
-		/// <summary>GAME_LANGUAGE (a SystemLanguage name), default Japanese.</summary>
+		/// <summary>The device's language: Japanese, the game's own.</summary>
 		public static SystemLanguage systemLanguage
 		{
-			get
-			{
-				string s = Environment.GetEnvironmentVariable("GAME_LANGUAGE");
-				return !string.IsNullOrEmpty(s) && Enum.TryParse(s, true, out SystemLanguage l) ? l : SystemLanguage.Japanese;
-			}
+			get { return SystemLanguage.Japanese; }
 		}
 
 		public static void Quit()
@@ -60,7 +56,6 @@ namespace UnityEngine
 	/// <summary>Languages of the device.</summary>
 	public enum SystemLanguage
 	{
-		English = 10,
 		Japanese = 22,
 	}
 
