@@ -233,13 +233,17 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The files under static_url/android/: the master XML files, zip bundles built from data/bundles/{bundle}/
+		/// The files under static_url/android/: the master XML files, the CRI cue sheets of data/sound/ (a cue list
+		/// name.txt with its name.acb and name.awb, which the audio stand-in does not read), zip bundles built from data/bundles/{bundle}/
 		/// (entry = file name without extension), blank sprite bundles listed in data/bundles/sprites.txt, card art
 		/// bundles expansion{Version}_m/_l named from the master data, and GameResourceList.txt listing them all.
 		/// </summary>
 		void BuildFiles(string data)
 		{
 			foreach (string file in Directory.GetFiles(Path.Combine(data, "master"), "*.xml")) {
+				files[Path.GetFileName(file)] = File.ReadAllBytes(file);
+			}
+			foreach (string file in Directory.GetFiles(Path.Combine(data, "sound"))) {
 				files[Path.GetFileName(file)] = File.ReadAllBytes(file);
 			}
 			SortedDictionary<string, SortedDictionary<string, byte[]>> bundles = new SortedDictionary<string, SortedDictionary<string, byte[]>>(StringComparer.Ordinal);

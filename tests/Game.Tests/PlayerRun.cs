@@ -16,15 +16,15 @@ public sealed class PlayerRun
 	/// <summary>
 	/// A new install; with seed "player", one whose player exists and finished the tutorial.
 	/// </summary>
-	public static PlayerRun Start(string script, string seed = null)
+	public static PlayerRun Start(string script, string seed = null, params string[] env)
 	{
-		return new PlayerRun().Again(script, seed);
+		return new PlayerRun().Again(script, seed, env);
 	}
 
 	/// <summary>
 	/// Starts the program again on the same install.
 	/// </summary>
-	public PlayerRun Again(string script, string seed = null)
+	public PlayerRun Again(string script, string seed = null, params string[] env)
 	{
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll")) {
 			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
@@ -33,6 +33,9 @@ public sealed class PlayerRun
 		info.Environment["GAME_SERVER_PORT"] = "0";
 		if (seed != null) {
 			info.Environment["GAME_SEED"] = seed;
+		}
+		foreach (string pair in env) {
+			info.Environment[pair.Substring(0, pair.IndexOf('='))] = pair.Substring(pair.IndexOf('=') + 1);
 		}
 		using Process p = Process.Start(info);
 		var stderr = p.StandardError.ReadToEndAsync();
