@@ -76,14 +76,14 @@ public static class Program
 			break;
 		case "key":
 			EngineHost.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
-			Frames(1);
+			Frames(2);
 			break;
 		case "type":
 			Find(w[1]).GetComponent<InputField>().text = line.Substring(line.IndexOf(w[1]) + w[1].Length).Trim();
 			Frames(1);
 			break;
 		case "scene":
-			UnityEngine.SceneManagement.SceneManager.LoadScene(w[1], UnityEngine.SceneManagement.LoadSceneMode.Additive);
+			Singleton<SceneController>.Instance.SetNextSceneName(w[1]);
 			Frames(1);
 			break;
 		case "screen":
@@ -126,8 +126,9 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Calls a public method of a component of the object, as a button bound in the scene would;
-	/// with no method, invokes the object's Button.onClick.
+	/// Calls a public method of a component of the object, as a button bound in the scene would
+	/// ("Class.Method" names the component when several have the method); with no method, invokes
+	/// the object's Button.onClick.
 	/// </summary>
 	static void Tap(GameObject go, string[] args)
 	{
@@ -138,7 +139,7 @@ public static class Program
 		foreach (Component c in go.GetComponents<Component>()) {
 			foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)) {
 				ParameterInfo[] ps = m.GetParameters();
-				if (m.Name != args[0] || ps.Length != args.Length - 1) {
+				if (m.Name != args[0] && c.GetType().Name + "." + m.Name != args[0] || ps.Length != args.Length - 1) {
 					continue;
 				}
 				object[] values = new object[ps.Length];

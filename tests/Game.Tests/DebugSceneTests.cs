@@ -1,0 +1,20 @@
+using Xunit;
+
+/// <summary>
+/// Job 34: the debug scenes, loaded by name.
+/// </summary>
+public class DebugSceneTests
+{
+	[Fact]
+	public void SpriteStudioViewerCyclesPrefabsAndEndsInMyPage()
+	{
+		PlayerRun run = PlayerRun.Start(StartTests.ToMyPage + "run 1\nscene SceneDebugSpriteStudio\nuntil SceneDebugSpriteStudio 20\nrun 1\nkey Escape\n" +
+			"tap /SceneDebugSpriteStudio ButtonActionNext\nscreen\nkey Escape\nkey Escape\nscreen\ntap /SceneDebugSpriteStudio ButtonActionEnd\nuntil SceneMyPage 20\nrun 2\n" +
+			"scene SceneDebug\nuntil SceneDebug 20\nrun 2\nscene SceneSummon\nuntil SceneSummon 20\nrun 2\nscreen\n", "player").Ok();
+		string output = run.Output;
+		int next = output.IndexOf("CurrentEffectName: SpriteStudioAnimationObjects1");
+		Assert.True(next > 0 && output.IndexOf("CurrentEffectName: SpriteStudioAnimationObjects0", next) > next, output);
+		Assert.True(output.LastIndexOf("scene: SceneMyPage") > next, output);
+		run.Has("scenes: MainFrame, SceneLoading, SceneSummon");
+	}
+}
