@@ -27,12 +27,14 @@
 //   its first clear sends its rewards to the present box.
 // - Login bonus: the first home load (4100) of a day counts one day (after the last day it starts again) and sends that
 //   day's rewards to the present box.
-// - Ranking: the player's score of a day / week (from Monday) / month is the sum of its battle scores in it, "last" the
-//   period before; rivals' scores are fixed in the seed; rank = place by score (unranked = 0).
+// - Ranking: the player's score of a day / week (from Monday) / month is the sum of its three best battle scores in it
+//   (my_high_score_1..3), "last" the period before; rivals' scores are fixed in the seed; rank = place by score (unranked = 0).
 // - Auto deck: the 4 owned units with the highest hp + front_atp + rear_atp + agility and the owned SP card of highest
 //   rarity, then level.
 // - Arena exchange limit type 1: total_buyable_count per day.
 // - Billing: a deposit (50040) counts once for a trans id given by 50020 and adds the product's paid and free coins.
+// - Age check (50000): a birth year-month that is not a month already begun is refused with CESA_AGE_LIMIT_OVER and not
+//   stored.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -106,6 +108,15 @@ namespace GameServerStandIn
 					if (create[coins] != null) {
 						Player[coins] = L(create[coins]);
 					}
+				}
+				foreach (JsonObject point in Objects(create["points"])) {
+					Point(I(point["type"]))["amount"] = L(point["amount"]);
+				}
+				foreach (JsonNode cleared in (JsonArray)create["cleared_paragraphs"] ?? new JsonArray()) {
+					ClearParagraph(I(cleared[0]), I(cleared[1]), I(cleared[2]), I(cleared[3]));
+				}
+				foreach (JsonObject score in Objects(create["scores"])) {
+					((JsonArray)Player["scores"]).Add(new JsonObject { ["time"] = Now - L(score["days_ago"]) * 86400, ["score"] = L(score["score"]) });
 				}
 			}
 			Save();
@@ -842,7 +853,7 @@ namespace GameServerStandIn
 				string birth = S(q["birth_year_month"]) ?? "";
 				DateTime date;
 				if (!DateTime.TryParseExact(birth, "yyyy-MM", CultureInfo.InvariantCulture, DateTimeStyles.None, out date) || date > DateTime.Now) {
-					return r.Done(50001, ResultCode.REQUEST_PARAMETER_ERROR);
+					return r.Done(50001, ResultCode.CESA_AGE_LIMIT_OVER);
 				}
 				User["birth_year_month"] = birth;
 				return r.Done(50001);
@@ -1348,8 +1359,8 @@ namespace GameServerStandIn
 			return r.Done(pid + 1);
 		}
 
-		/// <summary>The ranking of a period: its id and the players by score, the player as a null entry.</summary>
-		Tuple<int, List<Tuple<JsonObject, long>>> Ranks(int period, bool last)
+		/// <summary>The ranking of a period: its id, the players by score (the player as a null entry) and the player's three best scores.</summary>
+		Tuple<int, List<Tuple<JsonObject, long>>, long[]> Ranks(int period, bool last)
 		{
 			DateTime today = DateTime.Today;
 			DateTime start = period == 1 ? today : period == 2 ? today.AddDays(-(((int)today.DayOfWeek + 6) % 7)) : new DateTime(today.Year, today.Month, 1);
@@ -1358,13 +1369,14 @@ namespace GameServerStandIn
 			}
 			DateTime end = period == 1 ? start.AddDays(1) : period == 2 ? start.AddDays(7) : start.AddMonths(1);
 			long from = new DateTimeOffset(start).ToUnixTimeSeconds(), to = new DateTimeOffset(end).ToUnixTimeSeconds();
-			long mine = Objects(Player["scores"]).Where(s => L(s["time"]) >= from && L(s["time"]) < to).Sum(s => L(s["score"]));
+			long[] best = Objects(Player["scores"]).Where(s => L(s["time"]) >= from && L(s["time"]) < to).Select(s => L(s["score"])).OrderByDescending(x => x).Concat(new long[3]).Take(3).ToArray();
+			long mine = best.Sum();
 			List<Tuple<JsonObject, long>> ranks = Objects(state["rivals"]).Select(x => Tuple.Create(x, L(x["scores"][period.ToString()][last ? 1 : 0]))).ToList();
 			if (mine > 0) {
 				ranks.Add(Tuple.Create((JsonObject)null, mine));
 			}
 			ranks = ranks.Where(x => x.Item2 > 0).OrderByDescending(x => x.Item2).ToList();
-			return Tuple.Create(period * 100000000 + int.Parse(start.ToString(period == 3 ? "yyyyMM" : "yyyyMMdd")) % 100000000, ranks);
+			return Tuple.Create(period * 100000000 + int.Parse(start.ToString(period == 3 ? "yyyyMM" : "yyyyMMdd")) % 100000000, ranks, best);
 		}
 
 		Reply Ranking(Reply r, int period, bool last)
@@ -1398,9 +1410,7 @@ namespace GameServerStandIn
 			long myScore = place < 0 ? 0 : ranking.Item2[place].Item2;
 			return r.Add(21002, new JsonObject {
 				["ranking_id"] = ranking.Item1, ["my_rank"] = place + 1, ["my_score"] = myScore,
-				["my_high_score_1"] = Ranks(1, last).Item2.Where(x => x.Item1 == null).Sum(x => x.Item2),
-				["my_high_score_2"] = Ranks(2, last).Item2.Where(x => x.Item1 == null).Sum(x => x.Item2),
-				["my_high_score_3"] = Ranks(3, last).Item2.Where(x => x.Item1 == null).Sum(x => x.Item2),
+				["my_high_score_1"] = ranking.Item3[0], ["my_high_score_2"] = ranking.Item3[1], ["my_high_score_3"] = ranking.Item3[2],
 				["diff_score"] = place > 0 ? ranking.Item2[place - 1].Item2 - myScore : 0,
 				["ranking_high_score_explain_image_url"] = baseUrl + "/img/ranking_explain_" + period + "_600x800.png",
 				["ranking_high_score_reward_list_url"] = baseUrl + "/web/ranking/reward/" + period,

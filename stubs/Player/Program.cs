@@ -158,7 +158,7 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Prints the loaded scenes and every active Text and Image under the scene roots and /MainFrame.
+	/// Prints the loaded scenes and every active Text, Image, Slider and Toggle under the scene roots and /MainFrame.
 	/// </summary>
 	static void Screen()
 	{
@@ -181,7 +181,7 @@ public static class Program
 
 	static void Print(Transform t, string path)
 	{
-		if (!t.gameObject.activeSelf) {
+		if (!t.gameObject.activeInHierarchy) {
 			return;
 		}
 		Text text = Get<Text>(t.gameObject);
@@ -191,6 +191,14 @@ public static class Program
 		Image image = Get<Image>(t.gameObject);
 		if (image != null && image.sprite != null) {
 			Console.WriteLine(path + ": [" + image.sprite.name + (image.fillAmount < 1f ? " " + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : "") + "]");
+		}
+		Slider slider = Get<Slider>(t.gameObject);
+		if (slider != null) {
+			Console.WriteLine(path + ": " + slider.value.ToString("0.##", CultureInfo.InvariantCulture));
+		}
+		Toggle toggle = Get<Toggle>(t.gameObject);
+		if (toggle != null) {
+			Console.WriteLine(path + ": " + (toggle.isOn ? "on" : "off"));
 		}
 		foreach (Transform child in t) {
 			Print(child, path + "/" + child.name);

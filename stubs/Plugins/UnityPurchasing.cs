@@ -208,6 +208,7 @@ namespace UnityEngine.Purchasing
 
 		public void ConfirmPendingPurchase(Product product)
 		{
+			Debug.Log("IAP: purchase of " + product.definition.id + " confirmed");
 			pendingProducts.Remove(product);
 		}
 

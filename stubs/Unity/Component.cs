@@ -240,23 +240,30 @@ namespace UnityEngine
 			return cur;
 		}
 
-		/// <summary>Like Unity: among children of the same name, the first one under which the rest of the path exists.</summary>
+		/// <summary>
+		/// Like Unity: among children of the same name, the first one under which the rest of the path exists; a part the
+		/// blank scene made for an earlier lookup gives way to a real object of that path added since.
+		/// </summary>
 		static Transform Search(Transform cur, string[] segments, int index)
 		{
 			if (index == segments.Length) return cur;
+			Transform made = null;
 			foreach (Transform c in cur.children.ToArray())
 			{
 				if (c.destroyed || c.name != segments[index]) continue;
 				Transform found = Search(c, segments, index + 1);
-				if (found != null) return found;
+				if (found != null && !found.gameObject.madeBlank) return found;
+				made = made ?? found;
 			}
-			return null;
+			return made;
 		}
 
 		internal Transform MakeBlankChild(string childName)
 		{
 			var child = new GameObject(childName, false);
 			child.blank = true;
+			child.activityUnknown = true;
+			child.madeBlank = true;
 			child.transform.parentTransform = this;
 			children.Add(child.transform);
 			return child.transform;

@@ -11,6 +11,8 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Component> components = new List<Component>();
 		[NonSerialized] internal bool activeSelfValue = true;
 		[NonSerialized] internal bool blank;
+		[NonSerialized] internal bool activityUnknown;
+		[NonSerialized] internal bool madeBlank;
 		[NonSerialized] internal bool isAsset;
 		[NonSerialized] internal bool dontDestroyOnLoad;
 		[NonSerialized] readonly RectTransform transformValue;
@@ -41,9 +43,17 @@ namespace UnityEngine
 
 		public int layer { get; set; }
 
+		/// <summary>
+		/// Whether the object itself is active. A part the blank scene made has no saved activity: it counts as active
+		/// until the code asks this before ever setting it, which only a window the code opens does, so it was hidden.
+		/// </summary>
 		public bool activeSelf
 		{
-			get { return activeSelfValue; }
+			get
+			{
+				if (activityUnknown) SetActive(false);
+				return activeSelfValue;
+			}
 		}
 
 		public bool activeInHierarchy
@@ -84,6 +94,7 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
+			activityUnknown = false;
 			if (activeSelfValue == value) return;
 			activeSelfValue = value;
 			EngineHost.Reconcile(this);
@@ -285,11 +296,16 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>
+		/// A blank object for a field: a child of the owner named after the field; a field named ...content is a
+		/// scroll view's content, which Unity lays out as ScrollView/Viewport/Content, so it is made there.
+		/// </summary>
 		static Object Make(Type type, string name, Component owner)
 		{
 			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 			{
-				Transform child = owner.transform.FindExisting(name) ?? owner.transform.MakeBlankChild(name);
+				Transform holder = name.EndsWith("content", StringComparison.OrdinalIgnoreCase) ? owner.transform.Find("ScrollView/Viewport") : owner.transform;
+				Transform child = holder.FindExisting(name) ?? holder.MakeBlankChild(name);
 				if (type == typeof(GameObject)) return child.gameObject;
 				return child.gameObject.GetComponent(type);
 			}

@@ -137,7 +137,9 @@ namespace UnityEngine
 		{
 			var go = new GameObject(src.name, false);
 			go.blank = parent == null ? src.IsBlank : src.blank;
-			go.activeSelfValue = src.activeSelf;
+			go.activeSelfValue = src.activeSelfValue;
+			go.activityUnknown = src.activityUnknown;
+			go.madeBlank = src.madeBlank;
 			go.tag = src.tag;
 			go.layer = src.layer;
 			map[src] = go;

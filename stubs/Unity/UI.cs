@@ -136,10 +136,16 @@ namespace UnityEngine.UI
 	{
 		string textValue = "";
 
+		/// <summary>The text; its label, the child "Text" as Unity makes an input field, shows it.</summary>
 		public string text
 		{
 			get { return textValue; }
-			set { textValue = value ?? ""; }
+			set
+			{
+				textValue = value ?? "";
+				Transform label = transform.Find("Text");
+				if (label != null) label.GetComponent<Text>().text = textValue;
+			}
 		}
 	}
 
