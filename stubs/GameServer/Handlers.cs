@@ -16,7 +16,7 @@
 // - A card already owned is not added again: its number_of_cards rises by one and the player gets the KyoukaPoint of
 //   its rarity (KyoukaPointMasterData) x duplicate_enhance_point as enhance points (type 30). Level limits never change.
 // - Enhance: exp += point x enhance_exp (x2 while a card event is open), capped at the exp of level 10 (API 0.1); level
-//   from the client's CARD_EXP_TABLE; stats = master stats x (1 + (level - 1) / 10).
+//   from the client's CARD_EXP_TABLE; stats = master stats + the client's GameUtil.GetUnitUpParam from level 1.
 // - Battle end: hp x10, damage x10, ap x10, sp_win x100, first x100, attack x10, critical x50, max(0, 20 - turn) x50;
 //   score rank 1 (>= 8000), 2 (>= 4000), 3 (>= 1500), else 4; souls: a win gives min(5, 1 + total / 3000), a loss none;
 //   player exp +100 for a win, +30 otherwise; level = 1 + exp / 100. A story duel won clears its paragraph.
@@ -111,6 +111,7 @@ namespace GameServerStandIn
 				}
 				foreach (JsonObject point in Objects(create["points"])) {
 					Point(I(point["type"]))["amount"] = L(point["amount"]);
+					Point(I(point["type"]))["update_time"] = Now - L(point["minutes_ago"]) * 60;
 				}
 				foreach (JsonNode cleared in (JsonArray)create["cleared_paragraphs"] ?? new JsonArray()) {
 					ClearParagraph(I(cleared[0]), I(cleared[1]), I(cleared[2]), I(cleared[3]));
@@ -317,8 +318,9 @@ namespace GameServerStandIn
 		{
 			XmlElement m = unitMaster[I(unit["unit_id"])];
 			int level = I(unit["level"]);
-			foreach (var pair in new[] { ("hp", "HP"), ("front_atp", "FrontAttack"), ("rear_atp", "RearAttack"), ("agility", "Speed") }) {
-				unit[pair.Item1] = Attr(m, pair.Item2) * (9 + level) / 10;
+			var stats = new[] { ("hp", "HP"), ("front_atp", "FrontAttack"), ("rear_atp", "RearAttack"), ("agility", "Speed") };
+			for (int k = 0; k < stats.Length; k++) {
+				unit[stats[k].Item1] = Attr(m, stats[k].Item2) + GameUtil.GetUnitUpParam(1, level, Attr(m, "LevelupType"), k);
 			}
 		}
 

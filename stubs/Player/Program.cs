@@ -158,7 +158,7 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Prints the loaded scenes and every active Text, Image, Slider and Toggle under the scene roots and /MainFrame.
+	/// Prints the loaded scenes and every active Text, Image (shown, with its tint), Slider and Toggle under the scene roots and /MainFrame.
 	/// </summary>
 	static void Screen()
 	{
@@ -189,8 +189,10 @@ public static class Program
 			Console.WriteLine(path + ": " + text.text.Replace("\n", "\\n"));
 		}
 		Image image = Get<Image>(t.gameObject);
-		if (image != null && image.sprite != null) {
-			Console.WriteLine(path + ": [" + image.sprite.name + (image.fillAmount < 1f ? " " + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : "") + "]");
+		if (image != null && image.enabled && image.sprite != null) {
+			Color c = image.color;
+			string tint = c.r < 1f || c.g < 1f || c.b < 1f ? string.Format(CultureInfo.InvariantCulture, " tint {0:0.##},{1:0.##},{2:0.##}", c.r, c.g, c.b) : "";
+			Console.WriteLine(path + ": [" + image.sprite.name + (image.fillAmount < 1f ? " " + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : "") + tint + "]");
 		}
 		Slider slider = Get<Slider>(t.gameObject);
 		if (slider != null) {

@@ -252,31 +252,39 @@ namespace UnityEngine
 			return typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters;
 		}
 
-		static bool Fillable(Type type, Component owner)
+		static bool Fillable(Type type)
 		{
 			if (!typeof(Object).IsAssignableFrom(type) || type == typeof(Object) || type.IsAbstract) return false;
 			if (type.Assembly == typeof(Object).Assembly) return true;
-			return typeof(Component).IsAssignableFrom(type) && type.Assembly != owner.GetType().Assembly;
+			return typeof(Component).IsAssignableFrom(type);
 		}
 
-		/// <summary>Fills the null Inspector fields of engine types of a component added to a blank object.</summary>
+		/// <summary>
+		/// Fills the null Inspector fields of engine types and of components of a component added to a blank object.
+		/// A blank array is as long as the longest table the component holds (its tables are indexed alike), at least ArrayLength.
+		/// </summary>
 		internal static void Fill(Component c)
 		{
 			if (c.GetType().Assembly == typeof(Object).Assembly || depth > 3) return;
 			depth++;
 			try
 			{
+				int length = ArrayLength;
+				foreach (FieldInfo f in Cloner.Fields(c.GetType()))
+				{
+					if (f.GetValue(c) is Array table) length = Math.Max(length, table.GetLength(0));
+				}
 				foreach (FieldInfo f in Cloner.Fields(c.GetType()))
 				{
 					if (f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
 					if (!Cloner.IsSerialized(f) || f.IsDefined(typeof(HideInInspector), true)) continue;
 					Type ft = f.FieldType;
-					if (ft.IsArray && ft.GetArrayRank() == 1 && Fillable(ft.GetElementType(), c))
+					if (ft.IsArray && ft.GetArrayRank() == 1 && Fillable(ft.GetElementType()))
 					{
 						var a = (Array)f.GetValue(c);
 						if (a == null)
 						{
-							a = Array.CreateInstance(ft.GetElementType(), ArrayLength);
+							a = Array.CreateInstance(ft.GetElementType(), length);
 							f.SetValue(c, a);
 						}
 						for (int i = 0; i < a.Length; i++)
@@ -284,7 +292,7 @@ namespace UnityEngine
 							if (a.GetValue(i) == null) a.SetValue(Make(ft.GetElementType(), f.Name + i, c), i);
 						}
 					}
-					else if (Fillable(ft, c) && f.GetValue(c) == null)
+					else if (Fillable(ft) && f.GetValue(c) == null)
 					{
 						f.SetValue(c, Make(ft, f.Name, c));
 					}

@@ -1,0 +1,78 @@
+using Xunit;
+
+/// <summary>
+/// Jobs 22-23 from the start: the duel menu's ranks and the free duel setup, with the unranked
+/// periods, the opponent change, the deck change and auto deck, the card long press and the way back.
+/// </summary>
+public class DuelMenuTests
+{
+	const string Menu = "/SceneCardMenu/";
+	const string ToDuelMenu = StartTests.ToMyPage + "tap /MainFrame ButtonActionDuel\nuntil SceneDuelMenu 30\nrun 1\n";
+	const string ToCardMenu = ToDuelMenu + "tap /SceneDuelMenu DuelConfirmationButtonAction\nuntil SceneCardMenu 30\nrun 2\n";
+
+	[Fact]
+	public void DuelMenuShowsDayWeekAndMonthRanks()
+	{
+		PlayerRun.Start(ToDuelMenu + "screen\n", "progress").Ok()
+			.Has("/SceneDuelMenu/rank_day: 2位").Has("/SceneDuelMenu/rank_week: 3位").Has("/SceneDuelMenu/rank_month: 4位");
+	}
+
+	[Fact]
+	public void FreeDuelSetupShowsOpponentDeckStatsAndBothSkills()
+	{
+		PlayerRun.Start(ToCardMenu + "tap /SceneCardMenu OnClick_SkillCheck\nscreen\n", "player").Ok()
+			.Has(Menu + "battle_player_name: アキラ").Has(Menu + "battle_player_level: Lv.12").Has(Menu + "battle_player_title: ストーリーの旅人")
+			.Has(Menu + "deck_name: スターター").Has(Menu + "deck_hp: 1260").Has(Menu + "cp: チャージ 1").Has(Menu + "card_unit0: [U0001m]")
+			.Has(Menu + "unit_hp0: 320").Has(Menu + "unit_front0: 60").Has(Menu + "unit_back0: 30").Has(Menu + "unit_speed0: 40")
+			.Has(Menu + "p0_skill1_name: 「ファーストストライク」 Lv.1").Has(Menu + "p1_name: アキラ").Has(Menu + "p1_skill1_name: 「ファーストストライク」 Lv.2");
+	}
+
+	[Fact]
+	public void UnrankedPeriodsShowDash()
+	{
+		PlayerRun.Start(ToDuelMenu + "screen\n", "player").Ok()
+			.Has("/SceneDuelMenu/rank_day: -位").Has("/SceneDuelMenu/rank_week: -位").Has("/SceneDuelMenu/rank_month: -位");
+	}
+
+	[Fact]
+	public void OpponentChangeTakesTheNextRivalAndItsLineup()
+	{
+		PlayerRun run = PlayerRun.Start(ToCardMenu + "tap /SceneCardMenu OnClick_BattlePlayerChange\nrun 2\nscreen\ntap /SceneCardMenu OnClick_Lineup\n", "player").Ok()
+			.Has(Menu + "battle_player_name: ユウナ").Has(Menu + "battle_player_level: Lv.8").Has("/web/soul/rival/2002?pid=");
+		Assert.True(run.Output.IndexOf("battle_player_name: アキラ") < run.Output.IndexOf("battle_player_name: ユウナ"), run.Output);
+	}
+
+	[Fact]
+	public void DeckChangeShowsThatDeckAndAutoDeckRebuildsIt()
+	{
+		PlayerRun.Start(ToCardMenu + "tap /SceneCardMenu OnClick_DeckChange 2\nscreen\ntap /SceneCardMenu OnClick_DeckAuto\n" +
+			"tap /MainFrame/uGUI/SubCanvas/GeneralPurposeWindow(Clone)/Window/ButtonGeneralPurposeWindowYES ButtonAction\nrun 2\nscreen\n", "player").Ok()
+			.Has(Menu + "deck_name: デッキ2").Has(Menu + "deck_hp: 1440").Has(Menu + "card_unit1: [U0004m]")
+			.Has(Menu + "deck_hp: 1500").Has(Menu + "card_unit1: [U0006m]").Has(Menu + "card_sp: [S0001m]");
+	}
+
+	[Fact]
+	public void OnlyALongPressOpensTheCardDetail()
+	{
+		PlayerRun run = PlayerRun.Start(ToCardMenu + "touch /SceneCardMenu/card_unit1 0.5\nrun 1\nscreen\ntouch /SceneCardMenu/card_unit2 1.5\ntouch /SceneCardMenu/card_sp 1.5\nrun 1\nscreen\n", "player").Ok()
+			.Has("UnitDetail(Clone)/cardNo/Text: U0002").Has("SPCardDetail(Clone)/cardNo/Text: S0001");
+		Assert.DoesNotContain("cardNo/Text: U0001", run.Output);
+	}
+
+	[Fact]
+	public void CardMenuTutorialRunsByTapsOnceOnThisDevice()
+	{
+		string tap = "touch /SceneCardMenu/background_image\nrun 1\n";
+		PlayerRun run = PlayerRun.Start(ToCardMenu + tap + tap + tap + "screen\n" + tap + "screen\n", "player").Ok()
+			.Has("battle_tutorial_controller/message: ピリオドゼロは俗にいう");
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Output, "battle_tutorial_controller/message"));
+		Assert.DoesNotContain("battle_tutorial_controller", run.Again(ToCardMenu + "screen\n").Ok().Output);
+	}
+
+	[Fact]
+	public void BackKeyClosesTheWebViewThenReturnsToDuelMenu()
+	{
+		PlayerRun run = PlayerRun.Start(ToCardMenu + "key Escape\nrun 1\nkey Escape\nuntil SceneDuelMenu 30\n", "player").Ok();
+		Assert.True(run.Output.LastIndexOf("scene: SceneDuelMenu") > run.Output.IndexOf("scene: SceneCardMenu"), run.Output);
+	}
+}
