@@ -93,7 +93,7 @@ public class CardTests
 	{
 		PlayerRun run = PlayerRun.Start(ToDeckEdit + Card + "4\n" + Slot1 + "type /SceneCardLevelUp/deck_name_input 新デッキ\n" +
 			"tap /SceneCardLevelUp checkDeckName\nrun 1\n" + Back + "until SceneCardTop 20\n", "player").Ok();
-		string top = Last(run.Again(ToCardTop + "screen\n").Ok());
+		string top = Last(run.Again(StartTests.ToTitle + "tap /SceneTitle TapScreen\nuntil SceneMyPage 60\nrun 1\ntap /MainFrame ButtonActionCard\nuntil SceneCardTop 20\nrun 1\nscreen\n").Ok());
 		Assert.Contains("/SceneCardTop/deck_name: 新デッキ", top);
 		Assert.Contains("/SceneCardTop/unit_card0: [U0005m]", top);
 	}

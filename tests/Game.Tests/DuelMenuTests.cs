@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -7,8 +8,10 @@ using Xunit;
 public class DuelMenuTests
 {
 	const string Menu = "/SceneCardMenu/";
-	const string ToDuelMenu = StartTests.ToMyPage + "tap /MainFrame ButtonActionDuel\nuntil SceneDuelMenu 30\nrun 1\n";
-	const string ToCardMenu = ToDuelMenu + "tap /SceneDuelMenu DuelConfirmationButtonAction\nuntil SceneCardMenu 30\nrun 2\n";
+	const string Duel = "tap /MainFrame ButtonActionDuel\nuntil SceneDuelMenu 30\nrun 1\n";
+	const string CardMenu = "tap /SceneDuelMenu DuelConfirmationButtonAction\nuntil SceneCardMenu 30\nrun 2\n";
+	const string ToDuelMenu = StartTests.ToMyPage + Duel;
+	const string ToCardMenu = ToDuelMenu + CardMenu;
 
 	[Fact]
 	public void DuelMenuShowsDayWeekAndMonthRanks()
@@ -65,8 +68,8 @@ public class DuelMenuTests
 		string tap = "touch /SceneCardMenu/background_image\nrun 1\n";
 		PlayerRun run = PlayerRun.Start(ToCardMenu + tap + tap + tap + "screen\n" + tap + "screen\n", "player").Ok()
 			.Has("battle_tutorial_controller/message: ピリオドゼロは俗にいう");
-		Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Output, "battle_tutorial_controller/message"));
-		Assert.DoesNotContain("battle_tutorial_controller", run.Again(ToCardMenu + "screen\n").Ok().Output);
+		Assert.Single(Regex.Matches(run.Output, "battle_tutorial_controller/message"));
+		Assert.DoesNotContain("battle_tutorial_controller", run.Again(StartTests.ToTitle + "tap /SceneTitle TapScreen\nuntil SceneMyPage 60\nrun 1\n" + Duel + CardMenu + "screen\n").Ok().Output);
 	}
 
 	[Fact]

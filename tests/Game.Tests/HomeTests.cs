@@ -84,9 +84,9 @@ public class HomeTests
 	public void ShopHubOpensEachShopAndGoesBack()
 	{
 		PlayerRun.Start(Home + "tap /MainFrame ButtonActionShop\nuntil SceneShopMenu 30\nrun 1\n"
-			+ "tap /SceneShopMenu ButtonActionSoulCard\nuntil SceneSoulCard 30\nrun 1\nkey Escape\nuntil SceneShopMenu 30\nrun 1\n"
-			+ "tap /SceneShopMenu ButtonActionTrade\nuntil SceneExchange 30\nrun 1\nkey Escape\nuntil SceneShopMenu 30\nrun 1\n"
-			+ "tap /SceneShopMenu ButtonActionPCShop\nuntil ScenePCShop 30\nrun 1\nkey Escape\nuntil SceneShopMenu 30\nrun 1\n", "player").Ok()
+			+ "tap /SceneShopMenu ButtonActionSoulCard\nuntil SceneSoulCard 30\nrun 1\nscreen\nkey Escape\nuntil SceneShopMenu 30\nrun 1\n"
+			+ "tap /SceneShopMenu ButtonActionTrade\nuntil SceneExchange 30\nrun 1\nscreen\nkey Escape\nuntil SceneShopMenu 30\nrun 1\n"
+			+ "tap /SceneShopMenu ButtonActionPCShop\nuntil ScenePCShop 30\nrun 1\nscreen\nkey Escape\nuntil SceneShopMenu 30\nrun 1\n", "player").Ok()
 			.Has("ButtonSoulCard/Price: 価格：50PC").Has("ButtonArenaExchange/Price: 価格：50pt").Has("ButtonPurchase/Price: 価格：120円");
 	}
 
