@@ -21,6 +21,11 @@
 //   score rank 1 (>= 8000), 2 (>= 4000), 3 (>= 1500), else 4; souls: a win gives min(5, 1 + total / 3000), a loss none;
 //   player exp +100 for a win, +30 otherwise; level = 1 + exp / 100. A story duel won clears its paragraph.
 // - Free duel opponent: each battle_start of kind 1 takes the next rival of the seed in turn.
+// - PvP opponent (20203): the player the client names (matching_native_user_id, with its deck matching_deck_no) as this
+//   server knows it: a rival of the seed with that id, else this server's own player (installs seeded alike hold the
+//   same player and decks); sent as the battle's opponent (20002). The real server makes one battle of the two players'
+//   requests, whose id seeds both clients' battles; here each install's server makes that id from what both requests
+//   share: (n x 10^5 + the lower player id) x 10^5 + the higher, n = the PvP battles this player began against that id.
 // - Arena (pvp free) end: a win gives 30 arena points, a loss 10; +10 from 3 wins in a row, +20 more from 5; room
 //   battles give none.
 // - Story: clearing a paragraph makes the next one available (same section, else next section, else next chapter);
@@ -610,6 +615,30 @@ namespace GameServerStandIn
 		JsonObject Opponent(string kind, long id)
 		{
 			return Objects(state[kind == "npc" ? "npcs" : "rivals"]).FirstOrDefault(o => L(o[kind == "npc" ? "npc_id" : "native_user_id"]) == id);
+		}
+
+		/// <summary>The opponent of a PvP battle (record 20002): a rival of the seed, else this server's own player with that id.</summary>
+		JsonObject PvpOpponent(long id, int deckNo)
+		{
+			JsonObject who = Opponent("rival", id);
+			if (who == null) {
+				JsonObject p = Player;
+				JsonObject deck = Objects(p["decks"]).FirstOrDefault(d => I(d["deck_no"]) == deckNo) ?? Objects(p["decks"]).First(d => I(d["deck_no"]) == I(p["main_deck_no"]));
+				who = new JsonObject {
+					["native_user_id"] = id, ["player_id"] = S(p["player_id"]), ["name"] = S(p["name"]), ["level"] = I(p["level"]),
+					["title_id"] = I(Objects(p["titles"]).First(t => L(t["title_uniq_id"]) == L(p["title_uniq_id"]))["title_id"]), ["avatar_parts_id_list"] = p["avatar_parts_id_list"].DeepClone(),
+					["units"] = Copy(((JsonArray)deck["unit_uniq_id_list"]).Select(u => (JsonNode)Objects(p["units"]).First(c => L(c["unit_uniq_id"]) == L(u)))),
+					["sps"] = Copy(((JsonArray)deck["sp_uniq_id_list"]).Select(s => (JsonNode)Objects(p["sps"]).First(c => L(c["sp_uniq_id"]) == L(s)))),
+					["skills"] = Copy(Objects(p["skills"]).Where(s => ((JsonArray)p["player_skill_uniq_ids"]).Any(u => L(u) == L(s["player_skill_uniq_id"])))),
+				};
+			}
+			return new JsonObject {
+				["battle_player_info"] = Summary(who, false),
+				["battle_player_result"] = new JsonObject { ["native_user_id"] = id, ["score"] = 0, ["win"] = 0, ["lose"] = 0, ["match"] = 0 },
+				["battle_unit_info_list"] = BattleUnits(who["units"], id), ["battle_sp_info_list"] = BattleSps(who["sps"], id),
+				["battle_booster_info_list"] = new JsonArray(), ["battle_player_skill_info_list"] = BattleSkills(who["skills"], id),
+				["use_soul_card_lineup_url"] = baseUrl + "/web/soul/player/" + id,
+			};
 		}
 
 		JsonObject Summary(JsonObject who, bool npc)
@@ -1244,10 +1273,13 @@ namespace GameServerStandIn
 			}
 			JsonObject battle = new JsonObject { ["battle_uniq_id"] = NextId(), ["deck_no"] = I(q["deck_no"]), ["time"] = Now, ["ended"] = false };
 			if (pid == 20203) {
-				long other = L(q["matching_native_user_id"]);
+				long other = L(q["matching_native_user_id"]), mine = L(p["native_user_id"]), n = L(p["counters"]["pvp_" + other]);
+				p["counters"]["pvp_" + other] = n + 1;
+				battle["battle_uniq_id"] = (n * 100000 + Math.Min(mine, other)) * 100000 + Math.Max(mine, other);
 				battle["pvp_battle_kind"] = I(q["pvp_battle_kind"]);
 				battle["type"] = "player";
 				battle["id"] = other;
+				r.Add(20002, PvpOpponent(other, I(q["matching_deck_no"])));
 				r.Add(20205, new JsonObject { ["battle_player_pvp_info"] = other == L(p["native_user_id"]) ? p["pvp"].DeepClone() : new JsonObject { ["native_user_id"] = other, ["win"] = 0, ["lose"] = 0, ["match"] = 0, ["c_win"] = 0, ["best_c_win"] = 0, ["pvp_arena_point"] = 0, ["upper_class_flag"] = 0 } });
 			} else {
 				if (start == null || I(start["battle_kind"]) != I(q["battle_kind"])) {

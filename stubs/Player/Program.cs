@@ -136,7 +136,12 @@ public static class Program
 			go.GetComponent<Button>().onClick.Invoke();
 			return;
 		}
-		foreach (Component c in go.GetComponents<Component>()) {
+		List<Component> components = go.GetComponents<Component>().ToList();
+		Type named = args[0].Contains('.') ? typeof(SceneObject).Assembly.GetType(args[0].Split('.')[0]) : null;
+		if (named != null && !components.Any(c => named.IsInstanceOfType(c))) {
+			components.Add(go.GetComponent(named));
+		}
+		foreach (Component c in components) {
 			foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)) {
 				ParameterInfo[] ps = m.GetParameters();
 				if (m.Name != args[0] && c.GetType().Name + "." + m.Name != args[0] || ps.Length != args.Length - 1) {

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using Xunit;
 
 /// <summary>
@@ -12,6 +13,8 @@ public sealed class PlayerRun
 	public string DataDir = Directory.CreateTempSubdirectory("game-").FullName;
 	public string Output;
 	public int ExitCode;
+	Process process;
+	readonly StringBuilder output = new StringBuilder();
 
 	/// <summary>
 	/// A new install; with seed "player", one whose player exists and finished the tutorial.
@@ -26,6 +29,15 @@ public sealed class PlayerRun
 	/// </summary>
 	public PlayerRun Again(string script, string seed = null, params string[] env)
 	{
+		return Begin(seed, env).Send(script).End();
+	}
+
+	/// <summary>
+	/// Starts the program on this install and returns at once: Send feeds it commands, WaitFor waits
+	/// for its output, End closes its input and waits for it to end (so two can run side by side).
+	/// </summary>
+	public PlayerRun Begin(string seed = null, params string[] env)
+	{
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll")) {
 			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
 		};
@@ -37,13 +49,58 @@ public sealed class PlayerRun
 		foreach (string pair in env) {
 			info.Environment[pair.Substring(0, pair.IndexOf('='))] = pair.Substring(pair.IndexOf('=') + 1);
 		}
-		using Process p = Process.Start(info);
-		var stderr = p.StandardError.ReadToEndAsync();
-		p.StandardInput.Write(script.Replace("\t", ""));
-		p.StandardInput.Close();
-		Output = p.StandardOutput.ReadToEnd() + stderr.Result;
-		p.WaitForExit();
-		ExitCode = p.ExitCode;
+		output.Clear();
+		process = Process.Start(info);
+		DataReceivedEventHandler take = (sender, e) => {
+			if (e.Data != null) {
+				lock (output) {
+					output.Append(e.Data).Append('\n');
+				}
+			}
+		};
+		process.OutputDataReceived += take;
+		process.ErrorDataReceived += take;
+		process.BeginOutputReadLine();
+		process.BeginErrorReadLine();
+		return this;
+	}
+
+	public PlayerRun Send(string script)
+	{
+		process.StandardInput.Write(script.Replace("\t", ""));
+		process.StandardInput.Flush();
+		return this;
+	}
+
+	/// <summary>
+	/// The output so far, once it holds the text; fails after the given real seconds or when the
+	/// program has ended without it.
+	/// </summary>
+	public string WaitFor(string text, double seconds)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		while (true) {
+			bool ended = process.WaitForExit(50);
+			string now;
+			lock (output) {
+				now = output.ToString();
+			}
+			if (now.Contains(text)) {
+				return now;
+			}
+			Assert.False(ended || clock.Elapsed.TotalSeconds > seconds, "missing \"" + text + "\" in:\n" + now);
+		}
+	}
+
+	public PlayerRun End()
+	{
+		process.StandardInput.Close();
+		process.WaitForExit();
+		ExitCode = process.ExitCode;
+		lock (output) {
+			Output = output.ToString();
+		}
+		process.Dispose();
 		return this;
 	}
 
