@@ -177,7 +177,8 @@ public class SceneBattle : SceneObject
 
 	/// <summary>
 	/// Runs the engine's phases up to the next one worth showing and shows it. Before the players'
-	/// cards are placed it waits for the selection, except at auto speed where the engine picks.
+	/// cards are placed it waits for the selection, except at auto speed and in a network battle,
+	/// where the engine picks for both sides so that both clients fight the same battle.
 	/// </summary>
 	private void stepBattle()
 	{
@@ -186,7 +187,7 @@ public class SceneBattle : SceneObject
 			int next = btManager.getNextPhaseID();
 			int[] param = null;
 			if (next == BTManager.PHASE_ID_POST_SELECT_CARD) {
-				if (!isSelected && gameManagerComponent.DuelOptionSpeed != 1) {
+				if (!isSelected && gameManagerComponent.DuelOptionSpeed != 1 && gameManagerComponent.network_player_id == 0) {
 					startSelect();
 					return;
 				}

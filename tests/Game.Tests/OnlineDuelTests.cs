@@ -36,14 +36,12 @@ public class OnlineDuelTests
 	}
 
 	/// <summary>
-	/// An install whose player chose the auto duel speed and has seen the battle navigation: the
-	/// PvP option hides the speed, and in an online battle each side plays the other's cards as the
-	/// engine picks them.
+	/// An install whose player has seen the battle navigation.
 	/// </summary>
 	static PlayerRun Install()
 	{
 		PlayerRun run = new PlayerRun();
-		string prefs = "DuelOptionSpeed\ti:1\n";
+		string prefs = "";
 		for (int i = 1; i <= 25; i++) {
 			prefs += "BattleTutorialFlag" + i + "\ti:1\n";
 		}
