@@ -11,6 +11,9 @@ public class ArenaExchangeItem : MonoBehaviour {
 
 	private int index;
 
+	/// <summary>
+	/// Shows lineup entry index; a sold-out entry can't be tapped.
+	/// </summary>
 	public void Initialize( int index ) {
 		this.index = index;
 		GameManager gameManagerComponent = GameManager.Instance;

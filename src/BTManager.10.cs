@@ -646,7 +646,7 @@ public partial class BTManager : MonoBehaviour {
 						unitCards[pID, h].FrontBaseAttackPower += 10;
 						unitCards[pID, h].RearBaseAttackPower  += 10;
 					}
-					paramBaseDefense[pID] += 2;
+					paramDefense[pID] += 2;
 
 					break;
 				}

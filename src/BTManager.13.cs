@@ -29,9 +29,8 @@ public partial class BTManager : MonoBehaviour {
 	/// </summary>
 	/// <param name="param">
 	/// The players' input, read before PHASE_ID_POST_SELECT_CARD: {user front, user rear, CPU
-	/// front, CPU rear} unit indexes 0-3, and before PHASE_ID_CARD_SETTING: the six values of
-	/// btSelectCardSetting. A null param or a negative entry lets the engine choose for that
-	/// side with the CPU's rule.
+	/// front, CPU rear} unit indexes 0-3. A null param or a -1 front lets the engine choose for
+	/// that side with the CPU's rule.
 	/// </param>
 	public int procPhase(int[] param) {
 		if (nowPhaseID == PHASE_ID_POST_END_OF_BATTLE || nowPhaseID == PHASE_ID_THROW_EXCEPTION) {
@@ -115,10 +114,9 @@ public partial class BTManager : MonoBehaviour {
 		case PHASE_ID_CARD_SETTING:
 			for (short pID = 0; pID < 2; pID++) {
 				for (int k = 0; k < 3; k++) {
-					int v = (param != null && pID * 3 + k < param.Length) ? param[pID * 3 + k] : -1;
-					bool isUsable = (k == 0) ? isUsableCard(spCard[pID, 0], 0) : isUsableCard(boosterCard[pID, k - 1], -1);
-					btSelectCardSetting[pID * 3 + k] = (isUsable && v != 0) ? 1 : 0;
-					if (k != 0 && isUsable && v != 0) {
+					bool isUsable = (k == 0) ? isUsableCard(spCard[pID, 0]) : isUsableCard(boosterCard[pID, k - 1]);
+					btSelectCardSetting[pID * 3 + k] = isUsable ? 1 : 0;
+					if (k != 0 && isUsable) {
 						btIsUseBoosterCardArray[pID * 2 + k - 1] = k - 1;
 					}
 				}
@@ -369,18 +367,16 @@ public partial class BTManager : MonoBehaviour {
 
 	/// <summary>
 	/// The front and rear unit indexes of both players, {user front, user rear, CPU front, CPU
-	/// rear}. A pair given in select is kept when it names two different units; otherwise the pair
+	/// rear}. A pair given in select is kept; for a side whose front is -1 (or no select) the pair
 	/// with the most units whose ability is ready, then the highest front plus rear power, is
 	/// chosen (the first such pair in index order).
 	/// </summary>
 	int[] getSelectUnit(int[] select) {
 		int[] result = new int[4];
 		for (short pID = 0; pID < 2; pID++) {
-			int f = (select != null && pID * 2 + 1 < select.Length) ? select[pID * 2] : -1;
-			int r = (select != null && pID * 2 + 1 < select.Length) ? select[pID * 2 + 1] : -1;
-			if (0 <= f && f < 4 && 0 <= r && r < 4 && f != r) {
-				result[pID * 2] = f;
-				result[pID * 2 + 1] = r;
+			if (select != null && select[pID * 2] >= 0) {
+				result[pID * 2] = select[pID * 2];
+				result[pID * 2 + 1] = select[pID * 2 + 1];
 				continue;
 			}
 			int best = int.MinValue;
@@ -407,18 +403,18 @@ public partial class BTManager : MonoBehaviour {
 	/// always-on ability) and has gathered at least that much.
 	/// </summary>
 	bool isReadyUnit(UnitCardStruct unit) {
-		return unit != null && 0 <= unit.NeedAP && unit.NeedAP <= unit.AP && isUsableCard(unit, -1);
+		return 0 <= unit.NeedAP && unit.NeedAP <= unit.AP && isUsableCard(unit);
 	}
 
 	/// <summary>
-	/// True when the card exists, is still enabled, has an efficacy and, for an SP card (needCP
-	/// 0), has its charge.
+	/// True when the card exists, is still enabled, has an efficacy and, for an SP card, has its
+	/// charge.
 	/// </summary>
-	bool isUsableCard(CardStruct card, int needCP) {
+	bool isUsableCard(CardStruct card) {
 		if (card == null || !card.IsEnable || card.SpecialEfficacyID == null || !Array.Exists(card.SpecialEfficacyID, id => id != 0)) {
 			return false;
 		}
-		return needCP < 0 || ((SPCardStruct)card).NeedCP <= ((SPCardStruct)card).CP;
+		return !(card is SPCardStruct sp) || sp.NeedCP <= sp.CP;
 	}
 
 	/// <summary>
@@ -577,9 +573,9 @@ public partial class BTManager : MonoBehaviour {
 	/// exerciseSpecialEfficacy to arm it again next turn.
 	/// </summary>
 	void procSpecialTrigger(List<short[]> list) {
-		for (int i = 0; list != null && i < list.Count; i++) {
+		for (int i = 0; i < list.Count; i++) {
 			short[] t = list[i];
-			if (t == null || t.Length < 7 || t[1] <= 0) {
+			if (t[1] <= 0) {
 				continue;
 			}
 			short owner = t[t.Length - 3];

@@ -8,7 +8,7 @@ using System.Text;
 /// of each request, the payload of each reply record, and the names and dates inside replies.
 /// The AES-256 key is the SHA-256 of the key text (UTF-8); each call draws a random 16-byte IV,
 /// which goes in front of the CBC cipher text (PKCS7 padding), and the whole is written as text
-/// by the encode type. The game server stand-in uses this same class, so both ends agree.
+/// by the encode type.
 /// </summary>
 public static class EncodeAes
 {
@@ -29,7 +29,7 @@ public static class EncodeAes
 	/// The key used before the session bridge hands out sharedSecurityKey: the environment call,
 	/// the nosessioncheck requests and their replies, and the names and dates inside replies.
 	/// </summary>
-	public const string DEFAULT_KEY = "default-shared-security-key";
+	private const string DEFAULT_KEY = "default-shared-security-key";
 
 	/// <summary>
 	/// Encrypts text with the default key.
@@ -78,8 +78,7 @@ public static class EncodeAes
 
 	/// <summary>
 	/// Decrypts text made by EncryptString with the same key; a null key means the default key.
-	/// Null or empty text is given back as it is. Text that was not made with this key throws
-	/// FormatException or CryptographicException.
+	/// Null or empty text is given back as it is; text that was not made with this key throws.
 	/// </summary>
 	/// <returns>The plain text.</returns>
 	/// <param name="text">Encrypted text.</param>
@@ -91,9 +90,6 @@ public static class EncodeAes
 			return text;
 		}
 		byte[] data = Base64Url.DecodeFromChars (text);
-		if (data.Length < 32) {
-			throw new CryptographicException ("encrypted text too short");
-		}
 		using (Aes aes = Aes.Create ()) {
 			aes.Key = makeKey (key);
 			byte[] iv = new byte[16];

@@ -27,7 +27,6 @@ public class SceneBattle : SceneObject
 
 	private int[] selectUnit = new int[2];
 	private bool isSelected;
-	private bool isUseSP;
 	private bool isCritical;
 	private float stepTimer;
 	private int turn;
@@ -35,7 +34,8 @@ public class SceneBattle : SceneObject
 	private GameObject cardDetail;
 
 	/// <summary>
-	/// The opponent's cards seen so far (units 0-3, SP 4); only these are named in the deck info.
+	/// The opponent's units seen on the field so far (0-3; 4, its SP card, stays unseen); only these
+	/// are named in the deck info.
 	/// </summary>
 	private bool[] isOpenEnemyCard = new bool[5];
 
@@ -64,7 +64,6 @@ public class SceneBattle : SceneObject
 		gameObject.transform.Find("uGUI/Canvas/BGImage").GetComponent<Image>().sprite = ResourceDownloadManager.GetBGSpriteFromAssetBundle(
 			(gameManagerComponent.player_summary_info_is_npc != 0 && !gameManagerComponent.isNetworkBattle) ? gameManagerComponent.StoryEncountDuelBG : "haikei_001");
 
-		gameManagerComponent.pvpSelfRetire = false;
 		gameManagerComponent.player_level_before = gameManagerComponent.player_level;
 		gameManagerComponent.player_exp_before = gameManagerComponent.player_exp;
 		gameManagerComponent.is_level_plus_before = gameManagerComponent.is_level_plus;
@@ -192,8 +191,6 @@ public class SceneBattle : SceneObject
 					return;
 				}
 				param = isSelected ? new int[] { selectUnit[0], selectUnit[1], -1, -1 } : null;
-			} else if (next == BTManager.PHASE_ID_CARD_SETTING && isSelected) {
-				param = new int[] { isUseSP ? 1 : 0, 0, 0, -1, -1, -1 };
 			}
 			phase = btManager.procPhase(param);
 			dispPhase(phase);
@@ -212,8 +209,6 @@ public class SceneBattle : SceneObject
 	{
 		switch (phase) {
 		case BTManager.PHASE_ID_START_OF_TURN:
-		case BTManager.PHASE_ID_1ST_USE_SP:
-		case BTManager.PHASE_ID_2ND_USE_SP:
 		case BTManager.PHASE_ID_1ST_USE_BOOSTER_01:
 		case BTManager.PHASE_ID_1ST_USE_BOOSTER_02:
 		case BTManager.PHASE_ID_2ND_USE_BOOSTER_01:
@@ -254,13 +249,6 @@ public class SceneBattle : SceneObject
 			int[] select = (int[])btManager.phaseReturnValue;
 			isOpenEnemyCard[select[2]] = true;
 			isOpenEnemyCard[select[3]] = true;
-			break;
-		case BTManager.PHASE_ID_1ST_USE_SP:
-		case BTManager.PHASE_ID_2ND_USE_SP:
-			if (p == BTManager.PLAYER_ID_CPU) {
-				isOpenEnemyCard[4] = true;
-				checkTutorial(21);
-			}
 			break;
 		case BTManager.PHASE_ID_ATK_ODR_1ST_FRONT_SPECIAL:
 		case BTManager.PHASE_ID_ATK_ODR_1ST_REAR_SPECIAL:
@@ -348,7 +336,6 @@ public class SceneBattle : SceneObject
 	{
 		selectUnit[0] = -1;
 		selectUnit[1] = -1;
-		isUseSP = false;
 		Transform select = gameObject.transform.Find("uGUI/Canvas/select");
 		select.gameObject.SetActive(true);
 		for (int i = 0; i < 4; i++) {
@@ -357,32 +344,21 @@ public class SceneBattle : SceneObject
 			obj.GetComponent<Image>().sprite = GameUtil.getUnitCardMSprite(gameManagerComponent, card.Identification);
 			obj.Find("text").GetComponent<Text>().text = card.Name + " " + btManager.calcNowPower(0, i, BTManager.POSITION_ID_FRONT) + "/" + btManager.calcNowPower(0, i, BTManager.POSITION_ID_REAR) + " AP" + card.AP + "/" + card.NeedAP;
 		}
-		select.Find("sp").gameObject.SetActive(canUseSP());
 		dispSelect();
 		sceneState = STATE_SELECT;
 
 		checkTutorial(turn == 1 ? 2 : 18);
-		checkTutorial(canUseSP() ? 19 : 7);
+		checkTutorial(7);
 	}
 
 	/// <summary>
-	/// Shows the cards set to front and rear, and the SP card when it is set.
+	/// Shows the cards set to front and rear.
 	/// </summary>
 	private void dispSelect()
 	{
 		Transform select = gameObject.transform.Find("uGUI/Canvas/select");
 		select.Find("front").GetComponent<Text>().text = (selectUnit[0] < 0) ? string.Empty : btManager.unitCards[0, selectUnit[0]].Name;
 		select.Find("rear").GetComponent<Text>().text = (selectUnit[1] < 0) ? string.Empty : btManager.unitCards[0, selectUnit[1]].Name;
-		select.Find("sp/text").GetComponent<Text>().text = isUseSP ? btManager.spCard[0, 0].Name : string.Empty;
-	}
-
-	/// <summary>
-	/// True when the player's SP card is unused, has an efficacy and is charged.
-	/// </summary>
-	private bool canUseSP()
-	{
-		SPCardStruct card = btManager.spCard[0, 0];
-		return card.IsEnable && card.CP >= card.NeedCP && System.Array.Exists(card.SpecialEfficacyID, id => id != 0);
 	}
 
 	/// <summary>
@@ -391,7 +367,7 @@ public class SceneBattle : SceneObject
 	/// <param name="index">Unit 0-3 of the deck.</param>
 	public void OnClick_Card(int index)
 	{
-		if (sceneState != STATE_SELECT || index < 0 || index > 3) {
+		if (sceneState != STATE_SELECT) {
 			return;
 		}
 		criManagerComponent.PlaySE("card_set");
@@ -413,19 +389,6 @@ public class SceneBattle : SceneObject
 	}
 
 	/// <summary>
-	/// Sets the SP card for this turn, or takes it back.
-	/// </summary>
-	public void OnClick_SP()
-	{
-		if (sceneState != STATE_SELECT || !canUseSP()) {
-			return;
-		}
-		criManagerComponent.PlaySE("card_set");
-		isUseSP = !isUseSP;
-		dispSelect();
-	}
-
-	/// <summary>
 	/// Ends the card selection once front and rear are set, and fights the turn.
 	/// </summary>
 	public void OnClick_Attack()
@@ -441,42 +404,19 @@ public class SceneBattle : SceneObject
 	}
 
 	/// <summary>
-	/// Opens MainFrame's duel option; the battle waits until it is closed.
-	/// </summary>
-	public void OnClick_Option()
-	{
-		if (sceneState == STATE_END || isOptionOpen) {
-			return;
-		}
-		isOptionOpen = true;
-		if (gameManagerComponent.network_player_id == 0) {
-			mainFrameComponent.OpenDuelOption();
-		} else {
-			mainFrameComponent.OpenPvpDuelOption();
-		}
-	}
-
-	/// <summary>
-	/// Gives an online battle up; it ends as a loss.
-	/// </summary>
-	public void OnClick_Retire()
-	{
-		if (gameManagerComponent.network_player_id == 0 || sceneState == STATE_END) {
-			return;
-		}
-		gameManagerComponent.pvpSelfRetire = true;
-		endBattle(2);
-	}
-
-	/// <summary>
-	/// Back key: opens the duel option, or closes it.
+	/// Back key: opens MainFrame's duel option, the battle waiting until it is closed, or closes it.
 	/// </summary>
 	public override void ButtonActionBack()
 	{
 		if (isOptionOpen) {
 			mainFrameComponent.CloseDuelOption();
-		} else {
-			OnClick_Option();
+		} else if (sceneState != STATE_END) {
+			isOptionOpen = true;
+			if (gameManagerComponent.network_player_id == 0) {
+				mainFrameComponent.OpenDuelOption();
+			} else {
+				mainFrameComponent.OpenPvpDuelOption();
+			}
 		}
 	}
 
@@ -509,7 +449,7 @@ public class SceneBattle : SceneObject
 		}
 		int p = card_index / 5;
 		int i = card_index % 5;
-		if (p > 1 || (p == 1 && !isOpenEnemyCard[i])) {
+		if (p == 1 && !isOpenEnemyCard[i]) {
 			return false;
 		}
 		if (i < 4) {

@@ -190,7 +190,7 @@ public class SceneStoryMenu : SceneObject
 					// Any uncleared section of chapter 1 suppresses the prompt, unless ReviewState
 					// is 1.
 					if( gameManagerComponent.story_section_info_chapter_id[i] == 1 &&
-						gameManagerComponent.story_section_info_is_cleared[i] == (int)IsClearType.IS_NOT_CLEAR ){
+						gameManagerComponent.story_section_info_is_cleared[i] == (int)GameManager.IsClearType.IS_NOT_CLEAR ){
 						isNotReviewed = false;
 						break;
 					}
@@ -215,7 +215,7 @@ public class SceneStoryMenu : SceneObject
 						                                             false, false, false, true, this.ReceiveGeneralPurposeWindowButtonAction);
 						
 						// 2重起動防止
-						gameManagerComponent.ReviewState = (int) ReviewStateType.NOT_YET;
+						gameManagerComponent.ReviewState = (int) GameManager.ReviewStateType.NOT_YET;
 					
 					}
 
@@ -365,7 +365,7 @@ public class SceneStoryMenu : SceneObject
 						for( int j = 0; j < gameManagerComponent.story_section_info_chapter_id.Length; j++ ){
 							
 							if( gameManagerComponent.story_section_info_chapter_id[j] == gameManagerComponent.story_chapter_info_chapter_id[i] ){
-								if( gameManagerComponent.story_section_info_is_cleared[j] == (int)IsClearType.IS_NOT_CLEAR ){
+								if( gameManagerComponent.story_section_info_is_cleared[j] == (int)GameManager.IsClearType.IS_NOT_CLEAR ){
 									flgAllCleared = false;
 									break;
 								}
@@ -652,25 +652,25 @@ public class SceneStoryMenu : SceneObject
 			
 			// After the reward window is closed, a pending review request (STANDBY) is shown next
 			// and then moved to NOT_YET so it shows only once.
-			if( gameManagerComponent.ReviewState == (int) ReviewStateType.STANDBY ){
+			if( gameManagerComponent.ReviewState == (int) GameManager.ReviewStateType.STANDBY ){
 				
 				// 汎用ウインドウを表示する
 				mainFrameComponent.OpenGeneralPurposeWindow ("レビューのお願い", "ピリオドゼロを\n遊んでくれてありがとうございます。\nもしよかったらレビュ―を\nお願いします。",
 				                                             false, false, false, true, this.ReceiveGeneralPurposeWindowButtonAction);
 				
 				// 2重起動防止
-				gameManagerComponent.ReviewState = (int) ReviewStateType.NOT_YET;
+				gameManagerComponent.ReviewState = (int) GameManager.ReviewStateType.NOT_YET;
 				
 			}
 		}else if( objectName == "ButtonGeneralPurposeWindowReviewYES" ){		
 			// レビューした情報にしておく
-			PlayerPrefs.SetInt ("ReviewState", (int) ReviewStateType.FINISH );
+			PlayerPrefs.SetInt ("ReviewState", (int) GameManager.ReviewStateType.FINISH );
 			// ストアにジャンプさせる
 			Application.OpenURL( "market://details?id=" + "com.example.periodzero" );
 			
 		}else if( objectName == "ButtonGeneralPurposeWindowReviewNO" ){
 			// レビューお願いのカウント数を戻す
-			PlayerPrefs.SetInt ("ReviewStateCount", (int) ReviewStateType.REVIEW_COUNT );
+			PlayerPrefs.SetInt ("ReviewStateCount", (int) GameManager.ReviewStateType.REVIEW_COUNT );
 		}
 	}
 

@@ -1,17 +1,18 @@
 // Stand-in of the game server, its session bridge and its resource (static) server: one plain HTTP server on 127.0.0.1.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Security.Cryptography;
 using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading;
+using System.Web;
 using System.Xml;
 
 namespace GameServerStandIn
@@ -19,9 +20,8 @@ namespace GameServerStandIn
 	/// <summary>
 	/// The HTTP side: routes by path (the client's WWW maps every https://HOST/path to this server), the protocol's
 	/// encryption with the project's EncodeAes, the static files and the generated images.
-	/// Routes: POST /api/environment/ (record 2001), POST /native/session (bridge), POST /api/protocol/nosessioncheck and
-	/// /api/protocol/ (form pid, param, Method), GET /static/android/{file}, GET /avatar/... and /img/... (PNG), any other
-	/// GET (a plain web page).
+	/// Routes: /api/environment/ (record 2001), POST /native/session (bridge), POST /api/protocol/nosessioncheck and
+	/// /api/protocol/ (form pid, param), GET /static/android/{file}, GET of a .png path (a blank image).
 	/// </summary>
 	public sealed class GameServer : IDisposable
 	{
@@ -35,11 +35,11 @@ namespace GameServerStandIn
 		readonly Handlers game;
 		readonly string resourceVersion;
 
+		/// <summary>The client version the server reports as current (record 2005 and the ClientVersion-android header).</summary>
+		readonly string clientVersion = Environment.GetEnvironmentVariable("GAME_CLIENT_VERSION") ?? Environment.GetEnvironmentVariable("GAME_APP_VERSION") ?? "1.0.0";
+
 		/// <summary>The port the server listens on.</summary>
 		public int Port { get; }
-
-		/// <summary>The client version the server reports as current (record 2005 and the ClientVersion-android header).</summary>
-		public string ClientVersion { get; set; } = Environment.GetEnvironmentVariable("GAME_CLIENT_VERSION") ?? Environment.GetEnvironmentVariable("GAME_APP_VERSION") ?? "1.0.0";
 
 		/// <summary>
 		/// Starts the server on 127.0.0.1:port (0 = a free port). State is kept in dataDir/server-state.json; a fresh
@@ -52,11 +52,6 @@ namespace GameServerStandIn
 
 		GameServer(int port, string dataDir, string seed)
 		{
-			string data = Path.Combine(Path.GetDirectoryName(typeof(GameServer).Assembly.Location), "data");
-			Directory.CreateDirectory(dataDir);
-			game = new Handlers(data, Path.Combine(dataDir, "server-state.json"), seed);
-			BuildFiles(data);
-			resourceVersion = new SlicingBy8().CalcCRC32(files["GameResourceList.txt"]).ToString("x");
 			if (port == 0) {
 				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 				probe.Start();
@@ -64,6 +59,11 @@ namespace GameServerStandIn
 				probe.Stop();
 			}
 			Port = port;
+			string data = Path.Combine(Path.GetDirectoryName(typeof(GameServer).Assembly.Location), "data");
+			Directory.CreateDirectory(dataDir);
+			game = new Handlers(data, Path.Combine(dataDir, "server-state.json"), seed, "http://127.0.0.1:" + port, clientVersion);
+			BuildFiles(data);
+			resourceVersion = new SlicingBy8().CalcCRC32(files["GameResourceList.txt"]).ToString("x");
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			listener.Start();
 			thread = new Thread(Serve) { IsBackground = true, Name = "GameServer" };
@@ -72,10 +72,7 @@ namespace GameServerStandIn
 
 		public void Dispose()
 		{
-			try {
-				listener.Close();
-			} catch (ObjectDisposedException) {
-			}
+			listener.Close();
 		}
 
 		void Serve()
@@ -109,29 +106,23 @@ namespace GameServerStandIn
 			string path = request.Url.AbsolutePath;
 			string body = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
 			if (path == "/native/session") {
-				Send(context, "application/json", Encoding.UTF8.GetBytes(game.Bridge(body)));
+				Send(context, "application/json", Encoding.UTF8.GetBytes(game.Bridge()));
 			} else if (path == "/api/environment/") {
 				Protocol(context, null, body);
 			} else if (path == "/api/protocol/nosessioncheck" || path == "/api/protocol/") {
 				Protocol(context, path, body);
-			} else if (path.StartsWith("/static/android/")) {
-				byte[] file;
-				string name = path.Substring("/static/android/".Length);
-				if (files.TryGetValue(name, out file)) {
-					lock (faults) {
-						if (faults.Remove("file:" + name)) {
-							file = (byte[])file.Clone();
-							file[file.Length - 1] ^= 0xFF;
-						}
+			} else if (path.StartsWith("/static/android/") && files.TryGetValue(Path.GetFileName(path), out byte[] file)) {
+				lock (faults) {
+					if (faults.Remove("file:" + Path.GetFileName(path))) {
+						file = (byte[])file.Clone();
+						file[file.Length - 1] ^= 0xFF;
 					}
-					Send(context, "application/octet-stream", file);
-				} else {
-					context.Response.StatusCode = 404;
 				}
+				Send(context, "application/octet-stream", file);
 			} else if (path.EndsWith(".png")) {
 				Send(context, "image/png", Png(path));
 			} else {
-				Send(context, "text/html; charset=utf-8", Encoding.UTF8.GetBytes("<html><body><h1>" + WebUtility.HtmlEncode(path) + "</h1></body></html>"));
+				context.Response.StatusCode = 404;
 			}
 		}
 
@@ -143,27 +134,22 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The protocol: endpoint null is the environment call. nosessioncheck uses EncodeAes's default key, /protocol/
-		/// the bridge's sharedSecurityKey of the session named in the SessionId header; headers always use the default
-		/// key. The environment reply is read by the client with its sharedSecurityKey, still null at that time.
-		/// A request without "X-...-enc: ON" is a non-Product client: plain fields, plain replies.
+		/// The protocol, encrypted as the client's Product server type does it: endpoint null is the environment call.
+		/// nosessioncheck uses EncodeAes's default key, /protocol/ the bridge's sharedSecurityKey of the session named in
+		/// the SessionId header; headers always use the default key. The environment reply is read by the client with its
+		/// sharedSecurityKey, still null (the default key) at that time.
 		/// </summary>
 		void Protocol(HttpListenerContext context, string endpoint, string body)
 		{
 			HttpListenerRequest request = context.Request;
-			bool encrypted = request.Headers[Header + "enc"] == "ON";
-			Dictionary<string, string> form = ParseForm(body);
-			string session = HeaderValue(request, "SessionId", encrypted);
-			string userId = HeaderValue(request, "MyNativeUserId", encrypted);
+			string session = EncodeAes.DecryptString(request.Headers[Header + "SessionId"], EncodeAes.eEncodeType.URLSafe);
 			string key = endpoint == "/api/protocol/" ? game.SharedKey(session) : null;
-			bool defaultKey = endpoint == "/api/protocol/nosessioncheck";
-			string baseUrl = "http://127.0.0.1:" + Port;
 			Handlers.Reply reply;
 			if (endpoint == null) {
-				reply = game.Environment(baseUrl);
+				reply = game.Environment();
 			} else {
-				string pid = Field(form, "pid", encrypted, key, defaultKey);
-				string param = Field(form, "param", encrypted, key, defaultKey);
+				NameValueCollection form = HttpUtility.ParseQueryString(body);
+				int pid = int.Parse(EncodeAes.DecryptString(form["pid"], EncodeAes.eEncodeType.URLSafe, key));
 				string fault;
 				lock (faults) {
 					fault = faults.FirstOrDefault(f => f == "http:" + pid || f.StartsWith("result:" + pid + "="));
@@ -174,55 +160,22 @@ namespace GameServerStandIn
 					return;
 				} else if (fault != null) {
 					reply = Handlers.Fail(pid, (ResultCode)int.Parse(fault.Substring(fault.IndexOf('=') + 1)));
-				} else if (endpoint == "/api/protocol/" && key == null) {
-					reply = Handlers.Fail(pid, ResultCode.SESSION_ID_ERROR);
 				} else {
-					reply = game.Call(pid, param, userId, baseUrl, ClientVersion, defaultKey);
+					reply = game.Call(pid, EncodeAes.DecryptString(form["param"], EncodeAes.eEncodeType.URLSafe, key), EncodeAes.DecryptString(request.Headers[Header + "MyNativeUserId"], EncodeAes.eEncodeType.URLSafe));
 				}
 			}
 			StringBuilder text = new StringBuilder();
 			foreach (KeyValuePair<int, JsonObject> record in reply.Records) {
-				string json = Json(record.Value).Replace("#", "\\u0023").Replace(";", "\\u003B");
-				if (encrypted) {
-					json = defaultKey ? EncodeAes.EncryptString(json, EncodeAes.eEncodeType.URLSafe) : EncodeAes.EncryptString(json, EncodeAes.eEncodeType.URLSafe, key);
-				}
+				string json = EncodeAes.EncryptString(Json(record.Value), EncodeAes.eEncodeType.URLSafe, key);
 				text.Append(text.Length == 0 ? "" : "#").Append(record.Key).Append(';').Append(json);
 			}
 			context.Response.Headers[Header + "API-Version"] = ApiVersion;
 			context.Response.Headers[Header + "GameResource-Version"] = resourceVersion;
-			context.Response.Headers[Header + "ClientVersion-android"] = ClientVersion;
+			context.Response.Headers[Header + "ClientVersion-android"] = clientVersion;
 			if (!string.IsNullOrEmpty(reply.Session ?? session)) {
 				context.Response.Headers[Header + "SessionId"] = reply.Session ?? session;
 			}
 			Send(context, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(text.ToString()));
-		}
-
-		static string HeaderValue(HttpListenerRequest request, string name, bool encrypted)
-		{
-			string value = request.Headers[Header + name];
-			return encrypted && !string.IsNullOrEmpty(value) ? EncodeAes.DecryptString(value, EncodeAes.eEncodeType.URLSafe) : value;
-		}
-
-		static string Field(Dictionary<string, string> form, string name, bool encrypted, string key, bool defaultKey)
-		{
-			string value;
-			if (!form.TryGetValue(name, out value) || !encrypted || key == null && !defaultKey) {
-				return value;
-			}
-			return defaultKey ? EncodeAes.DecryptString(value, EncodeAes.eEncodeType.URLSafe) : EncodeAes.DecryptString(value, EncodeAes.eEncodeType.URLSafe, key);
-		}
-
-		static Dictionary<string, string> ParseForm(string body)
-		{
-			Dictionary<string, string> form = new Dictionary<string, string>();
-			foreach (string pair in body.Split('&', StringSplitOptions.RemoveEmptyEntries)) {
-				int eq = pair.IndexOf('=');
-				string name = WebUtility.UrlDecode(eq < 0 ? pair : pair.Substring(0, eq));
-				if (!form.ContainsKey(name)) {
-					form[name] = eq < 0 ? "" : WebUtility.UrlDecode(pair.Substring(eq + 1));
-				}
-			}
-			return form;
 		}
 
 		static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
@@ -308,28 +261,18 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A plain PNG for an image path: the size comes from a "_WxH" suffix (e.g. banner_1_391x161.png), else 256x256;
-		/// the colour from the path's CRC, so each path has its own image.
+		/// A black PNG for an image path: the size comes from a "_WxH" suffix (e.g. banner_1_391x161.png), else 256x256.
 		/// </summary>
 		static byte[] Png(string path)
 		{
 			int width = 256, height = 256;
 			string name = Path.GetFileNameWithoutExtension(path);
 			string[] size = name.Substring(name.LastIndexOf('_') + 1).Split('x');
-			if (size.Length == 2 && int.TryParse(size[0], out int w) && int.TryParse(size[1], out int h) && w > 0 && h > 0 && w <= 2048 && h <= 2048) {
+			if (size.Length == 2 && int.TryParse(size[0], out int w) && int.TryParse(size[1], out int h)) {
 				width = w;
 				height = h;
 			}
-			uint colour = new SlicingBy8().CalcCRC32(Encoding.UTF8.GetBytes(path));
 			byte[] raw = new byte[(width * 3 + 1) * height];
-			for (int y = 0; y < height; y++) {
-				for (int x = 0; x < width; x++) {
-					int at = y * (width * 3 + 1) + 1 + x * 3;
-					raw[at] = (byte)colour;
-					raw[at + 1] = (byte)(colour >> 8);
-					raw[at + 2] = (byte)(colour >> 16);
-				}
-			}
 			MemoryStream idat = new MemoryStream();
 			using (ZLibStream z = new ZLibStream(idat, CompressionLevel.Fastest, true)) {
 				z.Write(raw, 0, raw.Length);

@@ -4,29 +4,33 @@
 // and deleted, story cleared, coins and points spent). What the real server decides follows these rules:
 // - Accounts: one user and one player per server. Login succeeds when the user exists and the client either names a
 //   user (MyNativeUserId header) or a player exists to take over; so any device UUID logs in as that player.
-//   Load (4000) fails with RECORD_NOT_FOUND until player_create (5000) has made the player.
+//   Load (4000) fails with RECORD_NOT_FOUND until player_create (5000) has made the player from the seed's starter
+//   (cards, decks, items, titles, skills, coins, points, presents; the first story paragraph available).
 // - Session keys: the bridge's sharedSecurityKey is HMAC-SHA256(server secret, nativeSessionId); the SessionId header is
 //   the nativeSessionId of the last login / user_create / login_check_once.
 // - Names (player and deck): 1 to 10 characters, no word of ng_words.
 // - Coins: spending takes free coins first, then paid; a gacha with paid_coin_flag takes paid coins only.
 // - Free soul cards (point type 40): one comes back per 30 minutes after update_time, up to 5 (as the client shows them);
 //   spending takes free ones first, then paid (type 41).
-// - Gacha draw: the k-th card drawn from a gacha is pool[k mod n] (one counter per gacha).
+// - Gacha draw: the k-th card drawn from a gacha is pool[k mod n] (one counter per gacha); a draw by ticket takes one
+//   ticket per card and is refused with NUMBER_SHORT when too few are held.
 // - Soul cards after a battle: the k-th soul turned into a card is card k (mod n) of the opponent's deck, units then SP.
 // - A card already owned is not added again: its number_of_cards rises by one and the player gets the KyoukaPoint of
 //   its rarity (KyoukaPointMasterData) x duplicate_enhance_point as enhance points (type 30). Level limits never change.
-// - Enhance: exp += point x enhance_exp (x2 while a card event is open), capped at the exp of level 10 (API 0.1); level
-//   from the client's CARD_EXP_TABLE; stats = master stats + the client's GameUtil.GetUnitUpParam from level 1.
+// - Enhance: exp += point x enhance_exp, capped at the exp of level 10 (API 0.1); level from the client's
+//   CARD_EXP_TABLE; stats = master stats + the client's GameUtil.GetUnitUpParam from level 1.
+// - Duel opponent (20000): for the tutorial duel (kind 5) NPC 17, for a story duel (kind 2) its paragraph's NPC, for a
+//   free duel (kind 1) the next rival of the seed in turn.
 // - Battle end: hp x10, damage x10, ap x10, sp_win x100, first x100, attack x10, critical x50, max(0, 20 - turn) x50;
 //   score rank 1 (>= 8000), 2 (>= 4000), 3 (>= 1500), else 4; souls: a win gives min(5, 1 + total / 3000), a loss none;
-//   player exp +100 for a win, +30 otherwise; level = 1 + exp / 100. A story duel won clears its paragraph.
-// - Free duel opponent: each battle_start of kind 1 takes the next rival of the seed in turn.
-// - PvP opponent (20203): the player the client names (matching_native_user_id, with its deck matching_deck_no) as this
-//   server knows it: a rival of the seed with that id, else this server's own player (installs seeded alike hold the
-//   same player and decks); sent as the battle's opponent (20002). The real server makes one battle of the two players'
-//   requests, whose id seeds both clients' battles; here each install's server makes that id from what both requests
-//   share: (n x 10^5 + the lower player id) x 10^5 + the higher, n = the PvP battles this player began against that id.
-// - Arena (pvp free) end: a win gives 30 arena points, a loss 10; +10 from 3 wins in a row, +20 more from 5; room
+//   player exp +100 for a win, +30 otherwise (x player_exp); level = 1 + exp / 100. A story duel won clears its
+//   paragraph, which keeps its best score rank.
+// - PvP opponent (20203): this server's own player, with the deck the client names (matching_deck_no) and under the id
+//   it names (matching_native_user_id): installs seeded alike hold the same player and decks. The real server makes one
+//   battle of the two players' requests, whose id seeds both clients' battles; here each install's server makes that
+//   id from what both requests share: (n x 10^5 + the lower player id) x 10^5 + the higher, n = the PvP battles this
+//   player began against that id.
+// - PvP end: wins and wins in a row are counted; a free (arena) battle gives 30 arena points for a win, else 10; room
 //   battles give none.
 // - Story: clearing a paragraph makes the next one available (same section, else next section, else next chapter);
 //   its first clear sends its rewards to the present box.
@@ -37,9 +41,8 @@
 // - Auto deck: the 4 owned units with the highest hp + front_atp + rear_atp + agility and the owned SP card of highest
 //   rarity, then level.
 // - Arena exchange limit type 1: total_buyable_count per day.
-// - Billing: a deposit (50040) counts once for a trans id given by 50020 and adds the product's paid and free coins.
-// - Age check (50000): a birth year-month that is not a month already begun is refused with CESA_AGE_LIMIT_OVER and not
-//   stored.
+// - Billing: a deposit (50040) of a trans id given by 50020 adds the product's paid and free coins.
+// - Age check (50000): a birth year-month after this month is refused with CESA_AGE_LIMIT_OVER and not stored.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -79,12 +82,19 @@ namespace GameServerStandIn
 		readonly Dictionary<int, XmlElement> unitMaster = new Dictionary<int, XmlElement>();
 		readonly Dictionary<int, XmlElement> spMaster = new Dictionary<int, XmlElement>();
 		readonly Dictionary<int, int> kyoukaPoint = new Dictionary<int, int>();
-		JsonObject state;
-		string baseUrl = "";
+		readonly string baseUrl;
+		readonly string clientVersion;
+		readonly JsonObject state;
 
-		public Handlers(string data, string statePath, string seed)
+		/// <summary>
+		/// The state kept in statePath; a fresh one is the world of data/seed.json, with the user and player of
+		/// data/seed-{seed}.json when seed names one. baseUrl is http://127.0.0.1:PORT, clientVersion the one reported.
+		/// </summary>
+		public Handlers(string data, string statePath, string seed, string baseUrl, string clientVersion)
 		{
 			this.statePath = statePath;
+			this.baseUrl = baseUrl;
+			this.clientVersion = clientVersion;
 			foreach (XmlElement e in Master(data, "UnitMasterData.xml", "UnitData")) {
 				unitMaster[int.Parse(e["UnitID"].InnerText)] = e;
 			}
@@ -98,9 +108,8 @@ namespace GameServerStandIn
 				state = (JsonObject)JsonNode.Parse(File.ReadAllText(statePath));
 				return;
 			}
-			string name = string.IsNullOrEmpty(seed) ? "seed.json" : File.Exists(Path.Combine(data, "seed-" + seed + ".json")) ? "seed-" + seed + ".json" : seed + ".json";
-			JsonObject file = (JsonObject)JsonNode.Parse(File.ReadAllText(Path.Combine(data, name)));
-			state = file["extends"] == null ? file : (JsonObject)JsonNode.Parse(File.ReadAllText(Path.Combine(data, S(file["extends"]))));
+			state = (JsonObject)JsonNode.Parse(File.ReadAllText(Path.Combine(data, "seed.json")));
+			JsonObject file = string.IsNullOrEmpty(seed) ? state : (JsonObject)JsonNode.Parse(File.ReadAllText(Path.Combine(data, "seed-" + seed + ".json")));
 			state["secret"] = Convert.ToHexString(RandomNumberGenerator.GetBytes(16));
 			state["next_id"] = 1001;
 			if (file["user"] != null) {
@@ -108,12 +117,9 @@ namespace GameServerStandIn
 			}
 			JsonObject create = file["create_player"] as JsonObject;
 			if (create != null) {
-				CreatePlayer(S(create["name"]), (JsonArray)create["avatar_parts_id_list"], S(create["device_token"]));
-				foreach (string coins in new[] { "free_coins", "paid_coins" }) {
-					if (create[coins] != null) {
-						Player[coins] = L(create[coins]);
-					}
-				}
+				CreatePlayer(S(create["name"]), (JsonArray)create["avatar_parts_id_list"]);
+				Player["free_coins"] = L(create["free_coins"]);
+				Player["paid_coins"] = L(create["paid_coins"]);
 				foreach (JsonObject point in Objects(create["points"])) {
 					Point(I(point["type"]))["amount"] = L(point["amount"]);
 					Point(I(point["type"]))["update_time"] = Now - L(point["minutes_ago"]) * 60;
@@ -169,7 +175,7 @@ namespace GameServerStandIn
 
 		static JsonArray Copy(IEnumerable<JsonNode> items)
 		{
-			return new JsonArray(items.Select(n => n?.DeepClone()).ToArray());
+			return new JsonArray(items.Select(n => n.DeepClone()).ToArray());
 		}
 
 		static JsonArray Longs(IEnumerable<long> items)
@@ -189,17 +195,13 @@ namespace GameServerStandIn
 		/// <summary>A text field as the client reads it with EncodeAes.DecryptURLString.</summary>
 		static string Txt(string text)
 		{
-			return EncodeAes.EncryptString(text ?? "", EncodeAes.eEncodeType.URLSafe);
+			return EncodeAes.EncryptString(text, EncodeAes.eEncodeType.URLSafe);
 		}
 
-		string Url(string text)
-		{
-			return text?.Replace("{base}", baseUrl);
-		}
-
+		/// <summary>A copy of seed data with {base} made this server's address.</summary>
 		JsonNode Urls(JsonNode node)
 		{
-			return node == null ? null : JsonNode.Parse(Url(node.ToJsonString()));
+			return JsonNode.Parse(node.ToJsonString().Replace("{base}", baseUrl));
 		}
 
 		static int Attr(XmlElement master, string name)
@@ -237,44 +239,23 @@ namespace GameServerStandIn
 			return Objects(Player["points"]).First(p => I(p["type"]) == type);
 		}
 
-		/// <summary>Free soul cards with the ones come back since update_time; spending keeps the part of 30 minutes already run.</summary>
-		long FreeSouls(out long since)
+		/// <summary>Spends free soul cards (with the ones come back since update_time, keeping the part of 30 minutes already run), then paid ones.</summary>
+		void SpendSouls(long count)
 		{
-			JsonObject free = Point((int)PlayerPointType.SOUL_CARD_FREE);
-			long amount = L(free["amount"]), time = L(free["update_time"]);
-			long back = Math.Max(0, (Now - time) / 1800);
-			since = amount + back >= 5 ? Now : time + back * 1800;
-			return Math.Max(amount, Math.Min(5, amount + back));
-		}
-
-		bool SpendSouls(long count)
-		{
-			long since;
-			long free = FreeSouls(out since);
-			JsonObject paid = Point((int)PlayerPointType.SOUL_CARD_PAID);
-			if (free + L(paid["amount"]) < count) {
-				return false;
-			}
-			long fromFree = Math.Min(free, count);
-			JsonObject freePoint = Point((int)PlayerPointType.SOUL_CARD_FREE);
-			freePoint["amount"] = free - fromFree;
-			freePoint["update_time"] = since;
+			JsonObject free = Point((int)PlayerPointType.SOUL_CARD_FREE), paid = Point((int)PlayerPointType.SOUL_CARD_PAID);
+			long amount = L(free["amount"]), time = L(free["update_time"]), back = (Now - time) / 1800, have = Math.Min(5, amount + back);
+			long fromFree = Math.Min(have, count);
+			free["amount"] = have - fromFree;
+			free["update_time"] = amount + back >= 5 ? Now : time + back * 1800;
 			paid["amount"] = L(paid["amount"]) - (count - fromFree);
-			paid["update_time"] = Now;
-			return true;
 		}
 
-		bool SpendCoins(long price, bool paidOnly)
+		void SpendCoins(long price, bool paidOnly)
 		{
 			JsonObject p = Player;
-			long paid = L(p["paid_coins"]), free = paidOnly ? 0 : L(p["free_coins"]);
-			if (paid + free < price) {
-				return false;
-			}
-			long fromFree = Math.Min(free, price);
+			long fromFree = paidOnly ? 0 : Math.Min(L(p["free_coins"]), price);
 			p["free_coins"] = L(p["free_coins"]) - fromFree;
-			p["paid_coins"] = paid - (price - fromFree);
-			return true;
+			p["paid_coins"] = L(p["paid_coins"]) - (price - fromFree);
 		}
 
 		ResultCode CheckName(string name)
@@ -341,8 +322,7 @@ namespace GameServerStandIn
 		sealed class Grant
 		{
 			public readonly JsonArray AddUnits = new JsonArray(), AddSps = new JsonArray(), DupUnits = new JsonArray(), DupSps = new JsonArray();
-			public readonly JsonArray UnitCards = new JsonArray(), SpCards = new JsonArray(), AddBoosters = new JsonArray(), Boosters = new JsonArray();
-			public readonly JsonArray AddItems = new JsonArray(), Items = new JsonArray(), AddAvatarParts = new JsonArray();
+			public readonly JsonArray UnitCards = new JsonArray(), SpCards = new JsonArray(), AddItems = new JsonArray(), Items = new JsonArray();
 			public bool CoinsChanged, PointsChanged;
 		}
 
@@ -368,33 +348,24 @@ namespace GameServerStandIn
 						[unit ? "unit_uniq_id" : "sp_uniq_id"] = L(owned[unit ? "unit_uniq_id" : "sp_uniq_id"]),
 						["number_of_cards"] = I(owned["number_of_cards"]), ["is_level_limit_update"] = 0,
 					});
-					int rarity = I(owned["rarity"]);
-					if (kyoukaPoint.ContainsKey(rarity)) {
-						JsonObject enhance = Point((int)PlayerPointType.ENHANCE);
-						enhance["amount"] = L(enhance["amount"]) + kyoukaPoint[rarity] * I(state["magnificationt_info"]["duplicate_enhance_point"]);
-						enhance["update_time"] = Now;
-						grant.PointsChanged = true;
-					}
+					JsonObject enhance = Point((int)PlayerPointType.ENHANCE);
+					enhance["amount"] = L(enhance["amount"]) + kyoukaPoint[I(owned["rarity"])] * I(state["magnificationt_info"]["duplicate_enhance_point"]);
+					grant.PointsChanged = true;
 				}
 				break;
-			case 12:
 			case 20:
-				bool booster = type == 12;
-				string idKey = booster ? "booster_id" : "item_id", uniqKey = booster ? "booster_uniq_id" : "item_uniq_id";
-				JsonObject have = Objects(p[booster ? "boosters" : "items"]).FirstOrDefault(b => I(b[idKey]) == id);
+				JsonObject have = Objects(p["items"]).FirstOrDefault(b => I(b["item_id"]) == id);
 				if (have == null) {
-					have = new JsonObject { [uniqKey] = NextId(), [idKey] = id, ["amount"] = amount, ["is_new"] = 1 };
-					((JsonArray)p[booster ? "boosters" : "items"]).Add(have);
-					(booster ? grant.AddBoosters : grant.AddItems).Add(have.DeepClone());
+					have = new JsonObject { ["item_uniq_id"] = NextId(), ["item_id"] = id, ["amount"] = amount, ["is_new"] = 1 };
+					((JsonArray)p["items"]).Add(have);
+					grant.AddItems.Add(have.DeepClone());
 				} else {
 					have["amount"] = L(have["amount"]) + amount;
-					(booster ? grant.Boosters : grant.Items).Add(new JsonObject { [uniqKey] = L(have[uniqKey]), ["amount"] = L(have["amount"]) });
+					grant.Items.Add(new JsonObject { ["item_uniq_id"] = L(have["item_uniq_id"]), ["amount"] = L(have["amount"]) });
 				}
 				break;
 			case 31:
-				JsonObject part = new JsonObject { ["avatar_parts_uniq_id"] = NextId(), ["avatar_parts_id"] = id, ["is_locked"] = 0, ["is_new"] = 1 };
-				((JsonArray)p["avatar_parts"]).Add(part);
-				grant.AddAvatarParts.Add(part.DeepClone());
+				((JsonArray)p["avatar_parts"]).Add(new JsonObject { ["avatar_parts_uniq_id"] = NextId(), ["avatar_parts_id"] = id, ["is_locked"] = 0, ["is_new"] = 1 });
 				break;
 			case 40:
 				p["free_coins"] = L(p["free_coins"]) + amount;
@@ -403,7 +374,6 @@ namespace GameServerStandIn
 			case 50:
 				JsonObject point = Point(id);
 				point["amount"] = L(point["amount"]) + amount;
-				point["update_time"] = id == (int)PlayerPointType.SOUL_CARD_FREE ? L(point["update_time"]) : Now;
 				grant.PointsChanged = true;
 				break;
 			}
@@ -415,11 +385,8 @@ namespace GameServerStandIn
 			if (grant.DupUnits.Count > 0) reply.Add(6001, new JsonObject { ["unit_id_list"] = grant.DupUnits }).Add(6060, new JsonObject { ["unit_number_of_cards_list"] = grant.UnitCards });
 			if (grant.AddSps.Count > 0) reply.Add(7000, new JsonObject { ["sp_info_list"] = grant.AddSps });
 			if (grant.DupSps.Count > 0) reply.Add(7001, new JsonObject { ["sp_id_list"] = grant.DupSps }).Add(7060, new JsonObject { ["sp_number_of_cards_list"] = grant.SpCards });
-			if (grant.AddBoosters.Count > 0) reply.Add(8000, new JsonObject { ["booster_info_list"] = grant.AddBoosters });
-			if (grant.Boosters.Count > 0) reply.Add(8010, new JsonObject { ["booster_amount_list"] = grant.Boosters });
 			if (grant.AddItems.Count > 0) reply.Add(9000, new JsonObject { ["item_info_list"] = grant.AddItems });
 			if (grant.Items.Count > 0) reply.Add(9010, new JsonObject { ["item_amount_list"] = grant.Items });
-			if (grant.AddAvatarParts.Count > 0) reply.Add(13020, new JsonObject { ["avatar_parts_info_list"] = grant.AddAvatarParts });
 			if (grant.CoinsChanged) reply.Add(5007, Coins(Player));
 			if (grant.PointsChanged) reply.Add(5008, PointRecord());
 		}
@@ -438,7 +405,7 @@ namespace GameServerStandIn
 
 		static string AssetName(int type, int id, long amount)
 		{
-			string name = type == 10 ? "ユニットカード" : type == 11 ? "SPカード" : type == 12 ? "ブースター" : type == 20 ? "アイテム" : type == 40 ? "ピリオドコイン" : type == 50 && id == 30 ? "強化ポイント" : type == 50 && id == 31 ? "進化ポイント" : type == 50 ? "ソウルカード" : "アバターパーツ";
+			string name = type == 10 ? "ユニットカード" : type == 11 ? "SPカード" : type == 20 ? "アイテム" : type == 40 ? "ピリオドコイン" : id == 30 ? "強化ポイント" : "ソウルカード";
 			return name + " x" + amount;
 		}
 
@@ -475,7 +442,7 @@ namespace GameServerStandIn
 					["main_deck_no"] = I(p["main_deck_no"]), ["player_max_variable_list"] = p["max_variables"].DeepClone(),
 					["player_point_list"] = p["points"].DeepClone(), ["player_flag_list"] = p["flags"].DeepClone(), ["coin_info"] = CoinInfo(p),
 				},
-				["player_result"] = p["result"].DeepClone(),
+				["player_result"] = new JsonObject { ["native_user_id"] = L(p["native_user_id"]) },
 				["player_setting_info"] = new JsonObject { ["push_notification"] = I(p["push_notification"]) },
 				["pvp_info"] = p["pvp"].DeepClone(),
 			};
@@ -542,7 +509,7 @@ namespace GameServerStandIn
 
 		JsonObject StoryParagraph(int chapter, int section, int paragraph)
 		{
-			return Objects(state["story"]["paragraphs"]).FirstOrDefault(p => I(p["chapter_id"]) == chapter && I(p["section_id"]) == section && I(p["paragraph_id"]) == paragraph);
+			return Objects(state["story"]["paragraphs"]).First(p => I(p["chapter_id"]) == chapter && I(p["section_id"]) == section && I(p["paragraph_id"]) == paragraph);
 		}
 
 		/// <summary>Story records for what changed since before: add (15000-15002) for what is new, update (15003-15005) otherwise.</summary>
@@ -614,30 +581,31 @@ namespace GameServerStandIn
 		/// <summary>The opponent of a battle: an NPC ("npc") or a rival of the seed ("rival").</summary>
 		JsonObject Opponent(string kind, long id)
 		{
-			return Objects(state[kind == "npc" ? "npcs" : "rivals"]).FirstOrDefault(o => L(o[kind == "npc" ? "npc_id" : "native_user_id"]) == id);
+			return Objects(state[kind == "npc" ? "npcs" : "rivals"]).First(o => L(o[kind == "npc" ? "npc_id" : "native_user_id"]) == id);
 		}
 
-		/// <summary>The opponent of a PvP battle (record 20002): a rival of the seed, else this server's own player with that id.</summary>
-		JsonObject PvpOpponent(long id, int deckNo)
+		/// <summary>This server's own player as others see it (a PvP opponent, a ranked player), with the cards of one of its decks.</summary>
+		JsonObject Me(int deckNo)
 		{
-			JsonObject who = Opponent("rival", id);
-			if (who == null) {
-				JsonObject p = Player;
-				JsonObject deck = Objects(p["decks"]).FirstOrDefault(d => I(d["deck_no"]) == deckNo) ?? Objects(p["decks"]).First(d => I(d["deck_no"]) == I(p["main_deck_no"]));
-				who = new JsonObject {
-					["native_user_id"] = id, ["player_id"] = S(p["player_id"]), ["name"] = S(p["name"]), ["level"] = I(p["level"]),
-					["title_id"] = I(Objects(p["titles"]).First(t => L(t["title_uniq_id"]) == L(p["title_uniq_id"]))["title_id"]), ["avatar_parts_id_list"] = p["avatar_parts_id_list"].DeepClone(),
-					["units"] = Copy(((JsonArray)deck["unit_uniq_id_list"]).Select(u => (JsonNode)Objects(p["units"]).First(c => L(c["unit_uniq_id"]) == L(u)))),
-					["sps"] = Copy(((JsonArray)deck["sp_uniq_id_list"]).Select(s => (JsonNode)Objects(p["sps"]).First(c => L(c["sp_uniq_id"]) == L(s)))),
-					["skills"] = Copy(Objects(p["skills"]).Where(s => ((JsonArray)p["player_skill_uniq_ids"]).Any(u => L(u) == L(s["player_skill_uniq_id"])))),
-				};
-			}
+			JsonObject p = Player;
+			JsonObject deck = Objects(p["decks"]).First(d => I(d["deck_no"]) == deckNo);
 			return new JsonObject {
-				["battle_player_info"] = Summary(who, false),
-				["battle_player_result"] = new JsonObject { ["native_user_id"] = id, ["score"] = 0, ["win"] = 0, ["lose"] = 0, ["match"] = 0 },
+				["native_user_id"] = L(p["native_user_id"]), ["player_id"] = S(p["player_id"]), ["name"] = S(p["name"]), ["level"] = I(p["level"]),
+				["title_id"] = I(Objects(p["titles"]).First(t => L(t["title_uniq_id"]) == L(p["title_uniq_id"]))["title_id"]), ["avatar_parts_id_list"] = p["avatar_parts_id_list"].DeepClone(),
+				["units"] = Copy(((JsonArray)deck["unit_uniq_id_list"]).Select(u => (JsonNode)Objects(p["units"]).First(c => L(c["unit_uniq_id"]) == L(u)))),
+				["sps"] = Copy(((JsonArray)deck["sp_uniq_id_list"]).Select(s => (JsonNode)Objects(p["sps"]).First(c => L(c["sp_uniq_id"]) == L(s)))),
+				["skills"] = Copy(Objects(p["skills"]).Where(s => ((JsonArray)p["player_skill_uniq_ids"]).Any(u => L(u) == L(s["player_skill_uniq_id"])))),
+			};
+		}
+
+		/// <summary>Record 20002: the opponent of a battle, an NPC ("npc"), a rival of the seed ("rival") or a player ("player").</summary>
+		JsonObject BattleOpponent(JsonObject who, string type, long id)
+		{
+			return new JsonObject {
+				["battle_player_info"] = Summary(who, type == "npc"), ["battle_player_result"] = new JsonObject { ["native_user_id"] = id },
 				["battle_unit_info_list"] = BattleUnits(who["units"], id), ["battle_sp_info_list"] = BattleSps(who["sps"], id),
 				["battle_booster_info_list"] = new JsonArray(), ["battle_player_skill_info_list"] = BattleSkills(who["skills"], id),
-				["use_soul_card_lineup_url"] = baseUrl + "/web/soul/player/" + id,
+				["use_soul_card_lineup_url"] = baseUrl + "/web/soul/" + type + "/" + id,
 			};
 		}
 
@@ -657,7 +625,7 @@ namespace GameServerStandIn
 		#region Calls
 
 		/// <summary>The session bridge: a new nativeSessionId and its sharedSecurityKey.</summary>
-		public string Bridge(string body)
+		public string Bridge()
 		{
 			string session = Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant();
 			return GameServer.Json(new JsonObject { ["nativeSessionId"] = session, ["sharedSecurityKey"] = SharedKey(session) });
@@ -665,16 +633,13 @@ namespace GameServerStandIn
 
 		public string SharedKey(string session)
 		{
-			if (string.IsNullOrEmpty(session)) {
-				return null;
-			}
 			lock (gate) {
 				byte[] mac = HMACSHA256.HashData(Encoding.UTF8.GetBytes(S(state["secret"])), Encoding.UTF8.GetBytes(session));
 				return Convert.ToHexString(mac).ToLowerInvariant().Substring(0, 32);
 			}
 		}
 
-		public Reply Environment(string baseUrl)
+		public Reply Environment()
 		{
 			JsonObject urls = new JsonObject { ["api_url"] = baseUrl + "/api", ["static_url"] = baseUrl + "/static", ["avatar_image_url"] = baseUrl + "/avatar" };
 			foreach (string page in new[] { "info", "community", "howto", "link", "shikin", "tokutei", "credit" }) {
@@ -683,41 +648,21 @@ namespace GameServerStandIn
 			return new Reply().Add(2001, new JsonObject { ["result"] = 0, ["environment_info"] = urls });
 		}
 
-		public static Reply Fail(string pid, ResultCode code)
+		public static Reply Fail(int pid, ResultCode code)
 		{
-			int id;
-			return new Reply().Done(int.TryParse(pid, out id) ? id + 1 : 1, code);
+			return new Reply().Done(pid + 1, code);
 		}
 
-		public Reply Call(string pidText, string paramText, string userId, string baseUrl, string clientVersion, bool noSession)
+		public Reply Call(int pid, string param, string userId)
 		{
-			int pid;
-			JsonObject param;
-			try {
-				pid = int.Parse(pidText);
-				param = string.IsNullOrEmpty(paramText) ? new JsonObject() : (JsonObject)JsonNode.Parse(paramText);
-			} catch (Exception) {
-				return Fail(pidText, ResultCode.REQUEST_PARAMETER_ERROR);
-			}
 			lock (gate) {
-				this.baseUrl = baseUrl;
-				string before = state.ToJsonString();
-				Reply reply;
-				if (noSession != (pid < 4000)) {
-					reply = Fail(pidText, ResultCode.REQUIRE_SESSION_CHECK);
-				} else if (pid >= 4000 && pid != 5000 && pid != 5005 && Player == null) {
-					reply = Fail(pidText, ResultCode.RECORD_NOT_FOUND);
-				} else {
-					reply = Dispatch(pid, param, userId, clientVersion);
-				}
-				if (state.ToJsonString() != before) {
-					Save();
-				}
+				Reply reply = pid >= 4000 && pid != 5000 && pid != 5005 && Player == null ? Fail(pid, ResultCode.RECORD_NOT_FOUND) : Dispatch(pid, (JsonObject)JsonNode.Parse(param), userId);
+				Save();
 				return reply;
 			}
 		}
 
-		Reply Dispatch(int pid, JsonObject q, string userId, string clientVersion)
+		Reply Dispatch(int pid, JsonObject q, string userId)
 		{
 			Reply r = new Reply();
 			JsonObject p = Player;
@@ -730,9 +675,6 @@ namespace GameServerStandIn
 				return r.Add(3001, new JsonObject { ["result"] = 0, ["native_token"] = "tok-" + Convert.ToHexString(RandomNumberGenerator.GetBytes(8)).ToLowerInvariant() });
 			case 3002:
 				r.Session = S(q["native_session_id"]);
-				if (User != null && p != null) {
-					return r.Done(3003, ResultCode.RECORD_ALREADY_EXIST);
-				}
 				if (User == null) {
 					state["user"] = NewUser(new JsonObject());
 				}
@@ -745,9 +687,6 @@ namespace GameServerStandIn
 				return r.Add(3015, UserInfo()).Done(3007);
 			case 3012:
 				r.Session = S(q["native_session_id"]);
-				if (User == null) {
-					return r.Done(3013, ResultCode.RECORD_NOT_FOUND);
-				}
 				return r.Add(2003, new JsonObject { ["result"] = 0, ["server_time"] = Now }).Done(3013);
 			case 4000:
 				return Load(r).Done(4001);
@@ -764,26 +703,13 @@ namespace GameServerStandIn
 			}
 			case 5005:
 				return r.Done(5006, CheckName(S(q["name"])));
-			case 5011: {
-				JsonObject title = Objects(p["titles"]).FirstOrDefault(t => L(t["title_uniq_id"]) == L(q["title_uniq_id"]));
-				if (title == null) {
-					return r.Done(5012, ResultCode.RECORD_NOT_FOUND);
-				}
-				title["is_new"] = 0;
+			case 5011:
+				Objects(p["titles"]).First(t => L(t["title_uniq_id"]) == L(q["title_uniq_id"]))["is_new"] = 0;
 				p["title_uniq_id"] = L(q["title_uniq_id"]);
 				return r.Done(5012);
-			}
-			case 5015: {
-				List<long> ids = ((JsonArray)q["player_skill_uniq_ids"] ?? new JsonArray()).Select(n => L(n)).ToList();
-				if (ids.Count > HttpConnectionManager.MAX_VALUE_PLAYER_SKILL_SETTING_AMOUNT || ids.Any(id => id != 0 && !Objects(p["skills"]).Any(s => L(s["player_skill_uniq_id"]) == id)) || ids.Where(id => id != 0).Distinct().Count() != ids.Count(id => id != 0)) {
-					return r.Done(5016, ResultCode.REQUEST_PARAMETER_ERROR);
-				}
-				while (ids.Count < HttpConnectionManager.MAX_VALUE_PLAYER_SKILL_SETTING_AMOUNT) {
-					ids.Add(0);
-				}
-				p["player_skill_uniq_ids"] = Longs(ids);
+			case 5015:
+				p["player_skill_uniq_ids"] = q["player_skill_uniq_ids"].DeepClone();
 				return r.Done(5016);
-			}
 			case 6040:
 			case 7040:
 				return Enhance(r, pid == 6040, L(q[pid == 6040 ? "base_unit_uniq_id" : "base_sp_uniq_id"]), L(q["point"]));
@@ -796,7 +722,9 @@ namespace GameServerStandIn
 				return r.Done(12021, code == ResultCode.PLAYER_NAME_SHORT ? ResultCode.DECK_NAME_SHORT : code == ResultCode.PLAYER_NAME_LONG ? ResultCode.DECK_NAME_LONG : code == ResultCode.PLAYER_NAME_NG_WORD ? ResultCode.DECK_NAME_NG_WORD : code);
 			}
 			case 14000:
-				return GachaList(r).Done(14002);
+				return r.Add(14001, new JsonObject {
+					["gacha_info_list"] = Urls(state["gacha"]), ["ticket_item_info"] = Objects(p["items"]).First(x => I(x["item_id"]) == I(state["ticket_item_id"])).DeepClone(),
+				}).Done(14002);
 			case 14010:
 			case 14012:
 			case 14014:
@@ -805,10 +733,6 @@ namespace GameServerStandIn
 				return r.Add(15011, Story()).Done(15012);
 			case 15020: {
 				JsonObject before = Story();
-				JsonObject paragraph = Objects(before["story_paragraph_info_list"]).FirstOrDefault(x => I(x["chapter_id"]) == I(q["chapter_id"]) && I(x["section_id"]) == I(q["section_id"]) && I(x["paragraph_id"]) == I(q["paragraph_id"]));
-				if (paragraph == null || I(paragraph["paragraph_type"]) != (int)StoryParagraphType.SCENARIO) {
-					return r.Done(15021, ResultCode.RECORD_NOT_FOUND);
-				}
 				ClearParagraph(I(q["chapter_id"]), I(q["section_id"]), I(q["paragraph_id"]), 0);
 				StoryChanges(r, before);
 				return r.Done(15021);
@@ -818,7 +742,7 @@ namespace GameServerStandIn
 			case 17010:
 				return PresentReceive(r, q);
 			case 17020: {
-				List<long> ids = ((JsonArray)q["present_uniq_id_list"] ?? new JsonArray()).Select(n => L(n)).ToList();
+				List<long> ids = ((JsonArray)q["present_uniq_id_list"]).Select(n => L(n)).ToList();
 				JsonArray presents = (JsonArray)p["presents"];
 				List<JsonObject> gone = Objects(presents).Where(x => ids.Contains(L(x["present_uniq_id"]))).ToList();
 				foreach (JsonObject x in gone) {
@@ -834,29 +758,22 @@ namespace GameServerStandIn
 			case 20006:
 			case 20206:
 				return BattleEnd(r, pid, q);
-			case 20009:
 			case 20011:
-				return UseSoulCards(r, pid, L(q["battle_uniq_id"]), pid == 20009 ? 1 : L(q["amount_of_use"]));
+				return UseSoulCards(r, L(q["battle_uniq_id"]), L(q["amount_of_use"]));
 			case 21001:
 				return Ranking(r, I(q["ranking_period_type"]), S(q["current_or_last"]) == "last").Done(21003);
 			case 21010: {
 				JsonArray ranks = new JsonArray();
 				for (int period = 1; period <= 3; period++) {
-					var ranking = Ranks(period, false);
-					ranks.Add(new JsonObject { ["ranking_period_type"] = period, ["ranking_id"] = ranking.Item1, ["rank"] = ranking.Item2.FindIndex(x => x.Item1 == null) + 1 });
+					ranks.Add(new JsonObject { ["ranking_period_type"] = period, ["rank"] = Ranks(period, false).players.FindIndex(x => x.who == null) + 1 });
 				}
 				return r.Add(21011, new JsonObject { ["ranking_high_score_rank_info_list"] = ranks }).Done(21012);
 			}
 			case 25000:
 				return r.Add(25001, new JsonObject { ["soul_card_shop_product_info_list"] = Copy(Objects(state["soul_card_shop"])) }).Done(25002);
 			case 25003: {
-				JsonObject product = Objects(state["soul_card_shop"]).FirstOrDefault(x => L(x["uniq_id"]) == L(q["uniq_id"]));
-				if (product == null) {
-					return r.Done(25004, ResultCode.RECORD_NOT_FOUND);
-				}
-				if (!SpendCoins(L(product["price"]), false)) {
-					return r.Done(25004, ResultCode.NUMBER_SHORT);
-				}
+				JsonObject product = Objects(state["soul_card_shop"]).First(x => L(x["uniq_id"]) == L(q["uniq_id"]));
+				SpendCoins(L(product["price"]), false);
 				Grant grant = new Grant();
 				Give(grant, 50, (int)PlayerPointType.SOUL_CARD_PAID, 0, L(product["amount"]));
 				grant.CoinsChanged = true;
@@ -865,48 +782,33 @@ namespace GameServerStandIn
 			}
 			case 26000:
 				p["push_notification"] = 1;
-				p["device_token"] = S(q["device_token"]) ?? "";
 				return r.Done(26001);
 			case 26002:
 				p["push_notification"] = 0;
 				return r.Done(26003);
 			case 26010:
-				p["device_token"] = S(q["device_token"]) ?? "";
 				return r.Done(26011);
 			case 28000:
-				p["daily_check"] = DateTime.Now.ToString("yyyy-MM-dd");
 				return r.Done(28001);
 			case 29000:
 				return r.Add(29001, new JsonObject { ["pvp_arena_point_exchange_lineup_info_list"] = ArenaLineup() }).Done(29002);
 			case 29003:
 				return ArenaBuy(r, L(q["pvp_arena_point_exchange_lineup_uniq_id"]));
-			case 50000: {
-				string birth = S(q["birth_year_month"]) ?? "";
-				DateTime date;
-				if (!DateTime.TryParseExact(birth, "yyyy-MM", CultureInfo.InvariantCulture, DateTimeStyles.None, out date) || date > DateTime.Now) {
+			case 50000:
+				if (string.CompareOrdinal(S(q["birth_year_month"]), DateTime.Now.ToString("yyyy-MM")) > 0) {
 					return r.Done(50001, ResultCode.CESA_AGE_LIMIT_OVER);
 				}
-				User["birth_year_month"] = birth;
+				User["birth_year_month"] = S(q["birth_year_month"]);
 				return r.Done(50001);
-			}
 			case 50010:
 				return r.Add(50011, new JsonObject { ["billing_product_info_list"] = Copy(Objects(state["billing_products"]).Where(x => I(x["billing_device_type"]) == I(q["billing_device_type"]))) }).Done(50012);
 			case 50020: {
-				if (!Objects(state["billing_products"]).Any(x => S(x["product_id"]) == S(q["product_id"]))) {
-					return r.Done(50022, ResultCode.RECORD_NOT_FOUND);
-				}
 				string trans = "T" + NextId();
 				((JsonArray)p["transactions"]).Add(new JsonObject { ["billing_trans_id"] = trans, ["product_id"] = S(q["product_id"]), ["deposited"] = false });
 				return r.Add(50021, new JsonObject { ["billing_trans_id"] = trans }).Done(50022);
 			}
 			case 50040: {
-				JsonObject trans = Objects(p["transactions"]).FirstOrDefault(t => S(t["billing_trans_id"]) == S(q["billing_trans_id"]));
-				if (trans == null || string.IsNullOrEmpty(S(q["purchase_data"]))) {
-					return r.Done(50041, ResultCode.RECORD_NOT_FOUND);
-				}
-				if (trans["deposited"].GetValue<bool>()) {
-					return r.Done(50041, ResultCode.RECEIPT_DATA_DUPLICATE);
-				}
+				JsonObject trans = Objects(p["transactions"]).First(t => S(t["billing_trans_id"]) == S(q["billing_trans_id"]));
 				JsonObject product = Objects(state["billing_products"]).First(x => S(x["product_id"]) == S(trans["product_id"]));
 				trans["deposited"] = true;
 				p["paid_coins"] = L(p["paid_coins"]) + L(product["paid_coins"]);
@@ -914,14 +816,12 @@ namespace GameServerStandIn
 				return r.Add(5007, Coins(p)).Done(50041);
 			}
 			}
-			return Fail(pid.ToString(), ResultCode.PROTOCOL_IRREGULARITY);
+			return Fail(pid, ResultCode.PROTOCOL_IRREGULARITY);
 		}
 
 		JsonObject NewUser(JsonNode fields)
 		{
-			return new JsonObject {
-				["native_user_id"] = NextId(), ["birth_year_month"] = S(fields["birth_year_month"]) ?? "", ["cesa_limit_age"] = I(fields["cesa_limit_age"]),
-			};
+			return new JsonObject { ["native_user_id"] = NextId(), ["birth_year_month"] = S(fields["birth_year_month"]) };
 		}
 
 		Reply Load(Reply r)
@@ -966,11 +866,7 @@ namespace GameServerStandIn
 						mine = new JsonObject { ["login_bonus_id"] = I(bonus["login_bonus_id"]), ["count_days"] = 0 };
 						((JsonArray)p["login_bonus"]).Add(mine);
 					}
-					int days = ((JsonArray)bonus["rewards"]).Count;
-					if (I(mine["count_days"]) >= days && !bonus["loop"].GetValue<bool>()) {
-						continue;
-					}
-					int day = I(mine["count_days"]) % days + 1;
+					int day = I(mine["count_days"]) % ((JsonArray)bonus["rewards"]).Count + 1;
 					mine["count_days"] = day;
 					JsonObject reward = Objects(bonus["rewards"]).First(x => I(x["day"]) == day);
 					foreach (JsonObject asset in Objects(reward["asset_info_list"])) {
@@ -988,45 +884,24 @@ namespace GameServerStandIn
 			if (Player != null) {
 				return r.Done(5001, ResultCode.RECORD_ALREADY_EXIST);
 			}
-			if (User == null) {
-				return r.Done(5001, ResultCode.RECORD_NOT_FOUND);
-			}
-			ResultCode code = CheckName(S(q["name"]));
-			if (code != ResultCode.SUCCESS) {
-				return r.Done(5001, code);
-			}
-			CreatePlayer(S(q["name"]), (JsonArray)q["avatar_parts_id_list"] ?? new JsonArray(), S(q["device_token"]));
-			JsonObject record = PlayerRecord();
-			foreach (var pair in Story()) {
-				record[pair.Key] = pair.Value.DeepClone();
-			}
-			record["analyze_search_count"] = 0;
-			record["avatar_parts_info_list"] = Copy(Objects(Player["avatar_parts"]));
-			record["unit_info_list"] = Copy(Objects(Player["units"]));
-			record["sp_info_list"] = Copy(Objects(Player["sps"]));
-			record["deck_info_list"] = Decks();
-			record["title_info_list"] = Copy(Objects(Player["titles"]));
-			return Load(r.Add(5002, record)).Done(5001);
+			CreatePlayer(S(q["name"]), (JsonArray)q["avatar_parts_id_list"]);
+			return Load(r).Done(5001);
 		}
 
 		/// <summary>Makes the player from the seed's starter: cards, decks, items, titles, skills, coins, points, presents and story.</summary>
-		void CreatePlayer(string name, JsonArray avatarParts, string deviceToken)
+		void CreatePlayer(string name, JsonArray avatarParts)
 		{
 			JsonObject start = (JsonObject)state["starter"];
 			long userId = L(User["native_user_id"]);
 			JsonObject p = new JsonObject {
 				["native_user_id"] = userId, ["player_id"] = "P" + userId.ToString("D7"), ["name"] = name, ["level"] = 1, ["exp"] = 0, ["is_level_plus"] = 0,
 				["avatar_parts_id_list"] = avatarParts.DeepClone(), ["main_deck_no"] = 1, ["paid_coins"] = L(start["paid_coins"]), ["free_coins"] = L(start["free_coins"]),
-				["max_variables"] = start["max_variables"].DeepClone(), ["flags"] = new JsonArray(), ["push_notification"] = 0, ["device_token"] = deviceToken ?? "",
-				["result"] = new JsonObject { ["native_user_id"] = userId },
-				["pvp"] = new JsonObject { ["native_user_id"] = userId, ["win"] = 0, ["lose"] = 0, ["match"] = 0, ["c_win"] = 0, ["best_c_win"] = 0, ["pvp_arena_point"] = L(start["pvp_arena_point"]), ["upper_class_flag"] = 0 },
+				["max_variables"] = start["max_variables"].DeepClone(), ["flags"] = new JsonArray(), ["push_notification"] = 0,
+				["pvp"] = new JsonObject { ["native_user_id"] = userId, ["win"] = 0, ["c_win"] = 0, ["pvp_arena_point"] = L(start["pvp_arena_point"]) },
 				["units"] = new JsonArray(), ["sps"] = new JsonArray(), ["boosters"] = new JsonArray(), ["items"] = new JsonArray(), ["avatar_parts"] = new JsonArray(),
 				["presents"] = new JsonArray(), ["login_bonus"] = new JsonArray(), ["battles"] = new JsonArray(), ["scores"] = new JsonArray(), ["transactions"] = new JsonArray(),
 				["counters"] = new JsonObject(), ["arena_bought"] = new JsonObject(),
 			};
-			foreach (string key in new[] { "score", "win", "lose", "match", "c_win", "best_c_win", "best_hp", "best_ap", "best_damage", "best_sp_win", "best_1st_win", "best_attack", "best_critical", "best_turn", "best_match_score" }) {
-				p["result"][key] = 0;
-			}
 			p["points"] = new JsonArray(Objects(start["points"]).Select(x => (JsonNode)new JsonObject { ["type"] = I(x["type"]), ["amount"] = L(x["amount"]), ["update_time"] = Now }).ToArray());
 			state["player"] = p;
 			Grant grant = new Grant();
@@ -1037,7 +912,7 @@ namespace GameServerStandIn
 				Give(grant, 11, I(s["sp_id"]), I(s["level"]), 1);
 			}
 			foreach (JsonObject b in Objects(start["boosters"])) {
-				Give(grant, 12, I(b["booster_id"]), 0, L(b["amount"]));
+				((JsonArray)p["boosters"]).Add(new JsonObject { ["booster_uniq_id"] = NextId(), ["booster_id"] = I(b["booster_id"]), ["amount"] = L(b["amount"]), ["is_new"] = 0 });
 			}
 			foreach (JsonObject item in Objects(start["items"])) {
 				Give(grant, 20, I(item["item_id"]), 0, L(item["amount"]));
@@ -1045,7 +920,7 @@ namespace GameServerStandIn
 			foreach (JsonNode part in avatarParts) {
 				Give(grant, 31, I(part), 0, 1);
 			}
-			foreach (JsonObject card in Objects(p["units"]).Concat(Objects(p["sps"])).Concat(Objects(p["boosters"])).Concat(Objects(p["items"])).Concat(Objects(p["avatar_parts"]))) {
+			foreach (JsonObject card in Objects(p["units"]).Concat(Objects(p["sps"])).Concat(Objects(p["items"])).Concat(Objects(p["avatar_parts"]))) {
 				card["is_new"] = 0;
 			}
 			p["titles"] = new JsonArray(((JsonArray)start["title_ids"]).Select(t => (JsonNode)new JsonObject { ["title_uniq_id"] = NextId(), ["title_id"] = I(t), ["is_new"] = 0 }).ToArray());
@@ -1077,121 +952,51 @@ namespace GameServerStandIn
 
 		Reply Enhance(Reply r, bool unit, long uniqId, long point)
 		{
-			int result = unit ? 6041 : 7041;
-			JsonObject card = Objects(Player[unit ? "units" : "sps"]).FirstOrDefault(c => L(c[unit ? "unit_uniq_id" : "sp_uniq_id"]) == uniqId);
+			JsonObject card = Objects(Player[unit ? "units" : "sps"]).First(c => L(c[unit ? "unit_uniq_id" : "sp_uniq_id"]) == uniqId);
 			JsonObject enhance = Point((int)PlayerPointType.ENHANCE);
-			if (card == null) {
-				return r.Done(result, ResultCode.RECORD_NOT_FOUND);
-			}
-			if (point <= 0 || point > L(enhance["amount"])) {
-				return r.Done(result, ResultCode.NUMBER_SHORT);
-			}
-			long rate = I(state["magnificationt_info"]["enhance_exp"]) * (state["open_event_info"]["card_event_info"] is JsonObject ev && I(ev["is_open"]) != 0 ? 2 : 1);
-			long exp = Math.Min(CardExp[CardExp.Length - 1], L(card["exp"]) + point * rate);
+			long exp = Math.Min(CardExp[CardExp.Length - 1], L(card["exp"]) + point * I(state["magnificationt_info"]["enhance_exp"]));
 			card["exp"] = exp;
 			card["level"] = LevelOf(exp);
 			if (unit) {
 				Stats(card);
 			}
 			enhance["amount"] = L(enhance["amount"]) - point;
-			enhance["update_time"] = Now;
-			return r.Add(unit ? 6010 : 7010, new JsonObject { [unit ? "unit_info_list" : "sp_info_list"] = new JsonArray(card.DeepClone()) }).Add(5008, PointRecord()).Done(result);
+			return r.Add(unit ? 6010 : 7010, new JsonObject { [unit ? "unit_info_list" : "sp_info_list"] = new JsonArray(card.DeepClone()) }).Add(5008, PointRecord()).Done(unit ? 6041 : 7041);
 		}
 
 		Reply DeckUpdate(Reply r, JsonObject q)
 		{
 			JsonObject p = Player;
-			JsonObject deck = Objects(p["decks"]).FirstOrDefault(d => I(d["deck_no"]) == I(q["deck_no"]));
-			List<long> units = ((JsonArray)q["unit_uniq_id_list"] ?? new JsonArray()).Select(n => L(n)).ToList();
-			List<long> sps = ((JsonArray)q["sp_uniq_id_list"] ?? new JsonArray()).Select(n => L(n)).ToList();
-			ResultCode code = CheckName(S(q["name"]));
-			if (deck == null || units.Any(u => !Objects(p["units"]).Any(c => L(c["unit_uniq_id"]) == u)) || sps.Any(s => !Objects(p["sps"]).Any(c => L(c["sp_uniq_id"]) == s))) {
-				return r.Done(12001, ResultCode.RECORD_NOT_FOUND);
-			}
-			if (units.Distinct().Count() != units.Count) {
-				return r.Done(12001, ResultCode.SAME_UNIT_IN_DECK);
-			}
-			if (units.Count != HttpConnectionManager.MAX_VALUE_DECK_UNIT_AMOUNT || sps.Count != HttpConnectionManager.MAX_VALUE_DECK_SP_AMOUNT) {
-				return r.Done(12001, ResultCode.NUMBER_SHORT);
-			}
-			if (code != ResultCode.SUCCESS) {
-				return r.Done(12001, code == ResultCode.PLAYER_NAME_SHORT ? ResultCode.DECK_NAME_SHORT : code == ResultCode.PLAYER_NAME_LONG ? ResultCode.DECK_NAME_LONG : ResultCode.DECK_NAME_NG_WORD);
-			}
+			JsonObject deck = Objects(p["decks"]).First(d => I(d["deck_no"]) == I(q["deck_no"]));
 			deck["name"] = S(q["name"]);
-			deck["unit_uniq_id_list"] = Longs(units);
-			deck["sp_uniq_id_list"] = Longs(sps);
-			if (I(q["is_main"]) != 0) {
-				p["main_deck_no"] = I(deck["deck_no"]);
-			}
-			return r.Add(4007, new JsonObject { ["deck_info_list"] = Decks() }).Add(5014, new JsonObject { ["main_deck_no"] = I(p["main_deck_no"]) }).Done(12001);
+			deck["unit_uniq_id_list"] = q["unit_uniq_id_list"].DeepClone();
+			deck["sp_uniq_id_list"] = q["sp_uniq_id_list"].DeepClone();
+			return r.Add(4007, new JsonObject { ["deck_info_list"] = Decks() }).Done(12001);
 		}
 
 		Reply DeckAuto(Reply r, JsonObject q)
 		{
 			JsonObject p = Player;
-			JsonObject deck = Objects(p["decks"]).FirstOrDefault(d => I(d["deck_no"]) == I(q["deck_no"]));
-			if (deck == null) {
-				return r.Done(12012, ResultCode.RECORD_NOT_FOUND);
-			}
-			if (!string.IsNullOrEmpty(S(q["name"])) && CheckName(S(q["name"])) == ResultCode.SUCCESS) {
-				deck["name"] = S(q["name"]);
-			}
+			JsonObject deck = Objects(p["decks"]).First(d => I(d["deck_no"]) == I(q["deck_no"]));
+			deck["name"] = S(q["name"]);
 			deck["unit_uniq_id_list"] = Longs(Objects(p["units"]).OrderByDescending(u => I(u["hp"]) + I(u["front_atp"]) + I(u["rear_atp"]) + I(u["agility"])).ThenBy(u => L(u["unit_uniq_id"])).Take(4).Select(u => L(u["unit_uniq_id"])));
 			deck["sp_uniq_id_list"] = Longs(Objects(p["sps"]).OrderByDescending(s => I(s["rarity"])).ThenByDescending(s => I(s["level"])).ThenBy(s => L(s["sp_uniq_id"])).Take(1).Select(s => L(s["sp_uniq_id"])));
-			if (I(q["is_main"]) != 0) {
-				p["main_deck_no"] = I(deck["deck_no"]);
-				r.Add(5014, new JsonObject { ["main_deck_no"] = I(p["main_deck_no"]) });
-			}
 			return r.Add(12011, new JsonObject { ["deck_info"] = Decks().Cast<JsonObject>().First(d => I(d["deck_no"]) == I(deck["deck_no"])).DeepClone() }).Done(12012);
-		}
-
-		Reply GachaList(Reply r)
-		{
-			JsonObject p = Player;
-			JsonArray list = new JsonArray();
-			foreach (JsonObject gacha in Objects(state["gacha"])) {
-				JsonArray series = new JsonArray();
-				foreach (JsonObject s in Objects(gacha["series"])) {
-					JsonObject one = (JsonObject)s.DeepClone();
-					foreach (string key in new[] { "commit_asset_amount", "evolute_item_amount", "loops", "steps", "total_count", "step_end_flag", "daily_reset_steps_flag" }) {
-						one[key] = 0;
-					}
-					one["current_count"] = I(p["counters"]["series_" + I(gacha["gacha_id"]) + "_" + I(s["series_id"])]);
-					series.Add(one);
-				}
-				list.Add(new JsonObject {
-					["gacha_id"] = I(gacha["gacha_id"]), ["gacha_lineup_url"] = Url(S(gacha["gacha_lineup_url"])), ["gacha_banner_url"] = Url(S(gacha["gacha_banner_url"])), ["gacha_series_info_list"] = series,
-				});
-			}
-			JsonObject ticket = Objects(p["items"]).FirstOrDefault(x => I(x["item_id"]) == I(state["ticket_item_id"]));
-			return r.Add(14001, new JsonObject {
-				["gacha_info_list"] = list,
-				["ticket_item_info"] = ticket != null ? ticket.DeepClone() : new JsonObject { ["item_uniq_id"] = 0, ["item_id"] = I(state["ticket_item_id"]), ["amount"] = 0, ["is_new"] = 0 },
-			});
 		}
 
 		Reply Gacha(Reply r, int pid, int gachaId, int seriesId)
 		{
 			JsonObject p = Player;
-			JsonObject gacha = Objects(state["gacha"]).FirstOrDefault(g => I(g["gacha_id"]) == gachaId);
-			JsonObject series = gacha == null ? null : Objects(gacha["series"]).FirstOrDefault(s => I(s["series_id"]) == seriesId);
-			if (series == null) {
-				return r.Done(pid + 1, ResultCode.RECORD_NOT_FOUND);
-			}
+			JsonObject gacha = Objects(state["gacha"]).First(g => I(g["gacha_id"]) == gachaId);
+			JsonObject series = Objects(gacha["gacha_series_info_list"]).First(s => I(s["series_id"]) == seriesId);
 			int count = I(series["number_of_assets"]);
 			Grant grant = new Grant();
 			if (pid == 14010) {
-				if (!SpendCoins(I(series["price"]), I(series["paid_coin_flag"]) == 1)) {
-					return r.Done(pid + 1, ResultCode.NUMBER_SHORT);
-				}
+				SpendCoins(I(series["price"]), I(series["paid_coin_flag"]) == 1);
 				grant.CoinsChanged = true;
 			} else {
-				bool recovery = pid == 14014;
-				JsonObject ticket = Objects(p["items"]).FirstOrDefault(x => I(x["item_id"]) == I(state[recovery ? "recovery_ticket_item_id" : "ticket_item_id"]));
-				if (I(series[recovery ? "recovery_ticket_execute_flag" : "ticket_execute_flag"]) == 0) {
-					return r.Done(pid + 1, ResultCode.PROTOCOL_IRREGULARITY);
-				}
-				if (ticket == null || L(ticket["amount"]) < count) {
+				JsonObject ticket = Objects(p["items"]).First(x => I(x["item_id"]) == I(state[pid == 14014 ? "recovery_ticket_item_id" : "ticket_item_id"]));
+				if (L(ticket["amount"]) < count) {
 					return r.Done(pid + 1, ResultCode.NUMBER_SHORT);
 				}
 				ticket["amount"] = L(ticket["amount"]) - count;
@@ -1199,21 +1004,20 @@ namespace GameServerStandIn
 			}
 			JsonArray pool = (JsonArray)gacha["pool"];
 			JsonObject counters = (JsonObject)p["counters"];
-			string drawn = "gacha_" + gachaId, done = "series_" + gachaId + "_" + seriesId;
+			string drawn = "gacha_" + gachaId;
 			for (int n = 0; n < count; n++) {
 				JsonObject card = (JsonObject)pool[(int)(L(counters[drawn]) % pool.Count)];
 				counters[drawn] = L(counters[drawn]) + 1;
 				Give(grant, I(card["asset_type"]), I(card["asset_id"]), 1, 1);
 			}
-			counters[done] = L(counters[done]) + 1;
 			Emit(r, grant);
 			return r.Done(pid + 1);
 		}
 
 		Reply PresentReceive(Reply r, JsonObject q)
 		{
-			List<long> ids = ((JsonArray)q["present_uniq_id_list"] ?? new JsonArray()).Select(n => L(n)).ToList();
-			List<JsonObject> presents = Objects(Player["presents"]).Where(x => ids.Contains(L(x["present_uniq_id"])) && !x["received"].GetValue<bool>() && L(x["expire_time"]) >= Now).ToList();
+			List<long> ids = ((JsonArray)q["present_uniq_id_list"]).Select(n => L(n)).ToList();
+			List<JsonObject> presents = Objects(Player["presents"]).Where(x => ids.Contains(L(x["present_uniq_id"])) && !x["received"].GetValue<bool>()).ToList();
 			Grant grant = new Grant();
 			foreach (JsonObject present in presents) {
 				present["received"] = true;
@@ -1232,12 +1036,7 @@ namespace GameServerStandIn
 			if (kind == 5) {
 				id = 17;
 			} else if (kind == 2) {
-				JsonObject paragraph = StoryParagraph(I(q["chapter_id"]), I(q["section_id"]), I(q["paragraph_id"]));
-				JsonObject mine = Objects(p["paragraphs"]).FirstOrDefault(x => I(x["chapter_id"]) == I(q["chapter_id"]) && I(x["section_id"]) == I(q["section_id"]) && I(x["paragraph_id"]) == I(q["paragraph_id"]));
-				if (paragraph == null || I(paragraph["paragraph_type"]) != (int)StoryParagraphType.BATTLE || I(mine["paragraph_status"]) < (int)StoryParagraphStatus.AVAILABLE) {
-					return r.Done(20001, ResultCode.RECORD_NOT_FOUND);
-				}
-				id = L(paragraph["npc_id"]);
+				id = L(StoryParagraph(I(q["chapter_id"]), I(q["section_id"]), I(q["paragraph_id"]))["npc_id"]);
 			} else {
 				JsonArray rivals = (JsonArray)state["rivals"];
 				long turn = L(p["counters"]["free_duel"]);
@@ -1245,115 +1044,53 @@ namespace GameServerStandIn
 				type = "rival";
 				id = L(rivals[(int)(turn % rivals.Count)]["native_user_id"]);
 			}
-			JsonObject who = Opponent(type, id);
 			p["battle_start"] = new JsonObject { ["battle_kind"] = kind, ["chapter_id"] = I(q["chapter_id"]), ["section_id"] = I(q["section_id"]), ["paragraph_id"] = I(q["paragraph_id"]), ["type"] = type, ["id"] = id };
-			JsonArray scores = type == "rival" ? (JsonArray)who["scores"]["1"] : null;
-			return r.Add(20002, new JsonObject {
-				["battle_player_info"] = Summary(who, type == "npc"),
-				["battle_player_result"] = new JsonObject { ["native_user_id"] = id, ["score"] = scores == null ? 0 : L(scores[0]), ["win"] = 0, ["lose"] = 0, ["match"] = 0 },
-				["battle_unit_info_list"] = BattleUnits(who["units"], id), ["battle_sp_info_list"] = BattleSps(who["sps"], id),
-				["battle_booster_info_list"] = new JsonArray(), ["battle_player_skill_info_list"] = BattleSkills(who["skills"], id),
-				["use_soul_card_lineup_url"] = baseUrl + "/web/soul/" + type + "/" + id,
-			}).Done(20001);
+			return r.Add(20002, BattleOpponent(Opponent(type, id), type, id)).Done(20001);
 		}
 
 		Reply BattleExecute(Reply r, int pid, JsonObject q)
 		{
 			JsonObject p = Player;
-			JsonObject start = p["battle_start"] as JsonObject;
-			Grant grant = new Grant();
-			List<long> boosters = ((JsonArray)q["booster_uniq_id_list"] ?? new JsonArray()).Select(n => L(n)).ToList();
-			foreach (long uniq in boosters) {
-				JsonObject booster = Objects(p["boosters"]).FirstOrDefault(b => L(b["booster_uniq_id"]) == uniq);
-				if (booster == null || L(booster["amount"]) < 1) {
-					return r.Done(pid + 1, ResultCode.NUMBER_SHORT);
-				}
-				booster["amount"] = L(booster["amount"]) - 1;
-				grant.Boosters.Add(new JsonObject { ["booster_uniq_id"] = uniq, ["amount"] = L(booster["amount"]) });
-			}
-			JsonObject battle = new JsonObject { ["battle_uniq_id"] = NextId(), ["deck_no"] = I(q["deck_no"]), ["time"] = Now, ["ended"] = false };
+			JsonObject battle;
 			if (pid == 20203) {
 				long other = L(q["matching_native_user_id"]), mine = L(p["native_user_id"]), n = L(p["counters"]["pvp_" + other]);
 				p["counters"]["pvp_" + other] = n + 1;
-				battle["battle_uniq_id"] = (n * 100000 + Math.Min(mine, other)) * 100000 + Math.Max(mine, other);
-				battle["pvp_battle_kind"] = I(q["pvp_battle_kind"]);
-				battle["type"] = "player";
-				battle["id"] = other;
-				r.Add(20002, PvpOpponent(other, I(q["matching_deck_no"])));
-				r.Add(20205, new JsonObject { ["battle_player_pvp_info"] = other == L(p["native_user_id"]) ? p["pvp"].DeepClone() : new JsonObject { ["native_user_id"] = other, ["win"] = 0, ["lose"] = 0, ["match"] = 0, ["c_win"] = 0, ["best_c_win"] = 0, ["pvp_arena_point"] = 0, ["upper_class_flag"] = 0 } });
+				battle = new JsonObject { ["battle_uniq_id"] = (n * 100000 + Math.Min(mine, other)) * 100000 + Math.Max(mine, other), ["pvp_battle_kind"] = I(q["pvp_battle_kind"]) };
+				JsonObject who = Me(I(q["matching_deck_no"]));
+				who["native_user_id"] = other;
+				r.Add(20002, BattleOpponent(who, "player", other));
 			} else {
-				if (start == null || I(start["battle_kind"]) != I(q["battle_kind"])) {
-					return r.Done(pid + 1, ResultCode.PROTOCOL_IRREGULARITY);
-				}
-				foreach (var pair in start) {
-					battle[pair.Key] = pair.Value.DeepClone();
-				}
+				battle = (JsonObject)p["battle_start"].DeepClone();
+				battle["battle_uniq_id"] = NextId();
 			}
-			JsonArray battles = (JsonArray)p["battles"];
-			battles.Add(battle);
-			while (battles.Count > 10) {
-				battles.RemoveAt(0);
-			}
-			Emit(r, grant);
+			((JsonArray)p["battles"]).Add(battle);
 			return r.Add(20005, new JsonObject { ["battle_execute_info"] = new JsonObject { ["battle_uniq_id"] = L(battle["battle_uniq_id"]) } }).Done(pid + 1);
 		}
 
 		Reply BattleEnd(Reply r, int pid, JsonObject q)
 		{
 			JsonObject p = Player;
-			JsonObject battle = Objects(p["battles"]).FirstOrDefault(b => L(b["battle_uniq_id"]) == L(q["battle_uniq_id"]));
-			if (battle == null || battle["ended"].GetValue<bool>() || (pid == 20206) != (battle["pvp_battle_kind"] != null)) {
-				return r.Done(pid + 1, ResultCode.RECORD_NOT_FOUND);
-			}
-			bool win = I(q["battle_result"]) == 1, lose = I(q["battle_result"]) == 2;
-			battle["ended"] = true;
-			battle["win"] = win;
-			JsonObject result = (JsonObject)p["result"];
-			Action<JsonObject, string, long> add = (o, key, n) => o[key] = L(o[key]) + n;
-			Action<JsonObject, string, long> best = (o, key, n) => o[key] = Math.Max(L(o[key]), n);
-			add(result, "match", 1);
-			add(result, "win", win ? 1 : 0);
-			add(result, "lose", lose ? 1 : 0);
-			result["c_win"] = win ? L(result["c_win"]) + 1 : 0;
-			best(result, "best_c_win", L(result["c_win"]));
-			foreach (var stat in new[] { ("hp", "best_hp"), ("ap", "best_ap"), ("damage", "best_damage"), ("sp_win", "best_sp_win"), ("first", "best_1st_win"), ("attack", "best_attack"), ("critical", "best_critical") }) {
-				best(result, stat.Item2, L(q[stat.Item1]));
-			}
-			if (win && (L(result["best_turn"]) == 0 || L(q["turn"]) < L(result["best_turn"]))) {
-				result["best_turn"] = L(q["turn"]);
-			}
+			JsonObject battle = Objects(p["battles"]).First(b => L(b["battle_uniq_id"]) == L(q["battle_uniq_id"]));
+			bool win = I(q["battle_result"]) == 1;
 			JsonObject before = Story();
 			if (pid == 20206) {
 				JsonObject pvp = (JsonObject)p["pvp"];
-				add(pvp, "match", 1);
-				add(pvp, "win", win ? 1 : 0);
-				add(pvp, "lose", lose ? 1 : 0);
+				long point = I(battle["pvp_battle_kind"]) != (int)PvpBattleKind.FREE ? 0 : win ? 30 : 10;
+				pvp["win"] = L(pvp["win"]) + (win ? 1 : 0);
 				pvp["c_win"] = win ? L(pvp["c_win"]) + 1 : 0;
-				best(pvp, "best_c_win", L(pvp["c_win"]));
-				bool free = I(battle["pvp_battle_kind"]) == (int)PvpBattleKind.FREE;
-				long basePoint = !free ? 0 : win ? 30 : 10, streak = free && win && L(pvp["c_win"]) >= 3 ? 10 : 0, great = free && win && L(pvp["c_win"]) >= 5 ? 20 : 0;
-				add(pvp, "pvp_arena_point", basePoint + streak + great);
-				r.Add(20208, new JsonObject { ["battle_end_pvp_arena_point_info"] = new JsonObject { ["base_point"] = basePoint, ["c_win_bonus"] = streak, ["c_win_great_bonus"] = great, ["c_lose_bonus"] = 0, ["upper_class_bonus"] = 0 } });
+				pvp["pvp_arena_point"] = L(pvp["pvp_arena_point"]) + point;
+				r.Add(20208, new JsonObject { ["battle_end_pvp_arena_point_info"] = new JsonObject { ["base_point"] = point } });
 				r.Add(5030, new JsonObject { ["pvp_info"] = pvp.DeepClone() });
 			} else {
 				long[] parts = { L(q["hp"]) * 10, L(q["damage"]) * 10, L(q["ap"]) * 10, L(q["sp_win"]) * 100, L(q["first"]) * 100, L(q["attack"]) * 10, L(q["critical"]) * 50, Math.Max(0, 20 - L(q["turn"])) * 50 };
 				long total = parts.Sum();
 				int rank = total >= 8000 ? 1 : total >= 4000 ? 2 : total >= 1500 ? 3 : 4;
-				int souls = win ? (int)Math.Min(5, 1 + total / 3000) : 0;
-				battle["number_of_souls"] = souls;
-				battle["souls_used"] = 0;
-				add(result, "score", total);
-				best(result, "best_match_score", total);
-				JsonArray scores = (JsonArray)p["scores"];
-				foreach (JsonObject old in Objects(scores).Where(x => L(x["time"]) < Now - 62 * 86400L).ToList()) {
-					scores.Remove(old);
-				}
-				scores.Add(new JsonObject { ["time"] = Now, ["score"] = total });
+				((JsonArray)p["scores"]).Add(new JsonObject { ["time"] = Now, ["score"] = total });
 				if (win && I(battle["battle_kind"]) == 2) {
 					ClearParagraph(I(battle["chapter_id"]), I(battle["section_id"]), I(battle["paragraph_id"]), rank);
 				}
 				string[] names = { "hp_score", "damage_score", "ap_score", "sp_win_score", "first_score", "attack_score", "critical_score", "turn_score" };
-				JsonObject info = new JsonObject { ["score_rank"] = rank, ["soul_status"] = 0, ["number_of_souls"] = souls, ["gacha_lineup_url"] = baseUrl + "/web/soul/" + S(battle["type"]) + "/" + L(battle["id"]) };
+				JsonObject info = new JsonObject { ["score_rank"] = rank, ["number_of_souls"] = win ? (int)Math.Min(5, 1 + total / 3000) : 0, ["gacha_lineup_url"] = baseUrl + "/web/soul/" + S(battle["type"]) + "/" + L(battle["id"]) };
 				for (int i = 0; i < parts.Length; i++) {
 					info[names[i]] = parts[i];
 				}
@@ -1363,22 +1100,15 @@ namespace GameServerStandIn
 					.Add(5009, new JsonObject { ["level"] = I(p["level"]), ["is_level_plus"] = I(p["is_level_plus"]) })
 					.Add(5010, new JsonObject { ["exp"] = L(p["exp"]) });
 			}
-			r.Add(5020, new JsonObject { ["player_result"] = result.DeepClone() });
 			StoryChanges(r, before);
 			return r.Done(pid + 1);
 		}
 
-		Reply UseSoulCards(Reply r, int pid, long battleId, long amount)
+		Reply UseSoulCards(Reply r, long battleId, long amount)
 		{
 			JsonObject p = Player;
-			JsonObject battle = Objects(p["battles"]).FirstOrDefault(b => L(b["battle_uniq_id"]) == battleId);
-			if (battle == null || !battle["ended"].GetValue<bool>() || battle["number_of_souls"] == null) {
-				return r.Done(pid + 1, ResultCode.RECORD_NOT_FOUND);
-			}
-			if (amount < 1 || I(battle["souls_used"]) + amount > I(battle["number_of_souls"]) || !SpendSouls(amount)) {
-				return r.Done(pid + 1, ResultCode.NUMBER_SHORT);
-			}
-			battle["souls_used"] = I(battle["souls_used"]) + amount;
+			JsonObject battle = Objects(p["battles"]).First(b => L(b["battle_uniq_id"]) == battleId);
+			SpendSouls(amount);
 			JsonObject who = Opponent(S(battle["type"]), L(battle["id"]));
 			List<(int, int, int)> lineup = Objects(who["units"]).Select(u => (10, I(u["unit_id"]), I(u["level"]))).Concat(Objects(who["sps"]).Select(s => (11, I(s["sp_id"]), I(s["level"])))).ToList();
 			JsonObject counters = (JsonObject)p["counters"];
@@ -1390,11 +1120,11 @@ namespace GameServerStandIn
 			}
 			grant.PointsChanged = true;
 			Emit(r, grant);
-			return r.Done(pid + 1);
+			return r.Done(20012);
 		}
 
-		/// <summary>The ranking of a period: its id, the players by score (the player as a null entry) and the player's three best scores.</summary>
-		Tuple<int, List<Tuple<JsonObject, long>>, long[]> Ranks(int period, bool last)
+		/// <summary>The ranking of a period: the players by score (the player as a null entry) and the player's three best scores.</summary>
+		(List<(JsonObject who, long score)> players, long[] best) Ranks(int period, bool last)
 		{
 			DateTime today = DateTime.Today;
 			DateTime start = period == 1 ? today : period == 2 ? today.AddDays(-(((int)today.DayOfWeek + 6) % 7)) : new DateTime(today.Year, today.Month, 1);
@@ -1404,48 +1134,29 @@ namespace GameServerStandIn
 			DateTime end = period == 1 ? start.AddDays(1) : period == 2 ? start.AddDays(7) : start.AddMonths(1);
 			long from = new DateTimeOffset(start).ToUnixTimeSeconds(), to = new DateTimeOffset(end).ToUnixTimeSeconds();
 			long[] best = Objects(Player["scores"]).Where(s => L(s["time"]) >= from && L(s["time"]) < to).Select(s => L(s["score"])).OrderByDescending(x => x).Concat(new long[3]).Take(3).ToArray();
-			long mine = best.Sum();
-			List<Tuple<JsonObject, long>> ranks = Objects(state["rivals"]).Select(x => Tuple.Create(x, L(x["scores"][period.ToString()][last ? 1 : 0]))).ToList();
-			if (mine > 0) {
-				ranks.Add(Tuple.Create((JsonObject)null, mine));
-			}
-			ranks = ranks.Where(x => x.Item2 > 0).OrderByDescending(x => x.Item2).ToList();
-			return Tuple.Create(period * 100000000 + int.Parse(start.ToString(period == 3 ? "yyyyMM" : "yyyyMMdd")) % 100000000, ranks, best);
+			List<(JsonObject who, long score)> players = Objects(state["rivals"]).Select(x => (x, L(x["scores"][period.ToString()][last ? 1 : 0]))).ToList();
+			players.Add((null, best.Sum()));
+			return (players.Where(x => x.score > 0).OrderByDescending(x => x.score).ToList(), best);
 		}
 
 		Reply Ranking(Reply r, int period, bool last)
 		{
-			JsonObject p = Player;
 			var ranking = Ranks(period, last);
-			int place = ranking.Item2.FindIndex(x => x.Item1 == null);
+			int place = ranking.players.FindIndex(x => x.who == null);
 			JsonArray players = new JsonArray();
-			for (int i = 0; i < ranking.Item2.Count; i++) {
-				JsonObject who = ranking.Item2[i].Item1;
-				long id = who == null ? L(p["native_user_id"]) : L(who["native_user_id"]);
-				JsonObject summary;
-				JsonArray units, sps, skills;
-				if (who == null) {
-					summary = Summary(new JsonObject { ["native_user_id"] = id, ["player_id"] = S(p["player_id"]), ["name"] = S(p["name"]), ["level"] = I(p["level"]), ["title_id"] = I(Objects(p["titles"]).First(t => L(t["title_uniq_id"]) == L(p["title_uniq_id"]))["title_id"]), ["avatar_parts_id_list"] = p["avatar_parts_id_list"].DeepClone() }, false);
-					JsonObject deck = Objects(p["decks"]).First(d => I(d["deck_no"]) == I(p["main_deck_no"]));
-					units = Copy(((JsonArray)deck["unit_uniq_id_list"]).Select(u => (JsonNode)Objects(p["units"]).First(c => L(c["unit_uniq_id"]) == L(u))));
-					sps = Copy(((JsonArray)deck["sp_uniq_id_list"]).Select(s => (JsonNode)Objects(p["sps"]).First(c => L(c["sp_uniq_id"]) == L(s))));
-					skills = Copy(Objects(p["skills"]).Where(s => ((JsonArray)p["player_skill_uniq_ids"]).Any(u => L(u) == L(s["player_skill_uniq_id"]))));
-				} else {
-					summary = Summary(who, false);
-					units = BattleUnits(who["units"], id);
-					sps = BattleSps(who["sps"], id);
-					skills = BattleSkills(who["skills"], id);
-				}
+			for (int i = 0; i < ranking.players.Count; i++) {
+				JsonObject who = ranking.players[i].who ?? Me(I(Player["main_deck_no"]));
+				long id = L(who["native_user_id"]);
 				players.Add(new JsonObject {
-					["player_summary_info"] = summary, ["score"] = ranking.Item2[i].Item2, ["rank"] = i + 1,
-					["battle_unit_info_list"] = units, ["battle_sp_info_list"] = sps, ["battle_booster_info_list"] = new JsonArray(), ["battle_player_skill_info_list"] = skills,
+					["player_summary_info"] = Summary(who, false), ["score"] = ranking.players[i].score, ["rank"] = i + 1,
+					["battle_unit_info_list"] = BattleUnits(who["units"], id), ["battle_sp_info_list"] = BattleSps(who["sps"], id),
 				});
 			}
-			long myScore = place < 0 ? 0 : ranking.Item2[place].Item2;
+			long myScore = place < 0 ? 0 : ranking.players[place].score;
 			return r.Add(21002, new JsonObject {
-				["ranking_id"] = ranking.Item1, ["my_rank"] = place + 1, ["my_score"] = myScore,
-				["my_high_score_1"] = ranking.Item3[0], ["my_high_score_2"] = ranking.Item3[1], ["my_high_score_3"] = ranking.Item3[2],
-				["diff_score"] = place > 0 ? ranking.Item2[place - 1].Item2 - myScore : 0,
+				["my_rank"] = place + 1, ["my_score"] = myScore,
+				["my_high_score_1"] = ranking.best[0], ["my_high_score_2"] = ranking.best[1], ["my_high_score_3"] = ranking.best[2],
+				["diff_score"] = place > 0 ? ranking.players[place - 1].score - myScore : 0,
 				["ranking_high_score_explain_image_url"] = baseUrl + "/img/ranking_explain_" + period + "_600x800.png",
 				["ranking_high_score_reward_list_url"] = baseUrl + "/web/ranking/reward/" + period,
 				["ranking_player_info_list"] = players,
@@ -1471,14 +1182,8 @@ namespace GameServerStandIn
 		Reply ArenaBuy(Reply r, long lineupId)
 		{
 			JsonObject p = Player;
-			JsonObject item = ArenaLineup().Cast<JsonObject>().FirstOrDefault(x => L(x["pvp_arena_point_exchange_lineup_uniq_id"]) == lineupId);
+			JsonObject item = Objects(state["arena_shop"]).First(x => L(x["pvp_arena_point_exchange_lineup_uniq_id"]) == lineupId);
 			JsonObject pvp = (JsonObject)p["pvp"];
-			if (item == null || I(item["sold_out_flag"]) != 0) {
-				return r.Done(29004, ResultCode.RECORD_NOT_FOUND);
-			}
-			if (L(pvp["pvp_arena_point"]) < L(item["price"])) {
-				return r.Done(29004, ResultCode.NUMBER_SHORT);
-			}
 			pvp["pvp_arena_point"] = L(pvp["pvp_arena_point"]) - L(item["price"]);
 			string key = DateTime.Now.ToString("yyyy-MM-dd") + "_" + lineupId;
 			p["arena_bought"][key] = L(p["arena_bought"][key]) + 1;

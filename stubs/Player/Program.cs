@@ -26,7 +26,7 @@ public static class Program
 			string line;
 			while ((line = input.ReadLine()) != null) {
 				line = line.Trim();
-				if (line.Length == 0 || line.StartsWith("#")) {
+				if (line.Length == 0) {
 					continue;
 				}
 				Console.WriteLine("> " + line);

@@ -1,20 +1,16 @@
-// Stand-in for CRIWARE ADX2 audio (CriAtom, CriAtomSource): plays nothing, keeps cue sheets, cue, status and volume.
-using System.Collections.Generic;
+// Stand-in for CRIWARE ADX2 audio (CriAtom, CriAtomSource): plays nothing, keeps cue, status and volume.
 using UnityEngine;
 
 /// <summary>
-/// The audio library's entry point; it only remembers the cue sheets it is given.
+/// The audio library's entry point.
 /// </summary>
 public static class CriAtom
 {
-	private static Dictionary<string, string> cueSheets = new Dictionary<string, string>();
-
 	/// <summary>
 	/// Registers a cue sheet by name. Nothing is loaded.
 	/// </summary>
 	public static void AddCueSheet(string name, string acbFile, string awbFile)
 	{
-		cueSheets[name] = acbFile;
 	}
 }
 
@@ -26,7 +22,7 @@ public class CriAtomSource : MonoBehaviour
 	/// <summary>
 	/// Every cue lasts this long, in seconds of Time.time.
 	/// </summary>
-	public const float CueLength = 1.0f;
+	private const float CueLength = 1.0f;
 
 	public enum Status
 	{

@@ -10,7 +10,7 @@ public class Script_SpriteStudio_Root : MonoBehaviour
 	/// <summary>
 	/// Every animation lasts this long, in seconds of Time.time.
 	/// </summary>
-	public const float AnimationLength = 5.0f;
+	private const float AnimationLength = 5.0f;
 
 	public enum PlayStyle
 	{

@@ -590,10 +590,6 @@ namespace UnityEngine.Networking.Match
 				string port = Environment.GetEnvironmentVariable("GAME_MATCHMAKER_PORT");
 				target = "127.0.0.1:" + (string.IsNullOrEmpty(port) ? "17667" : port);
 			}
-			if (!target.Contains(":"))
-			{
-				target = "127.0.0.1:" + target;
-			}
 			if (target.StartsWith("127.0.0.1:"))
 			{
 				Serve(int.Parse(target.Substring(10)));

@@ -84,7 +84,6 @@ namespace UnityEngine.Purchasing
 	public interface IStoreListener
 	{
 		void OnInitialized(IStoreController controller, IExtensionProvider extensions);
-		void OnInitializeFailed(InitializationFailureReason error);
 		PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
 		void OnPurchaseFailed(Product i, PurchaseFailureReason p);
 	}
@@ -180,7 +179,6 @@ namespace UnityEngine.Purchasing
 	internal class StoreController : IStoreController, IExtensionProvider
 	{
 		private IStoreListener listener;
-		private List<Product> pendingProducts = new List<Product>();
 
 		public ProductCollection products { get; private set; }
 
@@ -200,16 +198,12 @@ namespace UnityEngine.Purchasing
 			}
 			Debug.Log("IAP: purchase of " + product.definition.id + " paid");
 			product.receipt = makeReceipt(product);
-			if (listener.ProcessPurchase(new PurchaseEventArgs(product)) == PurchaseProcessingResult.Pending)
-			{
-				pendingProducts.Add(product);
-			}
+			listener.ProcessPurchase(new PurchaseEventArgs(product));
 		}
 
 		public void ConfirmPendingPurchase(Product product)
 		{
 			Debug.Log("IAP: purchase of " + product.definition.id + " confirmed");
-			pendingProducts.Remove(product);
 		}
 
 		/// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the unity-webview plug-in (WebViewObject): shows nothing, prints the address it is given and keeps its visibility.
+// Stand-in for the unity-webview plug-in (WebViewObject): shows nothing, prints the address it is given and its visibility.
 using System;
 using UnityEngine;
 
@@ -7,8 +7,6 @@ using UnityEngine;
 /// </summary>
 public class WebViewObject : MonoBehaviour
 {
-	private bool visibility;
-
 	public void Init(Action<string> cb = null, bool transparent = false, string ua = "", Action<string> err = null, Action<string> ld = null, bool enableWKWebView = false)
 	{
 	}
@@ -24,7 +22,6 @@ public class WebViewObject : MonoBehaviour
 
 	public void SetVisibility(bool v)
 	{
-		visibility = v;
-		Debug.Log("WebView visible: " + (visibility ? "true" : "false"));
+		Debug.Log("WebView visible: " + (v ? "true" : "false"));
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine (UnityEngine): assets (Sprite, Texture, TextAsset), Resources and AssetBundle (a zip file).
+// Stand-in of the Unity engine (UnityEngine): assets (Texture2D, Sprite, TextAsset), Resources and AssetBundle (a zip file).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,68 +7,32 @@ using System.Text;
 
 namespace UnityEngine
 {
-	/// <summary>An image; only its size is known.</summary>
-	public class Texture : Object
+	/// <summary>A 2D image; only its size is known: read from PNG data, else Unity's 8 x 8 placeholder.</summary>
+	public sealed class Texture2D : Object
 	{
-		[NonSerialized] internal int widthValue = 8;
-		[NonSerialized] internal int heightValue = 8;
+		public int width { get; private set; } = 8;
 
-		public int width
-		{
-			get { return widthValue; }
-		}
+		public int height { get; private set; } = 8;
 
-		public int height
-		{
-			get { return heightValue; }
-		}
-	}
-
-	/// <summary>A 2D image (the size read from PNG or JPEG data, else Unity's 8 x 8 placeholder).</summary>
-	public sealed class Texture2D : Texture
-	{
 		internal static Texture2D FromBytes(byte[] data)
 		{
 			var t = new Texture2D();
-			if (data == null) return t;
 			if (data.Length >= 24 && data[0] == 0x89 && data[1] == (byte)'P' && data[2] == (byte)'N' && data[3] == (byte)'G')
 			{
-				t.widthValue = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
-				t.heightValue = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
-			}
-			else if (data.Length > 4 && data[0] == 0xFF && data[1] == 0xD8)
-			{
-				for (int i = 2; i + 9 < data.Length;)
-				{
-					if (data[i] != 0xFF)
-					{
-						i++;
-						continue;
-					}
-					int marker = data[i + 1];
-					int len = data[i + 2] << 8 | data[i + 3];
-					if (marker >= 0xC0 && marker <= 0xC3)
-					{
-						t.heightValue = data[i + 5] << 8 | data[i + 6];
-						t.widthValue = data[i + 7] << 8 | data[i + 8];
-						break;
-					}
-					i += 2 + len;
-				}
+				t.width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
+				t.height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
 			}
 			return t;
 		}
 	}
 
-	/// <summary>A sprite: a name (blank sprites are named after what asked for them) and its texture.</summary>
+	/// <summary>A sprite: only a name (blank sprites are named after what asked for them).</summary>
 	public class Sprite : Object
 	{
-		[NonSerialized] internal Texture textureValue;
-
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
 		{
 			if (texture == null) throw new ArgumentNullException("texture");
-			return new Sprite { textureValue = texture, name = texture.name };
+			return new Sprite { name = texture.name };
 		}
 	}
 
@@ -88,15 +52,10 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-		internal static void Reset()
-		{
-			loaded.Clear();
-		}
-
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			string key = systemTypeInstance.FullName + ":" + path;
-			if (loaded.TryGetValue(key, out Object o) && o) return o;
+			if (loaded.TryGetValue(key, out Object o) && o != null) return o;
 			string shortName = path.Substring(path.LastIndexOf('/') + 1);
 			if (systemTypeInstance == typeof(GameObject) || systemTypeInstance == typeof(Object))
 			{
@@ -187,8 +146,7 @@ namespace UnityEngine
 			}
 			if (typeof(T) == typeof(Sprite))
 			{
-				byte[] data = Entry(name);
-				return (T)(Object)new Sprite { name = name, textureValue = Texture2D.FromBytes(data) };
+				return (T)(Object)new Sprite { name = name };
 			}
 			return null;
 		}

@@ -69,15 +69,11 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return parentTransform; }
-			set { SetParent(value, true); }
+			set { SetParent(value); }
 		}
 
+		/// <summary>Moves the object under the parent (a root object when null), keeping its world position, rotation and scale.</summary>
 		public void SetParent(Transform parent)
-		{
-			SetParent(parent, true);
-		}
-
-		public void SetParent(Transform parent, bool worldPositionStays)
 		{
 			if (ReferenceEquals(parent, parentTransform)) return;
 			for (Transform p = parent; p != null; p = p.parentTransform)
@@ -90,13 +86,10 @@ namespace UnityEngine
 			parentTransform = parent;
 			if (parent != null) parent.children.Add(this);
 			else EngineHost.AddRoot(gameObject);
-			if (worldPositionStays)
-			{
-				position = pos;
-				eulerAngles = euler;
-				Vector3 ps = parent != null ? parent.lossyScale : Vector3.one;
-				localScaleValue = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
-			}
+			position = pos;
+			eulerAngles = euler;
+			Vector3 ps = parent != null ? parent.lossyScale : Vector3.one;
+			localScaleValue = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
 			EngineHost.Reconcile(gameObject);
 		}
 

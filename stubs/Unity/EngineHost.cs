@@ -4,19 +4,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
 	/// <summary>Drives the engine: boots a scene, runs frames of simulated time, feeds input.</summary>
 	public static class EngineHost
 	{
-		internal const int RandomSeed = 1;
 		static readonly List<GameObject> roots = new List<GameObject>();
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
-		static readonly List<(string name, LoadSceneMode mode, AsyncOperation op)> sceneLoads = new List<(string, LoadSceneMode, AsyncOperation)>();
+		static readonly List<KeyValuePair<string, AsyncOperation>> sceneLoads = new List<KeyValuePair<string, AsyncOperation>>();
 		static readonly List<KeyValuePair<string, GameObject>> scenes = new List<KeyValuePair<string, GameObject>>();
 		static readonly List<WWW> requests = new List<WWW>();
 		static readonly Queue<KeyValuePair<GameObject, bool>> touches = new Queue<KeyValuePair<GameObject, bool>>();
@@ -24,7 +22,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, Type> sceneTypes = new Dictionary<string, Type>();
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		static Transform touched;
-		static bool inFrame;
 
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool QuitRequested { get; set; }
@@ -41,7 +38,7 @@ namespace UnityEngine
 		/// <summary>Loads the boot scene now.</summary>
 		public static void Boot(string sceneName)
 		{
-			LoadSceneNow(sceneName, LoadSceneMode.Additive, null);
+			LoadSceneNow(sceneName, null);
 		}
 
 		/// <summary>Holds the key down during the next frame.</summary>
@@ -57,69 +54,34 @@ namespace UnityEngine
 			touches.Enqueue(new KeyValuePair<GameObject, bool>(target, down));
 		}
 
-		/// <summary>Forgets every object, scene, coroutine, request, input and cached preference; time restarts at 0.</summary>
-		public static void Reset()
-		{
-			foreach (GameObject root in roots.ToArray()) MarkDestroyed(root);
-			roots.Clear();
-			behaviours.Clear();
-			coroutines.Clear();
-			destroys.Clear();
-			sceneLoads.Clear();
-			scenes.Clear();
-			requests.Clear();
-			touches.Clear();
-			pendingKeys.Clear();
-			Input.keys.Clear();
-			Input.down = Input.up = false;
-			touched = null;
-			inFrame = false;
-			Time.frames = 0;
-			Time.seconds = 0;
-			QuitRequested = false;
-			SceneLoaded = null;
-			Random.Reset();
-			PlayerPrefs.Reset();
-			Resources.Reset();
-		}
-
 		/// <summary>One frame: time += 1/60 s; answers of pending requests; Start then Update of active, enabled behaviours;
 		/// coroutines; due destroys; pending scene loads. An exception of game code propagates out.</summary>
 		public static void Frame()
 		{
-			if (inFrame) throw new InvalidOperationException("EngineHost.Frame is already running");
-			inFrame = true;
-			try
+			Time.frames++;
+			Time.seconds = Time.frames / 60.0;
+			BeginInput();
+			WaitRequests();
+			foreach (MonoBehaviour b in behaviours.ToArray())
 			{
-				Time.frames++;
-				Time.seconds = Time.frames / 60.0;
-				BeginInput();
-				WaitRequests();
-				foreach (MonoBehaviour b in behaviours.ToArray())
-				{
-					if (b.destroyed || b.started || !b.onState) continue;
-					b.started = true;
-					Call(b, "Start");
-				}
-				foreach (MonoBehaviour b in behaviours.ToArray())
-				{
-					if (!b.destroyed && b.started && b.onState) Call(b, "Update");
-				}
-				foreach (Coroutine co in coroutines.ToArray())
-				{
-					if (co.done) continue;
-					if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) co.done = true;
-					else if (co.lastFrame < Time.frames && co.Ready) co.Step();
-				}
-				ProcessDestroys();
-				ProcessSceneLoads();
+				if (b.destroyed || b.started || !b.onState) continue;
+				b.started = true;
+				Call(b, "Start");
 			}
-			finally
+			foreach (MonoBehaviour b in behaviours.ToArray())
 			{
-				coroutines.RemoveAll(c => c.done);
-				EndInput();
-				inFrame = false;
+				if (!b.destroyed && b.started && b.onState) Call(b, "Update");
 			}
+			foreach (Coroutine co in coroutines.ToArray())
+			{
+				if (co.done) continue;
+				if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) co.done = true;
+				else if (co.lastFrame < Time.frames && co.Ready) co.Step();
+			}
+			ProcessDestroys();
+			ProcessSceneLoads();
+			coroutines.RemoveAll(c => c.done);
+			EndInput();
 		}
 
 		static void BeginInput()
@@ -291,43 +253,31 @@ namespace UnityEngine
 			else roots.Remove(go);
 			var all = new List<Component>();
 			go.CollectComponents(typeof(Component), true, all);
-			try
-			{
-				DestroyComponents(all);
-			}
-			finally
-			{
-				MarkDestroyed(go);
-			}
+			DestroyComponents(all);
+			MarkDestroyed(go);
 		}
 
 		static void DestroyComponents(List<Component> list)
 		{
-			try
+			foreach (Component c in list)
 			{
-				foreach (Component c in list)
+				if (c is MonoBehaviour b && b.onState)
 				{
-					if (c is MonoBehaviour b && b.onState)
-					{
-						b.onState = false;
-						Call(b, "OnDisable");
-					}
-				}
-				foreach (Component c in list)
-				{
-					if (c is MonoBehaviour b && b.awoken && !b.destroyed) Call(b, "OnDestroy");
+					b.onState = false;
+					Call(b, "OnDisable");
 				}
 			}
-			finally
+			foreach (Component c in list)
 			{
-				foreach (Component c in list)
+				if (c is MonoBehaviour b && b.awoken && !b.destroyed) Call(b, "OnDestroy");
+			}
+			foreach (Component c in list)
+			{
+				c.destroyed = true;
+				if (c is MonoBehaviour b)
 				{
-					c.destroyed = true;
-					if (c is MonoBehaviour b)
-					{
-						StopCoroutines(b);
-						behaviours.Remove(b);
-					}
+					StopCoroutines(b);
+					behaviours.Remove(b);
 				}
 			}
 		}
@@ -343,9 +293,9 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children) MarkDestroyed(child.gameObject);
 		}
 
-		internal static void QueueSceneLoad(string name, LoadSceneMode mode, AsyncOperation op)
+		internal static void QueueSceneLoad(string name, AsyncOperation op)
 		{
-			sceneLoads.Add((name, mode, op));
+			sceneLoads.Add(new KeyValuePair<string, AsyncOperation>(name, op));
 		}
 
 		static void ProcessSceneLoads()
@@ -354,20 +304,12 @@ namespace UnityEngine
 			{
 				var s = sceneLoads[0];
 				sceneLoads.RemoveAt(0);
-				LoadSceneNow(s.name, s.mode, s.op);
+				LoadSceneNow(s.Key, s.Value);
 			}
 		}
 
-		static void LoadSceneNow(string name, LoadSceneMode mode, AsyncOperation op)
+		static void LoadSceneNow(string name, AsyncOperation op)
 		{
-			if (mode == LoadSceneMode.Single)
-			{
-				foreach (GameObject r in roots.ToArray())
-				{
-					if (!r.dontDestroyOnLoad) DestroyGameObject(r);
-				}
-				scenes.RemoveAll(s => s.Value.destroyed);
-			}
 			var root = new GameObject(name, false) { blank = true };
 			roots.Add(root);
 			scenes.Add(new KeyValuePair<string, GameObject>(name, root));

@@ -14,7 +14,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool activityUnknown;
 		[NonSerialized] internal bool madeBlank;
 		[NonSerialized] internal bool isAsset;
-		[NonSerialized] internal bool dontDestroyOnLoad;
 		[NonSerialized] readonly RectTransform transformValue;
 
 		public GameObject(string name) : this(name, true)
@@ -195,49 +194,16 @@ namespace UnityEngine
 
 		public T[] GetComponentsInChildren<T>()
 		{
-			return GetComponentsInChildren<T>(false);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
-		{
 			var list = new List<T>();
-			CollectComponents(typeof(T), includeInactive, list);
+			CollectComponents(typeof(T), false, list);
 			return list.ToArray();
 		}
 
-		/// <summary>An active object by name or path; "/Root/a/b" starts at a root object. A missing root gives null.</summary>
+		/// <summary>An active object by its path from a root object ("/Root/a/b"). A missing root gives null.</summary>
 		public static GameObject Find(string name)
 		{
-			if (string.IsNullOrEmpty(name)) return null;
-			if (name.StartsWith("/"))
-			{
-				Transform t = Transform.FindAbsolute(name);
-				return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
-			}
-			foreach (GameObject root in EngineHost.RootsSnapshot())
-			{
-				GameObject found = FindIn(root.transform, name);
-				if (found != null) return found;
-			}
-			return null;
-		}
-
-		static GameObject FindIn(Transform t, string path)
-		{
-			if (!t.gameObject.activeInHierarchy) return null;
-			int slash = path.IndexOf('/');
-			string first = slash < 0 ? path : path.Substring(0, slash);
-			if (t.name == first)
-			{
-				Transform hit = slash < 0 ? t : t.FindExisting(path.Substring(slash + 1));
-				if (hit != null && hit.gameObject.activeInHierarchy) return hit.gameObject;
-			}
-			foreach (Transform child in t.children.ToArray())
-			{
-				GameObject found = FindIn(child, path);
-				if (found != null) return found;
-			}
-			return null;
+			Transform t = Transform.FindAbsolute(name);
+			return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
 		}
 	}
 

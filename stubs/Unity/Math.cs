@@ -29,21 +29,6 @@ namespace UnityEngine
 		{
 			return new Vector3(v.x, v.y, 0f);
 		}
-
-		public override bool Equals(object other)
-		{
-			return other is Vector2 v && x == v.x && y == v.y;
-		}
-
-		public override int GetHashCode()
-		{
-			return HashCode.Combine(x, y);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
-		}
 	}
 
 	/// <summary>3D vector.</summary>
@@ -106,34 +91,16 @@ namespace UnityEngine
 		{
 			return new Vector3(a.x * d, a.y * d, a.z * d);
 		}
-
-		public override bool Equals(object other)
-		{
-			return other is Vector3 v && x == v.x && y == v.y && z == v.z;
-		}
-
-		public override int GetHashCode()
-		{
-			return HashCode.Combine(x, y, z);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
-		}
 	}
 
-	/// <summary>Rotation; kept with the Euler angles it was made from.</summary>
+	/// <summary>Rotation; kept as the Euler angles it was made from.</summary>
 	public struct Quaternion
 	{
-		public float x;
-		public float y;
-		public float z;
-		public float w;
+		Vector3 euler;
 
 		public static Quaternion identity
 		{
-			get { return new Quaternion { w = 1f }; }
+			get { return new Quaternion(); }
 		}
 
 		public static Quaternion Euler(float x, float y, float z)
@@ -143,39 +110,13 @@ namespace UnityEngine
 
 		internal static Quaternion Euler(Vector3 euler)
 		{
-			return Axis(0f, 1f, 0f, euler.y) * Axis(1f, 0f, 0f, euler.x) * Axis(0f, 0f, 1f, euler.z);
+			return new Quaternion { euler = euler };
 		}
 
-		static Quaternion Axis(float ax, float ay, float az, float degrees)
+		/// <summary>Euler angles in degrees, each in [0, 360).</summary>
+		internal Vector3 eulerAngles
 		{
-			double h = degrees * Math.PI / 360.0;
-			float s = (float)Math.Sin(h);
-			return new Quaternion { x = ax * s, y = ay * s, z = az * s, w = (float)Math.Cos(h) };
-		}
-
-		public static Quaternion operator *(Quaternion a, Quaternion b)
-		{
-			return new Quaternion
-			{
-				x = a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-				y = a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
-				z = a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
-				w = a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z,
-			};
-		}
-
-		/// <summary>Euler angles in degrees (Unity's Z, X, Y order), each in [0, 360).</summary>
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				double sinX = 2.0 * (w * x - y * z);
-				double ex = Math.Abs(sinX) >= 1.0 ? Math.CopySign(Math.PI / 2, sinX) : Math.Asin(sinX);
-				double ey = Math.Atan2(2.0 * (w * y + x * z), 1.0 - 2.0 * (x * x + y * y));
-				double ez = Math.Atan2(2.0 * (w * z + x * y), 1.0 - 2.0 * (x * x + z * z));
-				double r = 180.0 / Math.PI;
-				return Normalize(new Vector3((float)(ex * r), (float)(ey * r), (float)(ez * r)));
-			}
+			get { return Normalize(euler); }
 		}
 
 		internal static Vector3 Normalize(Vector3 e)
@@ -230,21 +171,6 @@ namespace UnityEngine
 		public static Color operator *(float d, Color c)
 		{
 			return new Color(c.r * d, c.g * d, c.b * d, c.a * d);
-		}
-
-		public override bool Equals(object other)
-		{
-			return other is Color c && r == c.r && g == c.g && b == c.b && a == c.a;
-		}
-
-		public override int GetHashCode()
-		{
-			return HashCode.Combine(r, g, b, a);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 		}
 	}
 
@@ -335,17 +261,7 @@ namespace UnityEngine
 	/// <summary>Random numbers; seeded at start (repeatable) and by InitState.</summary>
 	public static class Random
 	{
-		static System.Random generator;
-
-		static System.Random Generator
-		{
-			get { return generator ??= new System.Random(EngineHost.RandomSeed); }
-		}
-
-		internal static void Reset()
-		{
-			generator = null;
-		}
+		static System.Random generator = new System.Random(1);
 
 		public static void InitState(int seed)
 		{
@@ -356,13 +272,13 @@ namespace UnityEngine
 		public static int Range(int min, int max)
 		{
 			if (max <= min) return min;
-			return Generator.Next(min, max);
+			return generator.Next(min, max);
 		}
 
 		/// <summary>A float in [min, max].</summary>
 		public static float Range(float min, float max)
 		{
-			return min + (float)Generator.NextDouble() * (max - min);
+			return min + (float)generator.NextDouble() * (max - min);
 		}
 	}
 }

@@ -27,13 +27,8 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Base of what a coroutine can yield to wait.</summary>
-	public class YieldInstruction
-	{
-	}
-
 	/// <summary>A running coroutine; yielding it waits until it ends.</summary>
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal readonly MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -68,40 +63,32 @@ namespace UnityEngine
 		/// <summary>Advances the routine to its next yield (nested routines run inside it).</summary>
 		internal void Step()
 		{
-			lastFrame = Time.frameCount;
+			lastFrame = Time.frames;
 			waitFor = null;
-			try
+			while (stack.Count > 0)
 			{
-				while (stack.Count > 0)
+				IEnumerator top = stack.Peek();
+				if (!top.MoveNext())
 				{
-					IEnumerator top = stack.Peek();
-					if (!top.MoveNext())
-					{
-						stack.Pop();
-						continue;
-					}
-					object y = top.Current;
-					if (y is IEnumerator nested)
-					{
-						stack.Push(nested);
-						continue;
-					}
-					waitFor = y;
-					if (y is WaitForSeconds s) waitUntil = Time.time + s.seconds;
-					return;
+					stack.Pop();
+					continue;
 				}
-				done = true;
+				object y = top.Current;
+				if (y is IEnumerator nested)
+				{
+					stack.Push(nested);
+					continue;
+				}
+				waitFor = y;
+				if (y is WaitForSeconds s) waitUntil = Time.time + s.seconds;
+				return;
 			}
-			catch
-			{
-				done = true;
-				throw;
-			}
+			done = true;
 		}
 	}
 
 	/// <summary>Waits the given simulated seconds.</summary>
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 
@@ -112,7 +99,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Progress of an asynchronous operation (a scene load).</summary>
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal bool done;
 

@@ -36,27 +36,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool(Object o)
-		{
-			return !IsNull(o);
-		}
-
-		public override bool Equals(object other)
-		{
-			if (other == null) return destroyed;
-			return ReferenceEquals(this, other);
-		}
-
-		public override int GetHashCode()
-		{
-			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-		}
-
-		public override string ToString()
-		{
-			return name + " (" + GetType().FullName + ")";
-		}
-
 		/// <summary>Deep copy of a game object (or of the game object of a component) with its children and components.</summary>
 		public static Object Instantiate(Object original)
 		{
@@ -85,13 +64,9 @@ namespace UnityEngine
 			EngineHost.ScheduleDestroy(obj, t);
 		}
 
+		/// <summary>Nothing to do: a scene load here unloads nothing, as the game loads every scene additively.</summary>
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-			if (go == null) return;
-			Transform root = go.transform;
-			while (root.parent != null) root = root.parent;
-			root.gameObject.dontDestroyOnLoad = true;
 		}
 
 		/// <summary>First active, loaded object of the type.</summary>
@@ -199,7 +174,7 @@ namespace UnityEngine
 			if (v is Object o) return map.TryGetValue(o, out Object m) ? m : o;
 			Type t = v.GetType();
 			if (t.IsPrimitive || t.IsEnum || v is string) return v;
-			if (v is Events.UnityEventBase) return Activator.CreateInstance(t, true);
+			if (v is Events.UnityEvent) return Activator.CreateInstance(t, true);
 			if (v is Array a)
 			{
 				Array na = Array.CreateInstance(t.GetElementType(), a.Length);

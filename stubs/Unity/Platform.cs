@@ -111,11 +111,6 @@ namespace UnityEngine
 		{
 			get { return (float)seconds; }
 		}
-
-		internal static int frameCount
-		{
-			get { return frames; }
-		}
 	}
 
 	/// <summary>Key codes.</summary>
@@ -160,11 +155,6 @@ namespace UnityEngine
 			Console.WriteLine("LOG: " + message);
 		}
 
-		public static void LogWarning(object message)
-		{
-			Console.WriteLine("WARN: " + message);
-		}
-
 		public static void LogError(object message)
 		{
 			Console.WriteLine("ERROR: " + message);
@@ -180,12 +170,6 @@ namespace UnityEngine
 		static string FilePath
 		{
 			get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); }
-		}
-
-		internal static void Reset()
-		{
-			values = null;
-			loadedFrom = null;
 		}
 
 		static Dictionary<string, string> Values

@@ -15,13 +15,12 @@ namespace UnityEngine
 			{
 				foreach (GameObject root in EngineHost.RootsSnapshot())
 				{
-					foreach (Camera c in root.GetComponentsInChildren<Camera>(false))
+					foreach (Camera c in root.GetComponentsInChildren<Camera>())
 					{
 						if (c.enabled && c.gameObject.tag == "MainCamera") return c;
 					}
 				}
 				var go = new GameObject("Main Camera") { tag = "MainCamera" };
-				go.dontDestroyOnLoad = true;
 				return go.AddComponent<Camera>();
 			}
 		}
@@ -62,15 +61,11 @@ namespace UnityEngine
 		public Color color { get; set; } = Color.white;
 	}
 
-	/// <summary>Legacy animation: remembers what was asked to play.</summary>
+	/// <summary>Legacy animation: plays nothing.</summary>
 	public class Animation : Behaviour
 	{
-		[System.NonSerialized] internal string playing;
-
-		public bool Play(string animation)
+		public void Play(string animation)
 		{
-			playing = animation;
-			return true;
 		}
 	}
 
@@ -102,6 +97,5 @@ namespace UnityEngine
 	/// <summary>Filters raycasts of a UI element.</summary>
 	public interface ICanvasRaycastFilter
 	{
-		bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera);
 	}
 }

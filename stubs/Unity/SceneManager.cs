@@ -1,10 +1,9 @@
 // Stand-in of the Unity engine (UnityEngine.SceneManagement): a scene is a root object of its name carrying the component of that class.
 namespace UnityEngine.SceneManagement
 {
-	/// <summary>How a scene is loaded.</summary>
+	/// <summary>How a scene is loaded: the game loads each one beside those already loaded.</summary>
 	public enum LoadSceneMode
 	{
-		Single = 0,
 		Additive = 1,
 	}
 
@@ -13,13 +12,13 @@ namespace UnityEngine.SceneManagement
 	{
 		public static void LoadScene(string sceneName, LoadSceneMode mode)
 		{
-			EngineHost.QueueSceneLoad(sceneName, mode, null);
+			EngineHost.QueueSceneLoad(sceneName, null);
 		}
 
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
 			var op = new AsyncOperation();
-			EngineHost.QueueSceneLoad(sceneName, mode, op);
+			EngineHost.QueueSceneLoad(sceneName, op);
 			return op;
 		}
 

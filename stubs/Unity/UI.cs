@@ -7,13 +7,8 @@ namespace UnityEngine.Events
 	/// <summary>A listener without arguments.</summary>
 	public delegate void UnityAction();
 
-	/// <summary>Base of the engine's events.</summary>
-	public abstract class UnityEventBase
-	{
-	}
-
 	/// <summary>An event: listeners added at run time are called by Invoke.</summary>
-	public class UnityEvent : UnityEventBase
+	public class UnityEvent
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 
@@ -48,13 +43,8 @@ namespace UnityEngine.UI
 		public Color color { get; set; } = Color.white;
 	}
 
-	/// <summary>A graphic that a mask can clip.</summary>
-	public class MaskableGraphic : Graphic
-	{
-	}
-
 	/// <summary>A text label.</summary>
-	public class Text : MaskableGraphic
+	public class Text : Graphic
 	{
 		string textValue = "";
 
@@ -66,7 +56,7 @@ namespace UnityEngine.UI
 	}
 
 	/// <summary>An image: sprite and fill amount.</summary>
-	public class Image : MaskableGraphic
+	public class Image : Graphic
 	{
 		float fillAmountValue = 1f;
 
@@ -105,12 +95,7 @@ namespace UnityEngine.UI
 	/// <summary>A button: onClick is invoked when tapped.</summary>
 	public class Button : Selectable
 	{
-		/// <summary>The click event of a button.</summary>
-		public class ButtonClickedEvent : UnityEvent
-		{
-		}
-
-		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+		public UnityEvent onClick { get; set; } = new UnityEvent();
 	}
 
 	/// <summary>A toggle: on or off.</summary>
@@ -158,19 +143,8 @@ namespace UnityEngine.UI
 	/// <summary>A scroll view: its normalized positions.</summary>
 	public class ScrollRect : UIBehaviour
 	{
-		float vertical = 1f;
-		float horizontal;
+		public float verticalNormalizedPosition { get; set; } = 1f;
 
-		public float verticalNormalizedPosition
-		{
-			get { return vertical; }
-			set { vertical = value; }
-		}
-
-		public float horizontalNormalizedPosition
-		{
-			get { return horizontal; }
-			set { horizontal = value; }
-		}
+		public float horizontalNormalizedPosition { get; set; }
 	}
 }

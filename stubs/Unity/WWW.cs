@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -68,7 +66,7 @@ namespace UnityEngine
 			get { return done ? Encoding.UTF8.GetString(bytesValue).TrimStart('\uFEFF') : ""; }
 		}
 
-		/// <summary>Response headers with the names the server sent, and "STATUS" with the status line.</summary>
+		/// <summary>Response headers, and "STATUS" with the status line.</summary>
 		public Dictionary<string, string> responseHeaders
 		{
 			get { return done ? headersValue : new Dictionary<string, string>(); }
@@ -95,28 +93,7 @@ namespace UnityEngine
 					else errorValue = "Couldn't open file " + path;
 					return;
 				}
-				var sniff = new HeaderSniff();
-				using (var handler = new SocketsHttpHandler
-				{
-					UseProxy = false,
-					UseCookies = false,
-					AutomaticDecompression = DecompressionMethods.None,
-					ConnectCallback = async (ctx, ct) =>
-					{
-						var socket = new Socket(SocketType.Stream, ProtocolType.Tcp) { NoDelay = true };
-						try
-						{
-							await socket.ConnectAsync(ctx.DnsEndPoint, ct);
-							return new SniffStream(new NetworkStream(socket, true), sniff);
-						}
-						catch
-						{
-							socket.Dispose();
-							throw;
-						}
-					},
-				})
-				using (var client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(30) })
+				using (var client = new HttpClient(new SocketsHttpHandler { UseProxy = false, UseCookies = false }) { Timeout = TimeSpan.FromSeconds(30) })
 				using (var request = new HttpRequestMessage(postData != null ? HttpMethod.Post : HttpMethod.Get, HostMap.Rewrite(url)))
 				{
 					if (postData != null) request.Content = new ByteArrayContent(postData);
@@ -139,7 +116,7 @@ namespace UnityEngine
 					using (HttpResponseMessage response = await client.SendAsync(request))
 					{
 						bytesValue = await response.Content.ReadAsByteArrayAsync();
-						headersValue = sniff.Headers ?? FromMessage(response);
+						headersValue = FromMessage(response);
 						int code = (int)response.StatusCode;
 						if (code >= 400) errorValue = code + " " + response.ReasonPhrase;
 					}
@@ -164,89 +141,6 @@ namespace UnityEngine
 			foreach (var h in response.Content.Headers) d[h.Key] = string.Join(", ", h.Value);
 			return d;
 		}
-
-		/// <summary>Keeps the first response header block as it came over the wire.</summary>
-		sealed class HeaderSniff
-		{
-			readonly MemoryStream raw = new MemoryStream();
-			internal Dictionary<string, string> Headers;
-
-			internal void Feed(ReadOnlySpan<byte> data)
-			{
-				if (Headers != null || data.Length == 0) return;
-				raw.Write(data);
-				byte[] all = raw.GetBuffer();
-				int len = (int)raw.Length;
-				for (int i = 3; i < len; i++)
-				{
-					if (all[i - 3] == '\r' && all[i - 2] == '\n' && all[i - 1] == '\r' && all[i] == '\n')
-					{
-						string block = Encoding.Latin1.GetString(all, 0, i - 3);
-						string[] lines = block.Split("\r\n");
-						var d = new Dictionary<string, string>();
-						d["STATUS"] = lines[0];
-						for (int l = 1; l < lines.Length; l++)
-						{
-							int colon = lines[l].IndexOf(':');
-							if (colon > 0) d[lines[l].Substring(0, colon)] = lines[l].Substring(colon + 1).Trim();
-						}
-						Headers = d;
-						return;
-					}
-				}
-			}
-		}
-
-		/// <summary>A network stream that shows what it reads to a HeaderSniff.</summary>
-		sealed class SniffStream : Stream
-		{
-			readonly Stream inner;
-			readonly HeaderSniff sniff;
-
-			internal SniffStream(Stream inner, HeaderSniff sniff)
-			{
-				this.inner = inner;
-				this.sniff = sniff;
-			}
-
-			public override bool CanRead => true;
-			public override bool CanSeek => false;
-			public override bool CanWrite => true;
-			public override long Length => throw new NotSupportedException();
-			public override long Position { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
-			public override void Flush() => inner.Flush();
-			public override Task FlushAsync(CancellationToken ct) => inner.FlushAsync(ct);
-			public override long Seek(long offset, SeekOrigin origin) => throw new NotSupportedException();
-			public override void SetLength(long value) => throw new NotSupportedException();
-			public override void Write(byte[] buffer, int offset, int count) => inner.Write(buffer, offset, count);
-			public override ValueTask WriteAsync(ReadOnlyMemory<byte> buffer, CancellationToken ct = default) => inner.WriteAsync(buffer, ct);
-			public override Task WriteAsync(byte[] buffer, int offset, int count, CancellationToken ct) => inner.WriteAsync(buffer, offset, count, ct);
-
-			public override int Read(byte[] buffer, int offset, int count)
-			{
-				int n = inner.Read(buffer, offset, count);
-				sniff.Feed(buffer.AsSpan(offset, n));
-				return n;
-			}
-
-			public override async ValueTask<int> ReadAsync(Memory<byte> buffer, CancellationToken ct = default)
-			{
-				int n = await inner.ReadAsync(buffer, ct);
-				sniff.Feed(buffer.Span.Slice(0, n));
-				return n;
-			}
-
-			public override Task<int> ReadAsync(byte[] buffer, int offset, int count, CancellationToken ct)
-			{
-				return ReadAsync(buffer.AsMemory(offset, count), ct).AsTask();
-			}
-
-			protected override void Dispose(bool disposing)
-			{
-				if (disposing) inner.Dispose();
-				base.Dispose(disposing);
-			}
-		}
 	}
 
 	/// <summary>The host map: GAME_HOST_MAP ("host=127.0.0.1:port,..."), else every *.example host goes to 127.0.0.1:GAME_SERVER_PORT (18080).</summary>
@@ -268,13 +162,12 @@ namespace UnityEngine
 					}
 				}
 			}
-			if (target == null && (uri.Host.EndsWith(".example", StringComparison.OrdinalIgnoreCase) || uri.Host == "example"))
+			if (target == null && uri.Host.EndsWith(".example", StringComparison.OrdinalIgnoreCase))
 			{
 				string port = Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
 				target = "127.0.0.1:" + (string.IsNullOrEmpty(port) ? "18080" : port);
 			}
 			if (target == null) return uri;
-			if (!target.Contains(":")) target = "127.0.0.1:" + target;
 			return new Uri("http://" + target + uri.PathAndQuery);
 		}
 	}

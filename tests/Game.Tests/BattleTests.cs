@@ -10,8 +10,7 @@ using Xunit;
 public class BattleTests
 {
 	const string Option = "/MainFrame/uGUI/SubCanvas/DuelOption/Window/";
-	const string ToCardMenu = StartTests.ToMyPage + "tap /MainFrame CloseWebView\ntap /MainFrame ButtonActionDuel\nuntil SceneDuelMenu 30\nrun 1\n"
-		+ "tap /SceneDuelMenu DuelConfirmationButtonAction\nuntil SceneCardMenu 30\nrun 2\n";
+	const string ToCardMenu = DuelMenuTests.ToCardMenu + "tap /MainFrame CloseWebView\n";
 	const string Duel = "tap /SceneCardMenu ButtonActionDuel\nuntil SceneBattle 60\nrun 1\n";
 	/// <summary>
 	/// The back key opens the duel option; auto speed and navigation off; the back key closes it.
@@ -48,9 +47,7 @@ public class BattleTests
 	public void TutorialDuelShowsItsBubblesThenWrapUpEndsInMyPage()
 	{
 		string intro = "tap /SceneTutorial ButtonActionIntroduction\n";
-		PlayerRun run = PlayerRun.Start(StartTests.ToTitle + "tap /SceneTitle TapScreen\n" + StartTests.Download + "until SceneTutorial 60\nrun 1\n" + intro + intro + "run 4\n"
-			+ "tap /SceneTutorial ButtonActionFemale\nrun 2\ntap /SceneTutorial ButtonActionNext\nrun 2\ntap /SceneTutorial ButtonActionFemaleFace 2\ntap /SceneTutorial ButtonActionOK\nrun 3\n"
-			+ "type /SceneTutorial/uGUI/Canvas/PlayerCreate/03/InputField ユウキ\ntap /SceneTutorial InputTextPlayerName\nrun 1\ntap /SceneTutorial ButtonActionOK\nrun 3\n"
+		PlayerRun run = PlayerRun.Start(TitleTutorialTests.ToCreated
 			+ string.Concat(Enumerable.Repeat(intro, 17)) + "until SceneCardMenu 60\nrun 2\n" + Taps(4) + Duel + "screen\n" + Taps(8)
 			+ "tap /SceneBattle OnClick_Card 2\n" + Taps(8) + "tap /SceneBattle OnClick_Card 1\n" + Taps(8) + "tap /SceneBattle OnClick_Attack\nrun 2\nscreen\n" + Taps(6)
 			+ "key Escape\nrun 0.5\ntap " + Option + "DuelSpeed/ToggleGroup/ToggleAuto set_isOn True\ntap " + Option + "DuelSpeed/ToggleGroup/ToggleNormal set_isOn False\nkey Escape\n"
@@ -100,7 +97,7 @@ public class BattleTests
 	{
 		PlayerRun.Start(ToCardMenu + "tap /SceneCardMenu OnClick_DeckChange 2\n" + Duel + Auto + Taps(10) + ToResult + ScoreOk
 			+ "tap /SceneResult OnClick_exp_ok_button\nrun 1\ntap /SceneResult OnClick_use_button\nrun 1\nscreen\n"
-			+ "tap /MainFrame/uGUI/SubCanvas/GeneralPurposeWindow(Clone)/Window/ButtonGeneralPurposeWindowYES ButtonAction\nrun 2\nscreen\n", "refill").Ok()
+			+ "tap " + StartTests.Window + "ButtonGeneralPurposeWindowYES ButtonAction\nrun 2\nscreen\n", "refill").Ok()
 			.Has("/SceneResult/soul_card_num: 4").Has("Window/Message: ソウルカードが不足しています。\\nソウルカードを購入しますか？")
 			.Has("SoulPurchaseWindow/Window/ScrollView/Viewport/Content/ButtonSoulCard/Title: ソウルカード5枚");
 	}

@@ -38,24 +38,19 @@ public class CardTests
 	}
 
 	[Fact]
-	public void PowerUpSpendsPointsOnAUnitAndRaisesItsLevel()
+	public void PowerUpSpendsPointsOnAUnitAndAnSpCardAndRaisesTheirLevels()
 	{
-		PlayerRun run = PlayerRun.Start(ToPowerUp + Card + "0\n" + Plus + "1.2\nscreen\n" + Ok + "screen\n", "player").Ok()
+		PlayerRun run = PlayerRun.Start(ToPowerUp + Card + "0\n" + Plus + "1.2\nscreen\n" + Ok + "screen\n"
+			+ "touch " + Canvas + "select_sp\n" + Card + "0\n" + Plus + "1.2\n" + Ok + "screen\n", "player").Ok()
 			.Has(Detail + "point_base/point/use_point: 200").Has(Detail + "hp/Add/num_2digits/DisplayImage0: [NumberSprite1]");
-		string after = Last(run);
-		Assert.Contains(Detail + "levelBack/Text: 2", after);
-		Assert.Contains(Detail + "hp/Text: 321", after);
-		Assert.Contains(Detail + "point_base/exp/next: 次のレベルまであと500", after);
-		Assert.Contains(Detail + "point_base/point/have_point: 300", after);
-	}
-
-	[Fact]
-	public void PowerUpOfAnSpCardRaisesItsLevel()
-	{
-		string after = Last(PlayerRun.Start(ToPowerUp + "touch " + Canvas + "select_sp\n" + Card + "0\n" + Plus + "1.2\n" + Ok + "screen\n", "player").Ok());
-		Assert.Contains(Detail + "cardNo/Text: S0001", after);
-		Assert.Contains(Detail + "levelBack/Text: 2", after);
-		Assert.Contains(Detail + "point_base/point/have_point: 300", after);
+		string[] screens = run.Output.Split("> screen");
+		Assert.Contains(Detail + "levelBack/Text: 2", screens[2]);
+		Assert.Contains(Detail + "hp/Text: 321", screens[2]);
+		Assert.Contains(Detail + "point_base/exp/next: 次のレベルまであと500", screens[2]);
+		Assert.Contains(Detail + "point_base/point/have_point: 300", screens[2]);
+		Assert.Contains(Detail + "cardNo/Text: S0001", screens[3]);
+		Assert.Contains(Detail + "levelBack/Text: 2", screens[3]);
+		Assert.Contains(Detail + "point_base/point/have_point: 100", screens[3]);
 	}
 
 	[Fact]
@@ -93,7 +88,7 @@ public class CardTests
 	{
 		PlayerRun run = PlayerRun.Start(ToDeckEdit + Card + "4\n" + Slot1 + "type /SceneCardLevelUp/deck_name_input 新デッキ\n" +
 			"tap /SceneCardLevelUp checkDeckName\nrun 1\n" + Back + "until SceneCardTop 20\n", "player").Ok();
-		string top = Last(run.Again(StartTests.ToTitle + "tap /SceneTitle TapScreen\nuntil SceneMyPage 60\nrun 1\ntap /MainFrame ButtonActionCard\nuntil SceneCardTop 20\nrun 1\nscreen\n").Ok());
+		string top = Last(run.Again(StartTests.ToMyPageAgain + "tap /MainFrame ButtonActionCard\nuntil SceneCardTop 20\nrun 1\nscreen\n").Ok());
 		Assert.Contains("/SceneCardTop/deck_name: 新デッキ", top);
 		Assert.Contains("/SceneCardTop/unit_card0: [U0005m]", top);
 	}
@@ -119,7 +114,7 @@ public class CardTests
 	public void AutoBuildAfterItsConfirmTakesTheServersDeck()
 	{
 		string deck = Last(PlayerRun.Start(ToDeckEdit + "tap /SceneCardLevelUp OnClick_DeckAuto\nrun 1\n" +
-			"tap /MainFrame/uGUI/SubCanvas/GeneralPurposeWindow(Clone)/Window/ButtonGeneralPurposeWindowYES ButtonAction\nrun 2\nscreen\n", "player").Ok());
+			"tap " + StartTests.Window + "ButtonGeneralPurposeWindowYES ButtonAction\nrun 2\nscreen\n", "player").Ok());
 		Assert.Contains("/SceneCardLevelUp/card_unit0: [U0003m]", deck);
 		Assert.Contains("/SceneCardLevelUp/card_unit1: [U0006m]", deck);
 		Assert.Contains("/SceneCardLevelUp/card_unit2: [U0005m]", deck);

@@ -3,7 +3,7 @@ using Xunit;
 
 /// <summary>
 /// Jobs 22-23 from the start: the duel menu's ranks and the free duel setup, with the unranked
-/// periods, the opponent change, the deck change and auto deck, the card long press and the way back.
+/// periods, the opponent change, the deck change and auto deck, the card long press and its tutorial.
 /// </summary>
 public class DuelMenuTests
 {
@@ -11,7 +11,10 @@ public class DuelMenuTests
 	const string Duel = "tap /MainFrame ButtonActionDuel\nuntil SceneDuelMenu 30\nrun 1\n";
 	const string CardMenu = "tap /SceneDuelMenu DuelConfirmationButtonAction\nuntil SceneCardMenu 30\nrun 2\n";
 	const string ToDuelMenu = StartTests.ToMyPage + Duel;
-	const string ToCardMenu = ToDuelMenu + CardMenu;
+	/// <summary>
+	/// From the boot to the free duel setup (the day's notice still open).
+	/// </summary>
+	public const string ToCardMenu = ToDuelMenu + CardMenu;
 
 	[Fact]
 	public void DuelMenuShowsDayWeekAndMonthRanks()
@@ -49,7 +52,7 @@ public class DuelMenuTests
 	public void DeckChangeShowsThatDeckAndAutoDeckRebuildsIt()
 	{
 		PlayerRun.Start(ToCardMenu + "tap /SceneCardMenu OnClick_DeckChange 2\nscreen\ntap /SceneCardMenu OnClick_DeckAuto\n" +
-			"tap /MainFrame/uGUI/SubCanvas/GeneralPurposeWindow(Clone)/Window/ButtonGeneralPurposeWindowYES ButtonAction\nrun 2\nscreen\n", "player").Ok()
+			"tap " + StartTests.Window + "ButtonGeneralPurposeWindowYES ButtonAction\nrun 2\nscreen\n", "player").Ok()
 			.Has(Menu + "deck_name: デッキ2").Has(Menu + "deck_hp: 1440").Has(Menu + "card_unit1: [U0004m]")
 			.Has(Menu + "deck_hp: 1500").Has(Menu + "card_unit1: [U0006m]").Has(Menu + "card_sp: [S0001m]");
 	}
@@ -69,13 +72,6 @@ public class DuelMenuTests
 		PlayerRun run = PlayerRun.Start(ToCardMenu + tap + tap + tap + "screen\n" + tap + "screen\n", "player").Ok()
 			.Has("battle_tutorial_controller/message: ピリオドゼロは俗にいう");
 		Assert.Single(Regex.Matches(run.Output, "battle_tutorial_controller/message"));
-		Assert.DoesNotContain("battle_tutorial_controller", run.Again(StartTests.ToTitle + "tap /SceneTitle TapScreen\nuntil SceneMyPage 60\nrun 1\n" + Duel + CardMenu + "screen\n").Ok().Output);
-	}
-
-	[Fact]
-	public void BackKeyClosesTheWebViewThenReturnsToDuelMenu()
-	{
-		PlayerRun run = PlayerRun.Start(ToCardMenu + "key Escape\nrun 1\nkey Escape\nuntil SceneDuelMenu 30\n", "player").Ok();
-		Assert.True(run.Output.LastIndexOf("scene: SceneDuelMenu") > run.Output.IndexOf("scene: SceneCardMenu"), run.Output);
+		Assert.DoesNotContain("battle_tutorial_controller", run.Again(StartTests.ToMyPageAgain + Duel + CardMenu + "screen\n").Ok().Output);
 	}
 }

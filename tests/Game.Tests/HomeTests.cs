@@ -13,9 +13,9 @@ public class HomeTests
 	/// </summary>
 	const string Home = StartTests.ToMyPage + "key Escape\nkey Escape\n";
 	/// <summary>
-	/// The program started again on the same install: no download this time.
+	/// The program started again on the same install.
 	/// </summary>
-	const string HomeAgain = StartTests.ToTitle + "tap /SceneTitle TapScreen\nuntil SceneMyPage 60\nrun 3\n";
+	const string HomeAgain = StartTests.ToMyPageAgain + "run 2\n";
 	const string Option = "/MainFrame/uGUI/SubCanvas/Option/Window/";
 	const string OpenOption = "tap /MainFrame ButtonActionMenu\ntap /MainFrame ButtonActionMenuOption\n";
 	const string OpenPresentBox = "tap /SceneMyPage ButtonActionPresentBox\nrun 2\n";

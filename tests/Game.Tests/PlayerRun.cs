@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 /// <summary>
@@ -17,10 +18,16 @@ public sealed class PlayerRun
 	readonly StringBuilder output = new StringBuilder();
 
 	/// <summary>
-	/// A new install; with seed "player", one whose player exists and finished the tutorial.
+	/// A new install; with seed "player", one whose player exists and finished the tutorial. In the
+	/// last minutes of a day it waits for the next, so that a test's runs fall on one local day (the
+	/// game and the server stand-in count logins, bonuses, notices and scores by the day).
 	/// </summary>
 	public static PlayerRun Start(string script, string seed = null, params string[] env)
 	{
+		TimeSpan left = DateTime.Today.AddDays(1) - DateTime.Now;
+		if (left < TimeSpan.FromMinutes(3)) {
+			Thread.Sleep(left + TimeSpan.FromSeconds(1));
+		}
 		return new PlayerRun().Again(script, seed, env);
 	}
 
@@ -95,6 +102,9 @@ public sealed class PlayerRun
 	public PlayerRun End()
 	{
 		process.StandardInput.Close();
+		if (!process.WaitForExit(600000)) {
+			process.Kill(true);
+		}
 		process.WaitForExit();
 		ExitCode = process.ExitCode;
 		lock (output) {

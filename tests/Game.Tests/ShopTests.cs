@@ -18,7 +18,7 @@ public class ShopTests
 	const string ToExchange = ToShopMenu + "tap /SceneShopMenu ButtonActionTrade\nuntil SceneExchange 30\nrun 1\n";
 	const string ToSummon = StartTests.ToMyPage + "tap /MainFrame ButtonActionSummon\nuntil SceneSummonMenu 30\nrun 1\n";
 	const string Summon = "tap /SceneSummonMenu ";
-	const string Yes = "tap " + Sub + "GeneralPurposeWindow(Clone)/Window/ButtonGeneralPurposeWindowYES ButtonAction\nrun 1\n";
+	const string Yes = "tap " + StartTests.Window + "ButtonGeneralPurposeWindowYES ButtonAction\nrun 1\n";
 	/// <summary>
 	/// From the coin shop: the first product, the age check with April 1990, the product again and YES.
 	/// </summary>
@@ -42,7 +42,7 @@ public class ShopTests
 	{
 		PlayerRun run = PlayerRun.Start(ToCoinShop + TapCoins + "tap " + Sub + "AgeVerification/Window/DropdownYear set_value 99\ntap /MainFrame OnChangeValueDropdownYear\n" +
 			"tap /MainFrame ButtonActionRegistration 0\ntap /MainFrame ButtonActionRegistration 1\nrun 1\nscreen\n" +
-			"tap /SceneLoading/uGUI/SubCanvas/GeneralPurposeWindow(Clone)/Window/ButtonGeneralPurposeWindowRetry ButtonAction\nrun 1\n" + TapCoins + "screen\n", "player").Ok()
+			"tap " + StartTests.LoadingWindow + "ButtonGeneralPurposeWindowRetry ButtonAction\nrun 1\n" + TapCoins + "screen\n", "player").Ok()
 			.Has("AgeConfirmation/Window/Date: 2059年1月").Has("Window/Title: 通信エラー");
 		Assert.DoesNotContain("PCPurchaseConfirmation", run.Output);
 	}
@@ -54,17 +54,12 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void SoulCardsBoughtWithCoins()
+	public void SoulCardsBoughtWithCoinsAndTooFewCoinsLeadToTheCoinShop()
 	{
 		PlayerRun.Start(ToSoulShop + "screen\n" + TapSoulCards + "screen\ntap /MainFrame ButtonActionSoulPurchaseConfirmationYES\nrun 1\nscreen\n", "player").Ok()
 			.Has("ButtonSoulCard/Title: ソウルカード10枚").Has("ButtonSoulCard/Price: 価格：450PC").Has("Header/SoulCardNum: 5+0")
 			.Has("SoulPurchaseConfirmation/Window/Content/ButtonSoulCard(Clone)/Title: ソウルカード1枚")
 			.Has("Header/PlayerMoney: 1950").Has("Header/SoulCardNum: 5+1");
-	}
-
-	[Fact]
-	public void SoulCardShortageLeadsToTheCoinShop()
-	{
 		PlayerRun.Start(ToSoulShop + TapSoulCards + "screen\n" + Yes + "screen\n", "broke").Ok()
 			.Has("Window/Message: ピリオドコイン(PC)が不足しています。\\nピリオドコイン(PC)を購入しますか？").Has("PurchaseWindow/Window/ScrollView/Viewport/Content/ButtonPurchase/Price: 価格：120円");
 	}
@@ -76,20 +71,13 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void ArenaPointsExchangedForAnItem()
+	public void ArenaPointsExchangedForAnItemAndTooFewPointsShown()
 	{
 		PlayerRun.Start(ToExchange + "screen\ntap " + Sub + "ArenaPointExchangeWindow/Window/ScrollView/Viewport/Content/ButtonArenaExchange ButtonAction\nscreen\n" +
-			"tap /MainFrame ButtonActionArenaPointExchangeConfirmationYES\nrun 1\nscreen\n", "player").Ok()
+			"tap /MainFrame ButtonActionArenaPointExchangeConfirmationYES\nrun 1\nscreen\ntap /MainFrame ReceiveButtonActionEX ButtonArenaExchange 2\nscreen\n", "player").Ok()
 			.Has("ButtonArenaExchange/Title: 翠風の弓兵 ハヤテ").Has("ButtonArenaExchange/Limit: 残り2/2").Has("ArenaPointWaku/Num: 100")
 			.Has("ArenaPointExchangeConfirmation/Window/Message: ソウルカードを購入します。\\nよろしいですか？")
-			.Has("ArenaPointWaku/Num: 50").Has("Header/SoulCardNum: 5+1");
-	}
-
-	[Fact]
-	public void ArenaPointShortageIsShown()
-	{
-		PlayerRun.Start(ToExchange + "tap /MainFrame ReceiveButtonActionEX ButtonArenaExchange 2\nscreen\n", "player").Ok()
-			.Has("Window/Message: アリーナポイントが不足しています。");
+			.Has("ArenaPointWaku/Num: 50").Has("Header/SoulCardNum: 5+1").Has("Window/Message: アリーナポイントが不足しています。");
 	}
 
 	[Fact]

@@ -12,32 +12,35 @@ public class StartTests
 	/// From the boot to SceneMyPage for a player who exists (seed "player").
 	/// </summary>
 	public const string ToMyPage = ToTitle + "tap /SceneTitle TapScreen\n" + Download + "until SceneMyPage 60\nrun 1\n";
+	/// <summary>
+	/// The same on an install that has been there before: no download this time.
+	/// </summary>
+	public const string ToMyPageAgain = ToTitle + "tap /SceneTitle TapScreen\nuntil SceneMyPage 60\nrun 1\n";
+	/// <summary>
+	/// The general-purpose dialog opened over MainFrame (append the button).
+	/// </summary>
+	public const string Window = "/MainFrame/uGUI/SubCanvas/GeneralPurposeWindow(Clone)/Window/";
 
 	[Fact]
-	public void BootShowsLogoThenTitle()
+	public void BootRunsTheLogoThenLoadsTheTitle()
 	{
-		PlayerRun run = PlayerRun.Start(ToTitle + "screen\n").Ok();
-		Assert.True(run.Output.IndexOf("scene: SceneLogo") < run.Output.IndexOf("scene: SceneTitle"), run.Output);
+		PlayerRun.Start("until SceneLogo 10\nrun 3\nscreen\n" + ToTitle).Ok().Has("scenes: MainFrame, SceneLogo\n").Has("scene: SceneTitle");
 	}
 
 	[Fact]
-	public void NewerClientVersionShowsUpdateDialogThenStore()
+	public void TitleShowsPlayerIdAndVersionAndANewerClientShowsTheUpdateDialog()
 	{
-		PlayerRun.Start("run 5\nscreen\ntap " + LoadingWindow + "ButtonGeneralPurposeWindowOK ButtonAction\nrun 1\n", null, "GAME_CLIENT_VERSION=2.0.0").Ok()
+		PlayerRun run = PlayerRun.Start(ToMyPage, "player").Ok();
+		run.Again(ToTitle + "screen\n").Ok().Has("/SceneTitle/uGUI/Canvas/AppVer: Ver 1.0.0").Has("/SceneTitle/uGUI/Canvas/PlayerID: プレイヤーID:P0001001");
+		run.Again("run 5\nscreen\ntap " + LoadingWindow + "ButtonGeneralPurposeWindowOK ButtonAction\nrun 1\n", null, "GAME_CLIENT_VERSION=2.0.0").Ok()
 			.Has("Window/Title: アップデート").Has("OpenURL: https://play.google.com/");
 	}
 
 	[Fact]
-	public void NewInstallEndsInTutorial()
+	public void NewInstallEndsInTutorialAndACreatedPlayerInMyPageWithItsData()
 	{
 		PlayerRun.Start(ToTitle + "tap /SceneTitle TapScreen\n" + Download + "until SceneTutorial 60\n").Ok();
-	}
-
-	[Fact]
-	public void CreatedPlayerEndsInMyPageThenTitleShowsItsIdAndVersion()
-	{
-		PlayerRun run = PlayerRun.Start(ToMyPage + "screen\n", "player").Ok().Has("Header/PlayerName: テスター").Has("Header/PlayerMoney: 2000");
-		run.Again(ToTitle + "screen\n").Ok().Has("/SceneTitle/uGUI/Canvas/AppVer: Ver 1.0.0").Has("/SceneTitle/uGUI/Canvas/PlayerID: プレイヤーID:");
+		PlayerRun.Start(ToMyPage + "screen\n", "player").Ok().Has("Header/PlayerName: テスター").Has("Header/PlayerMoney: 2000");
 	}
 
 	[Fact]
@@ -50,7 +53,7 @@ public class StartTests
 	[Fact]
 	public void RebootResultCodeReturnsToTitle()
 	{
-		PlayerRun run = PlayerRun.Start(ToTitle + "tap /SceneTitle TapScreen\n" + Download + "until SceneMyPage 60\nrun 3\ntap " + LoadingWindow + "ButtonGeneralPurposeWindowRetry ButtonAction\nuntil SceneTitle 20\n", "player", "GAME_FAULTS=result:4100=10001").Ok();
+		PlayerRun run = PlayerRun.Start(ToMyPage + "run 2\ntap " + LoadingWindow + "ButtonGeneralPurposeWindowRetry ButtonAction\nuntil SceneTitle 20\n", "player", "GAME_FAULTS=result:4100=10001").Ok();
 		Assert.True(run.Output.LastIndexOf("scene: SceneTitle") > run.Output.IndexOf("scene: SceneMyPage"), run.Output);
 	}
 }

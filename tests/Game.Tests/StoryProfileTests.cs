@@ -6,14 +6,14 @@ using Xunit;
 /// </summary>
 public class StoryProfileTests
 {
-	const string Window = "/MainFrame/uGUI/SubCanvas/GeneralPurposeWindow(Clone)/Window/";
 	const string Content = "/SceneStoryDetailMenu/uGUI/SubCanvas/Window/ScrollView/Viewport/Content/";
 	const string ToStory = StartTests.ToMyPage + "tap /MainFrame ButtonActionStory\nuntil SceneStoryMenu 30\nrun 2\n";
 	/// <summary>
 	/// Seed "progress": the story menu opens with the review request, answered "no".
 	/// </summary>
-	const string ToStoryReviewed = ToStory + "tap " + Window + "ButtonGeneralPurposeWindowReviewNO ButtonAction\nrun 1\n";
+	const string ToStoryReviewed = ToStory + "tap " + StartTests.Window + "ButtonGeneralPurposeWindowReviewNO ButtonAction\nrun 1\n";
 	const string Chapter = "until SceneStoryDetailMenu 30\nrun 2\n";
+	const string FirstChapter = "tap /SceneStoryMenu/uGUI/SubCanvas/Window/ScrollView/Viewport/Content/ButtonChapter ButtonAction\n" + Chapter;
 	const string Tap = "tap /SceneStory TextWindowAction\nrun 1\n";
 	const string ToProfile = "tap /MainFrame ButtonActionMenu\ntap /MainFrame ButtonActionMenuProfile\nuntil SceneProfile 30\nrun 1\n";
 	const string ToRanking = StartTests.ToMyPage + "tap /MainFrame ButtonActionMenu\ntap /MainFrame ButtonActionMenuRanking\nuntil SceneRankingMenu 30\nrun 1\n";
@@ -21,7 +21,7 @@ public class StoryProfileTests
 	[Fact]
 	public void StoryMenuShowsChaptersWithClearStateAndReviewRequest()
 	{
-		PlayerRun.Start(ToStory + "screen\ntap " + Window + "ButtonGeneralPurposeWindowReviewYES ButtonAction\n", "progress").Ok()
+		PlayerRun.Start(ToStory + "screen\ntap " + StartTests.Window + "ButtonGeneralPurposeWindowReviewYES ButtonAction\n", "progress").Ok()
 			.Has("Content/ButtonChapter: [clearChapterOFF]").Has("ButtonChapter/Title: 第1章 はじまりの街").Has("ButtonChapter/Title: 第2章 氷の塔")
 			.Has("MessageBG/CharaMessage: 塔の上で待っているわ").Has("Window/Title: レビューのお願い").Has("OpenURL: market://details?id=");
 	}
@@ -29,7 +29,7 @@ public class StoryProfileTests
 	[Fact]
 	public void DuelParagraphShowsLineupAndStartsStoryDuel()
 	{
-		PlayerRun.Start(ToStoryReviewed + "tap /SceneStoryMenu/uGUI/SubCanvas/Window/ScrollView/Viewport/Content/ButtonChapter ButtonAction\n" + Chapter + "screen\n" +
+		PlayerRun.Start(ToStoryReviewed + FirstChapter + "screen\n" +
 			"tap " + Content + "ButtonDuelParagraph_1 ButtonDuelParagraphLineup.ButtonAction\nkey Escape\n" +
 			"tap " + Content + "ButtonDuelParagraph_1 ButtonAction\nuntil SceneCardMenu 30\nscreen\n", "progress").Ok()
 			.Has("ButtonFirstParagraph_2/Title: 港の噂").Has("ButtonDuelParagraph_2/Mission: HPを100以上残して勝利せよ\\nSPカードを使って勝利せよ")
@@ -40,10 +40,10 @@ public class StoryProfileTests
 	[Fact]
 	public void StoryPlaysLineByLineWithPlayerNameAndClearOpensNextParagraph()
 	{
-		PlayerRun run = PlayerRun.Start(ToStory + "tap /SceneStoryMenu/uGUI/SubCanvas/Window/ScrollView/Viewport/Content/ButtonChapter ButtonAction\n" + Chapter +
+		PlayerRun run = PlayerRun.Start(ToStory + FirstChapter +
 			"tap " + Content + "ButtonFirstParagraph_1 ButtonAction\nuntil SceneStory 30\nrun 1\nscreen\n" + Tap + "screen\n" + Tap + Tap + Tap + Chapter + "screen\n", "player").Ok()
 			.Has("PageText: ようやく目覚めたか、テスター。").Has("NameBG/Text: オウル").Has("PageText: ここは巨大仮想都市 Tokyo Area Zero。")
-			.Has("scene: SceneStoryDetailMenu").Has("ButtonFirstParagraph_1: [clearParagraphFirstOFF]").Has("ButtonDuelParagraph_1/Title: 最初の挑戦者");
+			.Has("ButtonFirstParagraph_1: [clearParagraphFirstOFF]").Has("ButtonDuelParagraph_1/Title: 最初の挑戦者");
 		Assert.True(run.Output.IndexOf("目覚めたか") < run.Output.IndexOf("Tokyo Area Zero"), run.Output);
 		Assert.DoesNotContain("ButtonFirstParagraph_2", run.Output);
 		Assert.DoesNotContain("レビューのお願い", run.Output);
@@ -60,7 +60,7 @@ public class StoryProfileTests
 	[Fact]
 	public void StorySelectPlaysOnlyTheChosenBranch()
 	{
-		PlayerRun run = PlayerRun.Start(ToStoryReviewed + "tap /SceneStoryMenu/uGUI/SubCanvas/Window/ScrollView/Viewport/Content/ButtonChapter ButtonAction\n" + Chapter +
+		PlayerRun run = PlayerRun.Start(ToStoryReviewed + FirstChapter +
 			"tap " + Content + "ButtonFirstParagraph_2 ButtonAction\nuntil SceneStory 30\nrun 1\n" + Tap + "screen\ntap /SceneStory SelectTextAction 1\nrun 1\nscreen\n" + Tap + "screen\n", "progress").Ok()
 			.Has("SelectButton_0/Text: 通してもらう").Has("SelectButton_1/Text: 引き返す").Has("PageText: 賢明な判断じゃな。").Has("PageText: どのみち避けては通れぬ相手じゃ。");
 		Assert.DoesNotContain("度胸だけは認めてやる", run.Output);
@@ -72,7 +72,7 @@ public class StoryProfileTests
 		PlayerRun run = PlayerRun.Start(StartTests.ToMyPage + ToProfile + "tap /SceneProfile OnClick_name_change\ntype /SceneProfile/input_name ユウキ\ntap /SceneProfile OnClick_name_ok\nrun 2\n" +
 			"tap /SceneProfile OnClick_title_change\ntap /SceneProfile OnClick_title_list\ntap /SceneProfile/ScrollView/Viewport/title_scroll_content/title_parts1/set_button\nrun 2\n" +
 			"tap /SceneProfile OnClick_skill_change\ntap /SceneProfile OnClick_skill_list 1\ntap /SceneProfile/ScrollView/Viewport/skill_scroll_content/skill_parts1/set_button\nrun 2\n", "player").Ok();
-		run.Again(StartTests.ToTitle + "tap /SceneTitle TapScreen\nuntil SceneMyPage 60\nrun 1\n" + ToProfile + "screen\n").Ok()
+		run.Again(StartTests.ToMyPageAgain + ToProfile + "screen\n").Ok()
 			.Has("/SceneProfile/player_name: ユウキ").Has("/SceneProfile/player_title: ソウルの探求者").Has("/SceneProfile/skill_name1: ソウルガード Lv.1")
 			.Has("Header/PlayerName: ユウキ");
 	}

@@ -7,7 +7,6 @@ using Xunit;
 /// </summary>
 public class TitleTutorialTests
 {
-	const string Window = "/MainFrame/uGUI/SubCanvas/GeneralPurposeWindow(Clone)/Window/";
 	const string Intro = "tap /SceneTutorial ButtonActionIntroduction\n";
 	const string Name = "type /SceneTutorial/uGUI/Canvas/PlayerCreate/03/InputField ";
 	const string Check = "tap /SceneTutorial InputTextPlayerName\nrun 1\n";
@@ -16,23 +15,20 @@ public class TitleTutorialTests
 	/// </summary>
 	const string ToNameEntry = StartTests.ToTitle + "tap /SceneTitle TapScreen\n" + StartTests.Download + "until SceneTutorial 60\nrun 1\n" + Intro + Intro + "run 4\n"
 		+ "tap /SceneTutorial ButtonActionFemale\nrun 2\ntap /SceneTutorial ButtonActionNext\nrun 2\ntap /SceneTutorial ButtonActionFemaleFace 2\ntap /SceneTutorial ButtonActionOK\nrun 3\n";
+	/// <summary>
+	/// From a new install to the name ユウキ checked and confirmed (the player is created by the intro that follows).
+	/// </summary>
+	public const string ToCreated = ToNameEntry + Name + "ユウキ\n" + Check + "tap /SceneTutorial ButtonActionOK\nrun 3\n";
 
 	[Fact]
-	public void ResourcesAreDownloadedCheckedAndNotFetchedAgain()
-	{
-		PlayerRun run = PlayerRun.Start(StartTests.ToMyPage + "screen\ntap /MainFrame ButtonActionCard\nuntil SceneCardTop 30\n", "player").Ok()
-			.Has("Header/PlayerTitle: 駆け出しデュエリスト");
-		string[] listed = File.ReadAllLines(Path.Combine(run.DataDir, "DownloadGameResourceList.txt")).Skip(1).ToArray();
-		Assert.Equal(listed.OrderBy(l => l), File.ReadAllLines(Path.Combine(run.DataDir, "SavedGameResourceList.txt")).OrderBy(l => l));
-	}
-
-	[Fact]
-	public void DamagedFileIsFetchedAgainAfterTheErrorDialog()
+	public void ResourcesAreListedCheckedAndSavedAndADamagedOneIsFetchedAgain()
 	{
 		PlayerRun run = PlayerRun.Start(StartTests.ToTitle + "tap /SceneTitle TapScreen\n" + StartTests.Download + "run 3\nscreen\n"
-			+ "tap " + StartTests.LoadingWindow + "ButtonGeneralPurposeWindowRetry ButtonAction\nuntil SceneTutorial 60\n", null, "GAME_FAULTS=file:UnitMasterData.xml").Ok()
-			.Has("Window/Title: 通信エラー");
-		Assert.Contains(File.ReadAllLines(Path.Combine(run.DataDir, "SavedGameResourceList.txt")), l => l.StartsWith("UnitMasterData.xml,"));
+			+ "tap " + StartTests.LoadingWindow + "ButtonGeneralPurposeWindowRetry ButtonAction\nuntil SceneMyPage 60\nrun 1\nscreen\n", "player", "GAME_FAULTS=file:UnitMasterData.xml").Ok()
+			.Has("Window/Title: 通信エラー").Has("Header/PlayerTitle: 駆け出しデュエリスト");
+		string[] listed = File.ReadAllLines(Path.Combine(run.DataDir, "DownloadGameResourceList.txt")).Skip(1).ToArray();
+		Assert.Contains(listed, l => l.StartsWith("UnitMasterData.xml,"));
+		Assert.Equal(listed.OrderBy(l => l), File.ReadAllLines(Path.Combine(run.DataDir, "SavedGameResourceList.txt")).OrderBy(l => l));
 	}
 
 	[Fact]
@@ -53,8 +49,8 @@ public class TitleTutorialTests
 	[Fact]
 	public void BackKeyOnTitleAsksToQuitNoStaysYesQuits()
 	{
-		PlayerRun run = PlayerRun.Start(StartTests.ToTitle + "key Escape\nrun 0.5\nscreen\ntap " + Window + "ButtonGeneralPurposeWindowNO ButtonAction\nrun 1\nscreen\n"
-			+ "key Escape\nrun 0.5\ntap " + Window + "ButtonGeneralPurposeWindowYES ButtonAction\nrun 1\n").Ok()
+		PlayerRun run = PlayerRun.Start(StartTests.ToTitle + "key Escape\nrun 0.5\nscreen\ntap " + StartTests.Window + "ButtonGeneralPurposeWindowNO ButtonAction\nrun 1\nscreen\n"
+			+ "key Escape\nrun 0.5\ntap " + StartTests.Window + "ButtonGeneralPurposeWindowYES ButtonAction\nrun 1\n").Ok()
 			.Has("Window/Message: アプリケーションを終了しますか？").Has("application quit");
 		Assert.Equal(2, run.Output.Split("scenes: ").Length - 1);
 		Assert.DoesNotContain("終了しますか", run.Output.Substring(run.Output.LastIndexOf("scenes: ")));
@@ -63,26 +59,21 @@ public class TitleTutorialTests
 	[Fact]
 	public void BackKeyOnMyPageClosesItsWindowsThenAsksToQuit()
 	{
-		PlayerRun.Start(StartTests.ToMyPage + "run 1\nkey Escape\nrun 0.5\nkey Escape\nrun 0.5\nkey Escape\nrun 0.5\ntap " + Window + "ButtonGeneralPurposeWindowYES ButtonAction\nrun 1\n", "player").Ok()
+		PlayerRun.Start(StartTests.ToMyPage + "run 1\nkey Escape\nrun 0.5\nkey Escape\nrun 0.5\nkey Escape\nrun 0.5\ntap " + StartTests.Window + "ButtonGeneralPurposeWindowYES ButtonAction\nrun 1\n", "player").Ok()
 			.Has("application quit");
 	}
 
 	[Fact]
-	public void TutorialCreatesThePlayerWithTheCheckedName()
+	public void TutorialRefusesAnEmptyOrRejectedNameAndCreatesThePlayerWithAGoodOne()
 	{
-		PlayerRun run = PlayerRun.Start(ToNameEntry + Name + "ユウキ\n" + Check + "tap /SceneTutorial ButtonActionOK\nrun 3\nscreen\n"
-			+ string.Concat(Enumerable.Repeat(Intro, 15)) + "run 2\nscreen\n").Ok()
-			.Has("Introduction01/TextBox/Text: ｢ユウキ様ですね｣").Has("Introduction01/TextBox/Text: ｢さて、デッキも手に入ったことだ");
-		Assert.Contains("TutorialState\ti:8", File.ReadAllText(Path.Combine(run.DataDir, "PlayerPrefs.txt")));
-	}
-
-	[Fact]
-	public void EmptyOrRejectedNameIsRefused()
-	{
-		string refused = "tap /SceneTutorial ButtonActionOK\nrun 1\ntap " + Window + "ButtonGeneralPurposeWindowOK ButtonAction\n";
-		PlayerRun run = PlayerRun.Start(ToNameEntry + Name + "\n" + Check + "tap " + Window + "ButtonGeneralPurposeWindowOK ButtonAction\n"
+		string refused = "tap /SceneTutorial ButtonActionOK\nrun 1\ntap " + StartTests.Window + "ButtonGeneralPurposeWindowOK ButtonAction\n";
+		PlayerRun run = PlayerRun.Start(ToNameEntry + Name + "\n" + Check + "tap " + StartTests.Window + "ButtonGeneralPurposeWindowOK ButtonAction\n"
 			+ Name + "ユウキ\n" + Check + refused
-			+ Name + "バカ\n" + Check + "tap " + StartTests.LoadingWindow + "ButtonGeneralPurposeWindowRetry ButtonAction\nrun 1\n" + refused + "run 3\n", null, "GAME_FAULTS=result:5005=10027").Ok();
-		Assert.DoesNotContain("様ですね", run.Output);
+			+ Name + "バカ\n" + Check + "tap " + StartTests.LoadingWindow + "ButtonGeneralPurposeWindowRetry ButtonAction\nrun 1\n" + refused
+			+ Name + "ユウキ\n" + Check + "tap /SceneTutorial ButtonActionOK\nrun 3\nscreen\n" + string.Concat(Enumerable.Repeat(Intro, 15)) + "run 2\n", null, "GAME_FAULTS=result:5005=10027").Ok()
+			.Has("Introduction01/TextBox/Text: ｢ユウキ様ですね｣");
+		Assert.DoesNotContain("様ですね", run.Output.Substring(0, run.Output.LastIndexOf("> type ")));
+		Assert.Contains("TutorialState\ti:8", File.ReadAllText(Path.Combine(run.DataDir, "PlayerPrefs.txt")));
+		Assert.Contains("\"name\": \"ユウキ\"", File.ReadAllText(Path.Combine(run.DataDir, "server-state.json")));
 	}
 }
