@@ -583,11 +583,12 @@ public class SceneBattle : SceneObject
 
 	/// <summary>
 	/// Queues a battle tutorial block once, tracked by the PlayerPrefs key BattleTutorialFlag plus the
-	/// id; Update shows the queue one block at a time.
+	/// id; Update shows the queue one block at a time. A network battle shows none, as its duel
+	/// option has no navigation.
 	/// </summary>
 	private void checkTutorial(int tutorial_id)
 	{
-		if (PlayerPrefs.GetInt("BattleTutorialFlag" + tutorial_id, 0) == 0) {
+		if (gameManagerComponent.network_player_id == 0 && PlayerPrefs.GetInt("BattleTutorialFlag" + tutorial_id, 0) == 0) {
 			PlayerPrefs.SetInt("BattleTutorialFlag" + tutorial_id, 1);
 			tutorialQueue.Add(tutorial_id);
 		}

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using Xunit;
@@ -20,8 +19,8 @@ public class OnlineDuelTests
 		probe.Start();
 		string matchmaker = "GAME_MATCHMAKER_PORT=" + ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
-		PlayerRun host = Install();
-		PlayerRun client = Install();
+		PlayerRun host = new PlayerRun();
+		PlayerRun client = new PlayerRun();
 		host.Begin("player", matchmaker).Send(ToMatching + "tap /SceneMatching OnClick_Matching\nrun 1\nscreen\n");
 		host.WaitFor("/SceneMatching/status_message: 待機中…", 120);
 		client.Begin("player", matchmaker).Send(ToMatching + "tap /SceneMatching OnClick_Matching\n" + ToResult);
@@ -33,19 +32,5 @@ public class OnlineDuelTests
 		int hostResult = System.Array.FindIndex(results, r => host.Output.Contains(Arena + r));
 		int clientResult = System.Array.FindIndex(results, r => client.Output.Contains(Arena + r));
 		Assert.True(hostResult >= 0 && clientResult == (hostResult == 2 ? 2 : 1 - hostResult), host.Output + "\n----\n" + client.Output);
-	}
-
-	/// <summary>
-	/// An install whose player has seen the battle navigation.
-	/// </summary>
-	static PlayerRun Install()
-	{
-		PlayerRun run = new PlayerRun();
-		string prefs = "";
-		for (int i = 1; i <= 25; i++) {
-			prefs += "BattleTutorialFlag" + i + "\ti:1\n";
-		}
-		File.WriteAllText(Path.Combine(run.DataDir, "PlayerPrefs.txt"), prefs);
-		return run;
 	}
 }
