@@ -28,14 +28,6 @@ public class BattleTests
 		return string.Concat(Enumerable.Repeat("touch /MainFrame\nrun 0.6\n", n));
 	}
 
-	/// <summary>
-	/// What each `screen` printed, in order.
-	/// </summary>
-	static string[] Screens(PlayerRun run)
-	{
-		return run.Output.Split("> screen").Skip(1).ToArray();
-	}
-
 	static int Number(string screen, string pattern)
 	{
 		Match m = Regex.Match(screen, pattern);
@@ -65,7 +57,7 @@ public class BattleTests
 		PlayerRun run = PlayerRun.Start(ToCardMenu + Duel + "screen\n" + Taps(8) + "tap /SceneBattle OnClick_Card 0\ntap /SceneBattle OnClick_Card 1\n" + Taps(8)
 			+ "tap /SceneBattle OnClick_Attack\n" + Taps(20) + "screen\n" + Auto + Taps(10) + ToResult + ScoreOk
 			+ "tap /SceneResult OnClick_exp_ok_button\nuntil SceneDuelMenu 30\n", "player").Ok();
-		string[] screens = Screens(run);
+		string[] screens = run.Screens;
 		Assert.Contains("/SceneBattle/uGUI/Canvas/player1/hp: 1510/1510", screens[0]);
 		Assert.Contains("/SceneBattle/uGUI/Canvas/select/card1/text: 紅蓮の剣士 カグラ 60/30 AP0/1", screens[0]);
 		int hp = Number(screens[1], @"player0/hp: (\d+)/1260");
@@ -83,7 +75,7 @@ public class BattleTests
 	{
 		PlayerRun run = PlayerRun.Start(ToCardMenu + "tap /SceneCardMenu OnClick_DeckChange 2\n" + Duel + Auto + Taps(10) + ToResult + ScoreOk
 			+ "tap /SceneResult OnClick_exp_ok_button\nrun 1\nscreen\ntap /SceneResult OnClick_use_button\nrun 2\nscreen\n" + Taps(12) + "until SceneDuelMenu 30\nrun 1\nscreen\n", "player").Ok();
-		string[] screens = Screens(run);
+		string[] screens = run.Screens;
 		Assert.Contains("/SceneResult/judge: [judge_sprite1]", screens[0]);
 		Assert.Contains("/SceneResult/rank_image: [rank_sprite0]", screens[0]);
 		Assert.Contains("/SceneResult/player_add_exp: Exp+100", screens[1]);
@@ -108,7 +100,7 @@ public class BattleTests
 		PlayerRun run = PlayerRun.Start(ToCardMenu + Duel + "key Escape\nrun 0.5\nscreen\ntap /MainFrame OnClick_dispCardInfo 0\nscreen\ntap /MainFrame OnClick_dispCardInfo 0\n"
 			+ "tap /MainFrame OnClick_dispCardInfo 5\nscreen\ntap " + Option + "DuelSpeed/ToggleGroup/ToggleX2 set_isOn True\ntap " + Option + "DuelNavi/ToggleGroup/ToggleON set_isOn False\n"
 			+ "tap " + Option + "DuelNavi/ToggleGroup/ToggleOFF set_isOn True\nkey Escape\nrun 0.5\nkey Escape\nrun 0.5\nscreen\n", "player").Ok();
-		string[] screens = Screens(run);
+		string[] screens = run.Screens;
 		Assert.Contains("/SceneBattle/uGUI/CanvasCardDetail/deck_info/player0/card1: 紅蓮の剣士 カグラ", screens[0]);
 		Assert.Contains("/SceneBattle/uGUI/CanvasCardDetail/deck_info/player0/card5: ファイアボール", screens[0]);
 		Assert.Contains("/SceneBattle/uGUI/CanvasCardDetail/deck_info/player1/card1: ？？？", screens[0]);

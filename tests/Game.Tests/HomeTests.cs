@@ -20,14 +20,6 @@ public class HomeTests
 	const string OpenOption = "tap /MainFrame ButtonActionMenu\ntap /MainFrame ButtonActionMenuOption\n";
 	const string OpenPresentBox = "tap /SceneMyPage ButtonActionPresentBox\nrun 2\n";
 
-	/// <summary>
-	/// What each `screen` printed, in order.
-	/// </summary>
-	static string[] Screens(PlayerRun run)
-	{
-		return run.Output.Split("> screen").Skip(1).ToArray();
-	}
-
 	static string ServerState(PlayerRun run)
 	{
 		return File.ReadAllText(Path.Combine(run.DataDir, "server-state.json"));
@@ -52,7 +44,7 @@ public class HomeTests
 	{
 		PlayerRun run = PlayerRun.Start(Home + OpenPresentBox
 			+ "tap /SceneMyPage/uGUI/SubCanvas/PresentBox/Window/ScrollView/Viewport/Content/ButtonPresent ButtonAction\nrun 2\nscreen\nkey Escape\nrun 2\nscreen\n", "player").Ok();
-		string[] screens = Screens(run);
+		string[] screens = run.Screens;
 		Assert.Contains("ReceivePresent/Window/Message: 1個のプレゼントを受けとりました。", screens[0]);
 		Assert.Contains("Header/SoulCardNum: 5+3", screens[0]);
 		Assert.Contains("ButtonPresent/Badge/Num: 4", screens[0]);
@@ -96,7 +88,7 @@ public class HomeTests
 		PlayerRun run = PlayerRun.Start(Home + "tap /MainFrame ButtonActionShop\nuntil SceneShopMenu 30\nrun 1\n"
 			+ "tap /MainFrame ButtonActionMenu\ntap /MainFrame ButtonActionMenuPCInfo\ntap /MainFrame ButtonActionMenu\n"
 			+ "key Escape\nscreen\nkey Escape\nscreen\nkey Escape\nuntil SceneMyPage 30\n", "player").Ok();
-		string[] screens = Screens(run);
+		string[] screens = run.Screens;
 		Assert.Contains("CoinInfo/text3n: 2000", screens[0]);
 		Assert.DoesNotContain("CoinInfo", screens[1]);
 		Assert.Contains("scenes: MainFrame, SceneLoading, SceneShopMenu", screens[1]);

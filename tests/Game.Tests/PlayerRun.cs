@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using Xunit;
@@ -113,6 +114,11 @@ public sealed class PlayerRun
 		process.Dispose();
 		return this;
 	}
+
+	/// <summary>
+	/// What each `screen` command printed, in order.
+	/// </summary>
+	public string[] Screens => Output.Split("> screen").Skip(1).ToArray();
 
 	public PlayerRun Ok()
 	{
