@@ -1,5 +1,4 @@
 using System;
-using System.Buffers.Text;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -56,12 +55,20 @@ public static class EncodeAes
 		}
 		using (Aes aes = Aes.Create ()) {
 			aes.Key = makeKey (key);
-			byte[] iv = RandomNumberGenerator.GetBytes (16);
-			byte[] cipher = aes.EncryptCbc (Encoding.UTF8.GetBytes (text), iv);
+			byte[] iv = new byte[16];
+			using (RandomNumberGenerator rng = RandomNumberGenerator.Create ()) {
+				rng.GetBytes (iv);
+			}
+			aes.IV = iv;
+			byte[] plain = Encoding.UTF8.GetBytes (text);
+			byte[] cipher;
+			using (ICryptoTransform encryptor = aes.CreateEncryptor ()) {
+				cipher = encryptor.TransformFinalBlock (plain, 0, plain.Length);
+			}
 			byte[] data = new byte[iv.Length + cipher.Length];
 			Buffer.BlockCopy (iv, 0, data, 0, iv.Length);
 			Buffer.BlockCopy (cipher, 0, data, iv.Length, cipher.Length);
-			return Base64Url.EncodeToString (data);
+			return Convert.ToBase64String (data).TrimEnd ('=').Replace ('+', '-').Replace ('/', '_');
 		}
 	}
 
@@ -89,12 +96,17 @@ public static class EncodeAes
 		if (string.IsNullOrEmpty (text)) {
 			return text;
 		}
-		byte[] data = Base64Url.DecodeFromChars (text);
+		string base64 = text.Replace ('-', '+').Replace ('_', '/');
+		byte[] data = Convert.FromBase64String (base64.PadRight (base64.Length + (4 - base64.Length % 4) % 4, '='));
 		using (Aes aes = Aes.Create ()) {
 			aes.Key = makeKey (key);
 			byte[] iv = new byte[16];
 			Buffer.BlockCopy (data, 0, iv, 0, 16);
-			byte[] plain = aes.DecryptCbc (new ReadOnlySpan<byte> (data, 16, data.Length - 16), iv);
+			aes.IV = iv;
+			byte[] plain;
+			using (ICryptoTransform decryptor = aes.CreateDecryptor ()) {
+				plain = decryptor.TransformFinalBlock (data, 16, data.Length - 16);
+			}
 			return Encoding.UTF8.GetString (plain);
 		}
 	}
@@ -113,6 +125,8 @@ public static class EncodeAes
 
 	private static byte[] makeKey (string key)
 	{
-		return SHA256.HashData (Encoding.UTF8.GetBytes (key ?? DEFAULT_KEY));
+		using (SHA256 sha = SHA256.Create ()) {
+			return sha.ComputeHash (Encoding.UTF8.GetBytes (key ?? DEFAULT_KEY));
+		}
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in of the Unity player: boots the scene "MainFrame" in the engine stand-in, with the
-// game-server stand-in in-process, and runs frames driven by typed commands (shared/DESIGN.md).
+// game-server stand-in in-process, and runs frames driven by typed commands (see README.md).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

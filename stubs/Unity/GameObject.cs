@@ -227,7 +227,8 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Fills the null Inspector fields of engine types and of components of a component added to a blank object.
-		/// A blank array is as long as the longest table the component holds (its tables are indexed alike), at least ArrayLength.
+		/// A blank array is as long as the longest table the component holds (its tables are indexed alike), at least ArrayLength;
+		/// its scene objects are named from 1 (card_unit1 for card_unit[0]), as the code looks them up.
 		/// </summary>
 		internal static void Fill(Component c)
 		{
@@ -253,9 +254,10 @@ namespace UnityEngine
 							a = Array.CreateInstance(ft.GetElementType(), length);
 							f.SetValue(c, a);
 						}
+						int first = ft.GetElementType() == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft.GetElementType()) ? 1 : 0;
 						for (int i = 0; i < a.Length; i++)
 						{
-							if (a.GetValue(i) == null) a.SetValue(Make(ft.GetElementType(), f.Name + i, c), i);
+							if (a.GetValue(i) == null) a.SetValue(Make(ft.GetElementType(), f.Name + (i + first), c), i);
 						}
 					}
 					else if (Fillable(ft) && f.GetValue(c) == null)

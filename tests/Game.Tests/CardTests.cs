@@ -17,7 +17,7 @@ public class CardTests
 	/// <summary>Holds the finger on the point button (append the seconds).</summary>
 	const string Plus = "touch " + Detail + "point_base/point_plus ";
 	const string Ok = "touch " + Detail + "point_base/point_ok\nrun 2\n";
-	const string Slot1 = "touch " + Canvas + "deck_base/card_unit1\n";
+	const string Slot1 = "touch /SceneCardLevelUp/card_unit1\n";
 	const string Back = "tap /SceneCardLevelUp OnClick_back\n";
 	const string Album = "/SceneCardAlbum/";
 
@@ -32,8 +32,8 @@ public class CardTests
 	{
 		PlayerRun run = PlayerRun.Start(ToCardTop + "screen\ntap /SceneCardTop OnClick_right_arrow\nrun 1\nscreen\n" +
 			"tap /SceneCardTop OnClick_left_arrow\ntap /SceneCardTop OnClick_left_arrow\nrun 1\nscreen\n", "player").Ok()
-			.Has("/SceneCardTop/deck_name: スターター").Has("/SceneCardTop/unit_card0: [U0001m]").Has("/SceneCardTop/sp_card: [S0001m]")
-			.Has("/SceneCardTop/deck_name: デッキ2").Has("/SceneCardTop/unit_card3: [U0006m]").Has("/SceneCardTop/sp_card: [S0002m]");
+			.Has("/SceneCardTop/deck_name: スターター").Has("/SceneCardTop/unit_card1: [U0001m]").Has("/SceneCardTop/sp_card: [S0001m]")
+			.Has("/SceneCardTop/deck_name: デッキ2").Has("/SceneCardTop/unit_card4: [U0006m]").Has("/SceneCardTop/sp_card: [S0002m]");
 		Assert.Contains("/SceneCardTop/deck_name: デッキ5", Last(run));
 	}
 
@@ -42,7 +42,7 @@ public class CardTests
 	{
 		PlayerRun run = PlayerRun.Start(ToPowerUp + Card + "0\n" + Plus + "1.2\nscreen\n" + Ok + "screen\n"
 			+ "touch " + Canvas + "select_sp\n" + Card + "0\n" + Plus + "1.2\n" + Ok + "screen\n", "player").Ok()
-			.Has(Detail + "point_base/point/use_point: 200").Has(Detail + "hp/Add/num_2digits/DisplayImage0: [NumberSprite1]");
+			.Has(Detail + "point_base/point/use_point: 200").Has(Detail + "hp/Add/num_2digits/DisplayImage1: [NumberSprite1]");
 		string[] screens = run.Output.Split("> screen");
 		Assert.Contains(Detail + "levelBack/Text: 2", screens[2]);
 		Assert.Contains(Detail + "hp/Text: 321", screens[2]);
@@ -90,15 +90,15 @@ public class CardTests
 			"tap /SceneCardLevelUp checkDeckName\nrun 1\n" + Back + "until SceneCardTop 20\n", "player").Ok();
 		string top = Last(run.Again(StartTests.ToMyPageAgain + "tap /MainFrame ButtonActionCard\nuntil SceneCardTop 20\nrun 1\nscreen\n").Ok());
 		Assert.Contains("/SceneCardTop/deck_name: 新デッキ", top);
-		Assert.Contains("/SceneCardTop/unit_card0: [U0005m]", top);
+		Assert.Contains("/SceneCardTop/unit_card1: [U0005m]", top);
 	}
 
 	[Fact]
 	public void ACardAlreadyInTheDeckSwapsPlacesSoNoneIsTwice()
 	{
 		string deck = Last(PlayerRun.Start(ToDeckEdit + Card + "1\n" + Slot1 + "screen\n", "player").Ok());
-		Assert.Contains("/SceneCardLevelUp/card_unit0: [U0002m]", deck);
-		Assert.Contains("/SceneCardLevelUp/card_unit1: [U0001m]", deck);
+		Assert.Contains("/SceneCardLevelUp/card_unit1: [U0002m]", deck);
+		Assert.Contains("/SceneCardLevelUp/card_unit2: [U0001m]", deck);
 	}
 
 	[Fact]
@@ -115,10 +115,10 @@ public class CardTests
 	{
 		string deck = Last(PlayerRun.Start(ToDeckEdit + "tap /SceneCardLevelUp OnClick_DeckAuto\nrun 1\n" +
 			"tap " + StartTests.Window + "ButtonGeneralPurposeWindowYES ButtonAction\nrun 2\nscreen\n", "player").Ok());
-		Assert.Contains("/SceneCardLevelUp/card_unit0: [U0003m]", deck);
-		Assert.Contains("/SceneCardLevelUp/card_unit1: [U0006m]", deck);
-		Assert.Contains("/SceneCardLevelUp/card_unit2: [U0005m]", deck);
-		Assert.Contains("/SceneCardLevelUp/card_unit3: [U0001m]", deck);
+		Assert.Contains("/SceneCardLevelUp/card_unit1: [U0003m]", deck);
+		Assert.Contains("/SceneCardLevelUp/card_unit2: [U0006m]", deck);
+		Assert.Contains("/SceneCardLevelUp/card_unit3: [U0005m]", deck);
+		Assert.Contains("/SceneCardLevelUp/card_unit4: [U0001m]", deck);
 	}
 
 	[Fact]
@@ -134,11 +134,11 @@ public class CardTests
 	{
 		PlayerRun run = PlayerRun.Start(ToAlbum + "touch " + Album + "uGUI/Canvas/album_menu/all\nscreen\ntap /SceneCardAlbum OnClick_right\n" +
 			"touch " + Album + "uGUI/Canvas/AlbumPage/card1\nrun 1\nscreen\n", "player").Ok()
-			.Has(Album + "album_page: 1 / 2").Has(Album + "card_image5: [U0006m]").Has(Album + "card_image6: [U0007m tint 0.5,0.5,0.5]");
+			.Has(Album + "album_page: 1 / 2").Has(Album + "card_image6: [U0006m]").Has(Album + "card_image7: [U0007m tint 0.5,0.5,0.5]");
 		string page = Last(run);
 		Assert.Contains(Album + "album_page: 2 / 2", page);
-		Assert.Contains(Album + "card_image2: [U0012m tint 0.5,0.5,0.5]", page);
-		Assert.DoesNotContain(Album + "card_image3:", page);
+		Assert.Contains(Album + "card_image3: [U0012m tint 0.5,0.5,0.5]", page);
+		Assert.DoesNotContain(Album + "card_image4:", page);
 		Assert.Contains(Album + "uGUI/CanvasCardDetail/card_detail/UnitDetail(Clone)/cardNo/Text: U0010", page);
 	}
 
@@ -148,8 +148,8 @@ public class CardTests
 		string page = Last(PlayerRun.Start(ToAlbum + "touch " + Album + "uGUI/Canvas/album_menu/ScrollView/Viewport/Content/albumMenu2\n" +
 			"touch " + Album + "uGUI/Canvas/AlbumPage/select_sp\ntouch " + Album + "uGUI/Canvas/AlbumPage/card3\nrun 1\nscreen\n", "player").Ok());
 		Assert.Contains(Album + "album_title: SPカード", page);
-		Assert.Contains(Album + "card_image1: [S0002m]", page);
-		Assert.Contains(Album + "card_image2: [S0003m tint 0.5,0.5,0.5]", page);
+		Assert.Contains(Album + "card_image2: [S0002m]", page);
+		Assert.Contains(Album + "card_image3: [S0003m tint 0.5,0.5,0.5]", page);
 		Assert.Contains(Album + "uGUI/CanvasCardDetail/card_detail/SPCardDetail(Clone)/cardNo/Text: S0003", page);
 	}
 }

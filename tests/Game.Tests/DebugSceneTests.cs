@@ -12,8 +12,8 @@ public class DebugSceneTests
 			"tap /SceneDebugSpriteStudio ButtonActionNext\nscreen\nkey Escape\nkey Escape\nscreen\ntap /SceneDebugSpriteStudio ButtonActionEnd\nuntil SceneMyPage 20\nrun 2\n" +
 			"scene SceneDebug\nuntil SceneDebug 20\nrun 2\n", "player").Ok();
 		string output = run.Output;
-		int next = output.IndexOf("CurrentEffectName: SpriteStudioAnimationObjects1\n");
-		Assert.True(next > 0 && output.IndexOf("CurrentEffectName: SpriteStudioAnimationObjects15\n", next) > next, output);
+		int next = output.IndexOf("CurrentEffectName: SpriteStudioAnimationObjects2\n");
+		Assert.True(next > 0 && output.IndexOf("CurrentEffectName: SpriteStudioAnimationObjects16\n", next) > next, output);
 		Assert.True(output.LastIndexOf("scene: SceneMyPage") > next, output);
 	}
 }

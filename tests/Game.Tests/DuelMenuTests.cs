@@ -28,8 +28,8 @@ public class DuelMenuTests
 	{
 		PlayerRun.Start(ToCardMenu + "tap /SceneCardMenu OnClick_SkillCheck\nscreen\n", "player").Ok()
 			.Has(Menu + "battle_player_name: アキラ").Has(Menu + "battle_player_level: Lv.12").Has(Menu + "battle_player_title: ストーリーの旅人")
-			.Has(Menu + "deck_name: スターター").Has(Menu + "deck_hp: 1260").Has(Menu + "cp: チャージ 1").Has(Menu + "card_unit0: [U0001m]")
-			.Has(Menu + "unit_hp0: 320").Has(Menu + "unit_front0: 60").Has(Menu + "unit_back0: 30").Has(Menu + "unit_speed0: 40")
+			.Has(Menu + "deck_name: スターター").Has(Menu + "deck_hp: 1260").Has(Menu + "cp: チャージ 1").Has(Menu + "card_unit1: [U0001m]")
+			.Has(Menu + "unit_hp1: 320").Has(Menu + "unit_front1: 60").Has(Menu + "unit_back1: 30").Has(Menu + "unit_speed1: 40")
 			.Has(Menu + "p0_skill1_name: 「ファーストストライク」 Lv.1").Has(Menu + "p1_name: アキラ").Has(Menu + "p1_skill1_name: 「ファーストストライク」 Lv.2");
 	}
 
@@ -53,15 +53,15 @@ public class DuelMenuTests
 	{
 		PlayerRun.Start(ToCardMenu + "tap /SceneCardMenu OnClick_DeckChange 2\nscreen\ntap /SceneCardMenu OnClick_DeckAuto\n" +
 			"tap " + StartTests.Window + "ButtonGeneralPurposeWindowYES ButtonAction\nrun 2\nscreen\n", "player").Ok()
-			.Has(Menu + "deck_name: デッキ2").Has(Menu + "deck_hp: 1440").Has(Menu + "card_unit1: [U0004m]")
-			.Has(Menu + "deck_hp: 1500").Has(Menu + "card_unit1: [U0006m]").Has(Menu + "card_sp: [S0001m]");
+			.Has(Menu + "deck_name: デッキ2").Has(Menu + "deck_hp: 1440").Has(Menu + "card_unit2: [U0004m]")
+			.Has(Menu + "deck_hp: 1500").Has(Menu + "card_unit2: [U0006m]").Has(Menu + "card_sp: [S0001m]");
 	}
 
 	[Fact]
 	public void OnlyALongPressOpensTheCardDetail()
 	{
 		PlayerRun run = PlayerRun.Start(ToCardMenu + "touch /SceneCardMenu/card_unit1 0.5\nrun 1\nscreen\ntouch /SceneCardMenu/card_unit2 1.5\ntouch /SceneCardMenu/card_sp 1.5\nrun 1\nscreen\n", "player").Ok()
-			.Has("UnitDetail(Clone)/cardNo/Text: U0002").Has("SPCardDetail(Clone)/cardNo/Text: S0001");
+			.Has(Menu + "card_unit2: [U0002m]").Has("UnitDetail(Clone)/cardNo/Text: U0002").Has("SPCardDetail(Clone)/cardNo/Text: S0001");
 		Assert.DoesNotContain("cardNo/Text: U0001", run.Output);
 	}
 

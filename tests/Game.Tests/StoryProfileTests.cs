@@ -73,7 +73,7 @@ public class StoryProfileTests
 			"tap /SceneProfile OnClick_title_change\ntap /SceneProfile OnClick_title_list\ntap /SceneProfile/ScrollView/Viewport/title_scroll_content/title_parts1/set_button\nrun 2\n" +
 			"tap /SceneProfile OnClick_skill_change\ntap /SceneProfile OnClick_skill_list 1\ntap /SceneProfile/ScrollView/Viewport/skill_scroll_content/skill_parts1/set_button\nrun 2\n", "player").Ok();
 		run.Again(StartTests.ToMyPageAgain + ToProfile + "screen\n").Ok()
-			.Has("/SceneProfile/player_name: ユウキ").Has("/SceneProfile/player_title: ソウルの探求者").Has("/SceneProfile/skill_name1: ソウルガード Lv.1")
+			.Has("/SceneProfile/player_name: ユウキ").Has("/SceneProfile/player_title: ソウルの探求者").Has("/SceneProfile/skill_name2: ソウルガード Lv.1")
 			.Has("Header/PlayerName: ユウキ");
 	}
 
