@@ -808,6 +808,7 @@ public partial class GameManager {
                         }
                     }
                 }
+                GameUtil.SPECIAL_ATTACK_TEXT[SPCardLevelMasterDataList[chara_Index].SPCardID - 1, SPCardLevelMasterDataList[chara_Index].SPCardLevel - 1] = SPCardLevelMasterDataList[chara_Index].SPCardText;
                 chara_Index++;
             }
         }

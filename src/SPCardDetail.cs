@@ -4,8 +4,9 @@ using UnityEngine.UI;
 /// <summary>
 /// Detail of one SP card, on the prefab "Prefab/SPCardDetail". mode 1 shows the player's own card
 /// of that id at its level; mode 2, or a card the player does not have, shows it at the given
-/// level (at least 1). The ability text is the level's entry of GameUtil.SPECIAL_ATTACK_TEXT. As a
-/// popup it also shows the large illustration and a close button; otherwise only the texts.
+/// level (at least 1). The ability text is the level's entry of GameUtil.SPECIAL_ATTACK_TEXT
+/// (SPCardLevelMasterData). As a popup it also shows the large illustration and a close button;
+/// otherwise only the texts.
 /// </summary>
 public class SPCardDetail : MonoBehaviour {
 
@@ -29,14 +30,9 @@ public class SPCardDetail : MonoBehaviour {
 		transform.Find("rarity/Text").GetComponent<Text>().text = new string('★', sp_master_data.Rarity);
 		transform.Find("levelBack/Text").GetComponent<Text>().text = "Lv." + disp_level;
 		transform.Find("cp/Text").GetComponent<Text>().text = "チャージ " + sp_master_data.NeedCP;
-		// SP text table is indexed [sp_id-1, level-1]; a level past the table shows its last entry,
-		// and a level without a text shows the master data's text.
+		// SP text table is indexed [sp_id-1, level-1]; a level past the table shows its last entry.
 		int text_level = Mathf.Min(disp_level, GameUtil.SPECIAL_ATTACK_TEXT.GetLength(1));
-		string ability_text = GameUtil.SPECIAL_ATTACK_TEXT[id - 1, text_level - 1];
-		if(ability_text == null) {
-			ability_text = sp_master_data.SpecialAttackText;
-		}
-		transform.Find("point_base/abilityText/Text").GetComponent<Text>().text = ability_text;
+		transform.Find("point_base/abilityText/Text").GetComponent<Text>().text = GameUtil.SPECIAL_ATTACK_TEXT[id - 1, text_level - 1];
 		transform.Find("flavorText/Text").GetComponent<Text>().text = sp_master_data.FlavorText;
 		transform.Find("illustrator/Text").GetComponent<Text>().text = sp_master_data.IllustratorName;
 

@@ -2,7 +2,7 @@ using Xunit;
 
 /// <summary>
 /// Jobs 18-21 from the start: the deck overview, card power-up, deck edit and the card album, and the
-/// rules they rest on (level cap, points held, deck name check, auto build, swaps, where back goes, long press).
+/// rules they rest on (level cap, points held, SP ability text by level, deck name check, auto build, swaps, where back goes, long press).
 /// </summary>
 public class CardTests
 {
@@ -41,16 +41,18 @@ public class CardTests
 	public void PowerUpSpendsPointsOnAUnitAndAnSpCardAndRaisesTheirLevels()
 	{
 		PlayerRun run = PlayerRun.Start(ToPowerUp + Card + "0\n" + Plus + "1.2\nscreen\n" + Ok + "screen\n"
-			+ "touch " + Canvas + "select_sp\n" + Card + "0\n" + Plus + "1.2\n" + Ok + "screen\n", "player").Ok()
+			+ "touch " + Canvas + "select_sp\n" + Card + "0\nscreen\n" + Plus + "1.2\n" + Ok + "screen\n", "player").Ok()
 			.Has(Detail + "point_base/point/use_point: 200").Has(Detail + "hp/Add/num_2digits/DisplayImage1: [NumberSprite1]");
 		string[] screens = run.Output.Split("> screen");
 		Assert.Contains(Detail + "levelBack/Text: 2", screens[2]);
 		Assert.Contains(Detail + "hp/Text: 321", screens[2]);
 		Assert.Contains(Detail + "point_base/exp/next: 次のレベルまであと500", screens[2]);
 		Assert.Contains(Detail + "point_base/point/have_point: 300", screens[2]);
-		Assert.Contains(Detail + "cardNo/Text: S0001", screens[3]);
-		Assert.Contains(Detail + "levelBack/Text: 2", screens[3]);
-		Assert.Contains(Detail + "point_base/point/have_point: 100", screens[3]);
+		Assert.Contains(Detail + "point_base/abilityText/Text: 敵に炎のダメージを与える。（Lv.1）", screens[3]);
+		Assert.Contains(Detail + "cardNo/Text: S0001", screens[4]);
+		Assert.Contains(Detail + "levelBack/Text: 2", screens[4]);
+		Assert.Contains(Detail + "point_base/abilityText/Text: 敵に炎のダメージを与える。（Lv.2）", screens[4]);
+		Assert.Contains(Detail + "point_base/point/have_point: 100", screens[4]);
 	}
 
 	[Fact]
