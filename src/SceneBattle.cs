@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// Battle screen. Sets BTManager up from the battle data in GameManager (the selected deck against
 /// the opponent of the battle start), runs its phases at the duel speed and shows HP, turn, power,
 /// speed, critical cores, damage and the battle log. The player sets front and rear each turn (the
-/// engine does it at auto speed). At the end the result and the engine's figures and battle log are
+/// engine does it at auto speed); in a network battle both players do, each on its own client. At the end the result and the engine's figures and battle log are
 /// sent, and SceneResult follows.
 /// </summary>
 public class SceneBattle : SceneObject
@@ -30,6 +30,7 @@ public class SceneBattle : SceneObject
 	private bool isCritical;
 	private float stepTimer;
 	private int turn;
+	private int sentTurn;
 	private bool isOptionOpen;
 	private GameObject cardDetail;
 
@@ -176,8 +177,8 @@ public class SceneBattle : SceneObject
 
 	/// <summary>
 	/// Runs the engine's phases up to the next one worth showing and shows it. Before the players'
-	/// cards are placed it waits for the selection, except at auto speed and in a network battle,
-	/// where the engine picks for both sides so that both clients fight the same battle.
+	/// cards are placed it waits for the selection, except at auto speed, where the engine picks;
+	/// in a network battle it also waits for the other player's pick.
 	/// </summary>
 	private void stepBattle()
 	{
@@ -186,11 +187,14 @@ public class SceneBattle : SceneObject
 			int next = btManager.getNextPhaseID();
 			int[] param = null;
 			if (next == BTManager.PHASE_ID_POST_SELECT_CARD) {
-				if (!isSelected && gameManagerComponent.DuelOptionSpeed != 1 && gameManagerComponent.network_player_id == 0) {
+				if (!isSelected && gameManagerComponent.DuelOptionSpeed != 1) {
 					startSelect();
 					return;
 				}
-				param = isSelected ? new int[] { selectUnit[0], selectUnit[1], -1, -1 } : null;
+				param = isSelected ? new int[] { selectUnit[0], selectUnit[1], -1, -1 } : new int[] { -1, -1, -1, -1 };
+				if (gameManagerComponent.network_player_id != 0 && !getNetworkSelect(param)) {
+					return;
+				}
 			}
 			phase = btManager.procPhase(param);
 			dispPhase(phase);
@@ -228,6 +232,27 @@ public class SceneBattle : SceneObject
 			return true;
 		}
 		return false;
+	}
+
+	/// <summary>
+	/// Sends this turn's pick to the other player once, and sets the other player's pick of this
+	/// turn into the rear half of select, as the engine's CPU side.
+	/// </summary>
+	/// <returns><c>true</c> once the other player's pick has come.</returns>
+	private bool getNetworkSelect(int[] select)
+	{
+		if (sentTurn != turn) {
+			sentTurn = turn;
+			GameObject.Find("/NetworkPlayer" + gameManagerComponent.network_player_id).GetComponent<NetworkBattlePlayer>().CmdAddSelect(select[0], select[1]);
+		}
+		string[] picks = (GameObject.Find("/NetworkPlayer" + (3 - gameManagerComponent.network_player_id)).GetComponent<NetworkBattlePlayer>().select_list ?? string.Empty).Split(';');
+		if (picks.Length <= turn) {
+			return false;
+		}
+		string[] pick = picks[turn - 1].Split(',');
+		select[2] = int.Parse(pick[0]);
+		select[3] = int.Parse(pick[1]);
+		return true;
 	}
 
 	/// <summary>

@@ -42,12 +42,17 @@ namespace GameServerStandIn
 		public int Port { get; }
 
 		/// <summary>
-		/// Starts the server on 127.0.0.1:port (0 = a free port). State is kept in dataDir/server-state.json; a fresh
+		/// Starts the server on 127.0.0.1:port (0 = a free port); null when that port is served already, by another
+		/// player's process, whose server is then this one's too. State is kept in dataDir/server-state.json; a fresh
 		/// state is seeded from data/seed.json, or from data/seed-{seed}.json when seed (default: env GAME_SEED) names one.
 		/// </summary>
 		public static GameServer Start(int port, string dataDir, string seed = null)
 		{
-			return new GameServer(port, dataDir, seed ?? Environment.GetEnvironmentVariable("GAME_SEED"));
+			try {
+				return new GameServer(port, dataDir, seed ?? Environment.GetEnvironmentVariable("GAME_SEED"));
+			} catch (HttpListenerException) when (port != 0) {
+				return null;
+			}
 		}
 
 		GameServer(int port, string dataDir, string seed)
@@ -59,13 +64,13 @@ namespace GameServerStandIn
 				probe.Stop();
 			}
 			Port = port;
+			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Start();
 			string data = Path.Combine(Path.GetDirectoryName(typeof(GameServer).Assembly.Location), "data");
 			Directory.CreateDirectory(dataDir);
 			game = new Handlers(data, Path.Combine(dataDir, "server-state.json"), seed, "http://127.0.0.1:" + port, clientVersion);
 			BuildFiles(data);
 			resourceVersion = new SlicingBy8().CalcCRC32(files["GameResourceList.txt"]).ToString("x");
-			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			listener.Start();
 			thread = new Thread(Serve) { IsBackground = true, Name = "GameServer" };
 			thread.Start();
 		}

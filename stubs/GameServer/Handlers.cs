@@ -1,11 +1,12 @@
-// Stand-in of the game server: the pids the client sends, one player's state, and the rules of what the real server decides.
+// Stand-in of the game server: the pids the client sends, the players' state, and the rules of what the real server decides.
 //
 // What a request decides is stored and answered from then on (names, title, skills, decks, options, presents received
 // and deleted, story cleared, coins and points spent). What the real server decides follows these rules:
-// - Accounts: one user and one player per server. Login succeeds when the user exists and the client either names a
-//   user (MyNativeUserId header) or a player exists to take over; so any device UUID logs in as that player.
-//   Load (4000) fails with RECORD_NOT_FOUND until player_create (5000) has made the player from the seed's starter
-//   (cards, decks, items, titles, skills, coins, points, presents; the first story paragraph available).
+// - Accounts: one user and one player per install; a request's is the one its MyNativeUserId header names. A login
+//   without a user id (a new install) makes, on a seeded server, a new account from the seed's user and player; else it
+//   fails with RECORD_NOT_FOUND and user_create (3002) makes a new user. Load (4000) fails with RECORD_NOT_FOUND until
+//   player_create (5000) has made the player from the seed's starter (cards, decks, items, titles, skills, coins,
+//   points, presents; the first story paragraph available).
 // - Session keys: the bridge's sharedSecurityKey is HMAC-SHA256(server secret, nativeSessionId); the SessionId header is
 //   the nativeSessionId of the last login / user_create / login_check_once.
 // - Names (player and deck): 1 to 10 characters, no word of ng_words.
@@ -25,11 +26,10 @@
 //   score rank 1 (>= 8000), 2 (>= 4000), 3 (>= 1500), else 4; souls: a win gives min(5, 1 + total / 3000), a loss none;
 //   player exp +100 for a win, +30 otherwise (x player_exp); level = 1 + exp / 100. A story duel won clears its
 //   paragraph, which keeps its best score rank.
-// - PvP opponent (20203): this server's own player, with the deck the client names (matching_deck_no) and under the id
-//   it names (matching_native_user_id): installs seeded alike hold the same player and decks. The real server makes one
-//   battle of the two players' requests, whose id seeds both clients' battles; here each install's server makes that
-//   id from what both requests share: (n x 10^5 + the lower player id) x 10^5 + the higher, n = the PvP battles this
-//   player began against that id.
+// - PvP opponent (20203): the player the client names (matching_native_user_id) with the deck it names
+//   (matching_deck_no). The real server makes one battle of the two players' requests, whose id seeds both clients'
+//   battles; here the id is made from what both requests share: (n x 10^5 + the lower player id) x 10^5 + the higher,
+//   n = the PvP battles this player began against that id.
 // - PvP end: wins and wins in a row are counted; a free (arena) battle gives 30 arena points for a win, else 10; room
 //   battles give none.
 // - Story: clearing a paragraph makes the next one available (same section, else next section, else next chapter);
@@ -88,7 +88,8 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// The state kept in statePath; a fresh one is the world of data/seed.json, with the user and player of
-		/// data/seed-{seed}.json when seed names one. baseUrl is http://127.0.0.1:PORT, clientVersion the one reported.
+		/// data/seed-{seed}.json, when seed names one, as the seed of each new install's account. baseUrl is
+		/// http://127.0.0.1:PORT, clientVersion the one reported.
 		/// </summary>
 		public Handlers(string data, string statePath, string seed, string baseUrl, string clientVersion)
 		{
@@ -112,9 +113,18 @@ namespace GameServerStandIn
 			JsonObject file = string.IsNullOrEmpty(seed) ? state : (JsonObject)JsonNode.Parse(File.ReadAllText(Path.Combine(data, "seed-" + seed + ".json")));
 			state["secret"] = Convert.ToHexString(RandomNumberGenerator.GetBytes(16));
 			state["next_id"] = 1001;
+			state["accounts"] = new JsonArray();
 			if (file["user"] != null) {
-				state["user"] = NewUser(file["user"]);
+				state["seed_account"] = file.DeepClone();
 			}
+			Save();
+		}
+
+		/// <summary>The account of a new install on a seeded server: the seed's user and player, with its coins, points, story cleared and scores.</summary>
+		void SeedAccount()
+		{
+			JsonObject file = (JsonObject)state["seed_account"];
+			NewAccount(file["user"]);
 			JsonObject create = file["create_player"] as JsonObject;
 			if (create != null) {
 				CreatePlayer(S(create["name"]), (JsonArray)create["avatar_parts_id_list"]);
@@ -131,7 +141,6 @@ namespace GameServerStandIn
 					((JsonArray)Player["scores"]).Add(new JsonObject { ["time"] = Now - L(score["days_ago"]) * 86400, ["score"] = L(score["score"]) });
 				}
 			}
-			Save();
 		}
 
 		static IEnumerable<XmlElement> Master(string data, string file, string tag)
@@ -141,9 +150,12 @@ namespace GameServerStandIn
 			return xml.GetElementsByTagName(tag).Cast<XmlElement>();
 		}
 
-		JsonObject Player => state["player"] as JsonObject;
+		/// <summary>The account of the request being answered: its user and player.</summary>
+		JsonObject account;
 
-		JsonObject User => state["user"] as JsonObject;
+		JsonObject Player => account?["player"] as JsonObject;
+
+		JsonObject User => account?["user"] as JsonObject;
 
 		void Save()
 		{
@@ -584,10 +596,9 @@ namespace GameServerStandIn
 			return Objects(state[kind == "npc" ? "npcs" : "rivals"]).First(o => L(o[kind == "npc" ? "npc_id" : "native_user_id"]) == id);
 		}
 
-		/// <summary>This server's own player as others see it (a PvP opponent, a ranked player), with the cards of one of its decks.</summary>
-		JsonObject Me(int deckNo)
+		/// <summary>A player as others see it (a PvP opponent, a ranked player), with the cards of one of its decks.</summary>
+		JsonObject Me(JsonObject p, int deckNo)
 		{
-			JsonObject p = Player;
 			JsonObject deck = Objects(p["decks"]).First(d => I(d["deck_no"]) == deckNo);
 			return new JsonObject {
 				["native_user_id"] = L(p["native_user_id"]), ["player_id"] = S(p["player_id"]), ["name"] = S(p["name"]), ["level"] = I(p["level"]),
@@ -656,6 +667,7 @@ namespace GameServerStandIn
 		public Reply Call(int pid, string param, string userId)
 		{
 			lock (gate) {
+				account = Objects(state["accounts"]).FirstOrDefault(a => L(a["user"]["native_user_id"]).ToString() == userId);
 				Reply reply = pid >= 4000 && pid != 5000 && pid != 5005 && Player == null ? Fail(pid, ResultCode.RECORD_NOT_FOUND) : Dispatch(pid, (JsonObject)JsonNode.Parse(param), userId);
 				Save();
 				return reply;
@@ -676,12 +688,15 @@ namespace GameServerStandIn
 			case 3002:
 				r.Session = S(q["native_session_id"]);
 				if (User == null) {
-					state["user"] = NewUser(new JsonObject());
+					NewAccount(new JsonObject());
 				}
 				return r.Add(3015, UserInfo()).Done(3003);
 			case 3006:
 				r.Session = S(q["native_session_id"]);
-				if (User == null || string.IsNullOrEmpty(userId) && p == null) {
+				if (User == null && string.IsNullOrEmpty(userId) && state["seed_account"] != null) {
+					SeedAccount();
+				}
+				if (User == null || string.IsNullOrEmpty(userId) && Player == null) {
 					return r.Done(3007, ResultCode.RECORD_NOT_FOUND);
 				}
 				return r.Add(3015, UserInfo()).Done(3007);
@@ -819,9 +834,11 @@ namespace GameServerStandIn
 			return Fail(pid, ResultCode.PROTOCOL_IRREGULARITY);
 		}
 
-		JsonObject NewUser(JsonNode fields)
+		/// <summary>A new account with a new user (its player is made later), the request's from then on.</summary>
+		void NewAccount(JsonNode userFields)
 		{
-			return new JsonObject { ["native_user_id"] = NextId(), ["birth_year_month"] = S(fields["birth_year_month"]) };
+			account = new JsonObject { ["user"] = new JsonObject { ["native_user_id"] = NextId(), ["birth_year_month"] = S(userFields["birth_year_month"]) } };
+			((JsonArray)state["accounts"]).Add(account);
 		}
 
 		Reply Load(Reply r)
@@ -903,7 +920,7 @@ namespace GameServerStandIn
 				["counters"] = new JsonObject(), ["arena_bought"] = new JsonObject(),
 			};
 			p["points"] = new JsonArray(Objects(start["points"]).Select(x => (JsonNode)new JsonObject { ["type"] = I(x["type"]), ["amount"] = L(x["amount"]), ["update_time"] = Now }).ToArray());
-			state["player"] = p;
+			account["player"] = p;
 			Grant grant = new Grant();
 			foreach (JsonObject u in Objects(start["units"])) {
 				Give(grant, 10, I(u["unit_id"]), I(u["level"]), 1);
@@ -1056,8 +1073,7 @@ namespace GameServerStandIn
 				long other = L(q["matching_native_user_id"]), mine = L(p["native_user_id"]), n = L(p["counters"]["pvp_" + other]);
 				p["counters"]["pvp_" + other] = n + 1;
 				battle = new JsonObject { ["battle_uniq_id"] = (n * 100000 + Math.Min(mine, other)) * 100000 + Math.Max(mine, other), ["pvp_battle_kind"] = I(q["pvp_battle_kind"]) };
-				JsonObject who = Me(I(q["matching_deck_no"]));
-				who["native_user_id"] = other;
+				JsonObject who = Me(Objects(state["accounts"]).Select(a => a["player"] as JsonObject).First(x => x != null && L(x["native_user_id"]) == other), I(q["matching_deck_no"]));
 				r.Add(20002, BattleOpponent(who, "player", other));
 			} else {
 				battle = (JsonObject)p["battle_start"].DeepClone();
@@ -1145,7 +1161,7 @@ namespace GameServerStandIn
 			int place = ranking.players.FindIndex(x => x.who == null);
 			JsonArray players = new JsonArray();
 			for (int i = 0; i < ranking.players.Count; i++) {
-				JsonObject who = ranking.players[i].who ?? Me(I(Player["main_deck_no"]));
+				JsonObject who = ranking.players[i].who ?? Me(Player, I(Player["main_deck_no"]));
 				long id = L(who["native_user_id"]);
 				players.Add(new JsonObject {
 					["player_summary_info"] = Summary(who, false), ["score"] = ranking.players[i].score, ["rank"] = i + 1,

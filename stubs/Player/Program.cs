@@ -1,5 +1,6 @@
 // Stand-in of the Unity player: boots the scene "MainFrame" in the engine stand-in, with the
-// game-server stand-in in-process, and runs frames driven by typed commands (see README.md).
+// game-server stand-in in-process (or the one another player's process serves on that port), and
+// runs frames driven by typed commands (see README.md).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,7 +19,7 @@ public static class Program
 		string dataDir = Environment.GetEnvironmentVariable("GAME_DATA") ?? "gamedata";
 		int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? "18080", out int port);
 		using var server = GameServerStandIn.GameServer.Start(port, dataDir);
-		Environment.SetEnvironmentVariable("GAME_SERVER_PORT", server.Port.ToString());
+		Environment.SetEnvironmentVariable("GAME_SERVER_PORT", (server == null ? port : server.Port).ToString());
 		TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
 		EngineHost.SceneLoaded += name => Console.WriteLine("scene: " + name);
 		try {

@@ -1,4 +1,4 @@
-// Stand-in for UNET (UnityEngine.Networking, its matchmaker UnityEngine.Networking.Match, UnityEngine.Network): a host and a client over TCP on 127.0.0.1, one player object a side with its [SyncVar] fields sent to the other side, and a matchmaker on 127.0.0.1:GAME_MATCHMAKER_PORT (17667) served by the first process that needs it.
+// Stand-in for UNET (UnityEngine.Networking, its matchmaker UnityEngine.Networking.Match, UnityEngine.Network): a host and a client over TCP on 127.0.0.1, one player object a side, [Command] calls carried from the client to the server (Harmony stands in for UNET's weaver) and [SyncVar] fields from the server to the client, and a matchmaker on 127.0.0.1:GAME_MATCHMAKER_PORT (17667) served by the first process that needs it.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -13,6 +13,7 @@ using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading;
+using HarmonyLib;
 using UnityEngine.Networking.Match;
 
 namespace UnityEngine
@@ -44,7 +45,7 @@ namespace UnityEngine.Networking
 	}
 
 	/// <summary>
-	/// Marks a field of a NetworkBehaviour that the other side receives.
+	/// Marks a field of a NetworkBehaviour that the server sends to the client whenever it changes.
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SyncVarAttribute : Attribute
@@ -52,8 +53,15 @@ namespace UnityEngine.Networking
 	}
 
 	/// <summary>
-	/// A script of the player object. The side that owns the object (its local player) sends the [SyncVar] fields to
-	/// the other side whenever they change.
+	/// Marks a method of a NetworkBehaviour that, called on the client, runs on the server's copy of the object.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Method)]
+	public class CommandAttribute : Attribute
+	{
+	}
+
+	/// <summary>
+	/// A script of the player object.
 	/// </summary>
 	public class NetworkBehaviour : MonoBehaviour
 	{
@@ -72,8 +80,10 @@ namespace UnityEngine.Networking
 	/// <summary>
 	/// The network session of this client: a host (listens, is the server) or a client (connects to one host). Each side
 	/// makes its own player object, and the other side's from what it receives. The player object carries every
-	/// NetworkBehaviour class of the game (what the scene's player prefab holds). While a session waits for the other
-	/// side, a frame lasts at least its simulated time in real time, so waits run on the clock of the other process.
+	/// NetworkBehaviour class of the game (what the scene's player prefab holds). The client's first message, with the
+	/// Commands of its OnStartLocalPlayer, adds its player on the server; the server sends the SyncVars of both players
+	/// whenever they change. While a session waits for the other side, a frame lasts at least its simulated time in
+	/// real time, so waits run on the clock of the other process.
 	/// </summary>
 	public class NetworkManager : MonoBehaviour
 	{
@@ -92,6 +102,7 @@ namespace UnityEngine.Networking
 		GameObject localPlayer;
 		GameObject remotePlayer;
 		string sentState;
+		JsonArray commands;
 		MatchInfo hostedMatch;
 		Stopwatch paceClock;
 		float paceFrom;
@@ -113,9 +124,35 @@ namespace UnityEngine.Networking
 			}
 		}
 
+		/// <summary>
+		/// Makes every Command of the player object go through CommandPrefix, as UNET's weaver does.
+		/// </summary>
+		static NetworkManager()
+		{
+			Harmony harmony = new Harmony("UnityEngine.Networking");
+			foreach (MethodInfo command in PlayerTypes().SelectMany(t => t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)).Where(m => m.IsDefined(typeof(CommandAttribute), true)))
+			{
+				harmony.Patch(command, prefix: new HarmonyMethod(typeof(NetworkManager).GetMethod(nameof(CommandPrefix), BindingFlags.Static | BindingFlags.NonPublic)));
+			}
+		}
+
 		private void Awake()
 		{
 			instance = this;
+		}
+
+		/// <summary>
+		/// Runs a Command where it is called on the server; on the client, queues it for the server instead.
+		/// </summary>
+		static bool CommandPrefix(NetworkBehaviour __instance, MethodBase __originalMethod, object[] __args)
+		{
+			if (__instance.isServer)
+			{
+				return true;
+			}
+			ParameterInfo[] ps = __originalMethod.GetParameters();
+			instance.commands?.Add(new JsonObject { ["type"] = __originalMethod.DeclaringType.Name, ["name"] = __originalMethod.Name, ["args"] = new JsonArray(ps.Select((p, i) => JsonSerializer.SerializeToNode(__args[i], p.ParameterType)).ToArray()) });
+			return false;
 		}
 
 		public void StartHost()
@@ -152,7 +189,7 @@ namespace UnityEngine.Networking
 				{
 				}
 			}) { IsBackground = true, Name = "NetworkManager host" }.Start();
-			localPlayer = Spawn(true, null);
+			localPlayer = Spawn(true);
 		}
 
 		public void StartClient()
@@ -235,6 +272,7 @@ namespace UnityEngine.Networking
 			localPlayer = remotePlayer = null;
 			hosting = clientStarted = false;
 			sentState = null;
+			commands = null;
 		}
 
 		public virtual void OnMatchCreate(bool success, string extendedInfo, MatchInfo matchInfo)
@@ -273,7 +311,10 @@ namespace UnityEngine.Networking
 				peer = new Connection(client);
 				if (!hosting)
 				{
-					localPlayer = Spawn(true, null);
+					commands = new JsonArray();
+					localPlayer = Spawn(true);
+					peer.Send(new JsonObject { ["commands"] = commands }.ToJsonString());
+					commands = new JsonArray();
 				}
 				sentState = null;
 			}
@@ -281,24 +322,37 @@ namespace UnityEngine.Networking
 			{
 				while (peer.Incoming.TryDequeue(out string line))
 				{
-					JsonObject state = (JsonObject)JsonNode.Parse(line);
-					if (remotePlayer == null)
+					JsonObject message = (JsonObject)JsonNode.Parse(line);
+					remotePlayer = remotePlayer ?? Spawn(false);
+					if (hosting)
 					{
-						remotePlayer = Spawn(false, state);
+						foreach (JsonObject command in ((JsonArray)message["commands"]).Cast<JsonObject>())
+						{
+							Run(remotePlayer, command);
+						}
 					}
 					else
 					{
-						Apply(remotePlayer, state);
+						Apply(remotePlayer, (JsonObject)message["host"]);
+						if (message["client"] != null)
+						{
+							Apply(localPlayer, (JsonObject)message["client"]);
+						}
 					}
 				}
-				if (localPlayer != null)
+				if (hosting)
 				{
-					string state = State(localPlayer).ToJsonString();
+					string state = new JsonObject { ["host"] = State(localPlayer), ["client"] = remotePlayer == null ? null : State(remotePlayer) }.ToJsonString();
 					if (state != sentState)
 					{
 						peer.Send(state);
 						sentState = state;
 					}
+				}
+				else if (commands.Count > 0)
+				{
+					peer.Send(new JsonObject { ["commands"] = commands }.ToJsonString());
+					commands = new JsonArray();
 				}
 				if (peer.Closed)
 				{
@@ -338,9 +392,9 @@ namespace UnityEngine.Networking
 		}
 
 		/// <summary>
-		/// A player object: this side's (local) or the other side's, with the fields it sent.
+		/// A player object: this side's (local) or the other side's.
 		/// </summary>
-		GameObject Spawn(bool local, JsonObject state)
+		GameObject Spawn(bool local)
 		{
 			GameObject go = new GameObject("Player(Clone)");
 			foreach (Type type in PlayerTypes())
@@ -351,10 +405,6 @@ namespace UnityEngine.Networking
 			{
 				b.isServer = hosting;
 				b.isLocalPlayer = local;
-			}
-			if (state != null)
-			{
-				Apply(go, state);
 			}
 			if (local)
 			{
@@ -392,6 +442,17 @@ namespace UnityEngine.Networking
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// Runs a Command the client sent on the server's copy of its player.
+		/// </summary>
+		static void Run(GameObject player, JsonObject command)
+		{
+			Type type = PlayerTypes().First(t => t.Name == (string)command["type"]);
+			MethodInfo method = type.GetMethod((string)command["name"], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			ParameterInfo[] ps = method.GetParameters();
+			method.Invoke(player.GetComponent(type), ps.Select((p, i) => command["args"][i]?.Deserialize(p.ParameterType)).ToArray());
 		}
 
 		static JsonObject State(GameObject player)

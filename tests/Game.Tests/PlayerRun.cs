@@ -81,10 +81,10 @@ public sealed class PlayerRun
 	}
 
 	/// <summary>
-	/// The output so far, once it holds the text; fails after the given real seconds or when the
-	/// program has ended without it.
+	/// The output so far, once it holds the text (count times); fails after the given real seconds or
+	/// when the program has ended without it.
 	/// </summary>
-	public string WaitFor(string text, double seconds)
+	public string WaitFor(string text, double seconds, int count = 1)
 	{
 		Stopwatch clock = Stopwatch.StartNew();
 		while (true) {
@@ -93,7 +93,7 @@ public sealed class PlayerRun
 			lock (output) {
 				now = output.ToString();
 			}
-			if (now.Contains(text)) {
+			if (now.Split(text).Length > count) {
 				return now;
 			}
 			Assert.False(ended || clock.Elapsed.TotalSeconds > seconds, "missing \"" + text + "\" in:\n" + now);
