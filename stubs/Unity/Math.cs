@@ -232,11 +232,6 @@ namespace UnityEngine
 			return Math.Abs(f);
 		}
 
-		public static int Abs(int value)
-		{
-			return Math.Abs(value);
-		}
-
 		public static float Sin(float f)
 		{
 			return (float)Math.Sin(f);
