@@ -9,9 +9,9 @@ public class AttributeImageController : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// A SetAttribute call made before Start is overwritten here in the image, but the
-		// attribute field keeps its value.
-		SetAttributeImage (0);
+		// Shows the image for the stored attribute, so a SetAttribute call made before Start
+		// is kept.
+		SetAttributeImage (attribute);
 	}
 
 	// Update is called once per frame
