@@ -626,7 +626,7 @@ public partial class BTManager : MonoBehaviour
                     {
                         // value_LD06 chooses whose dice change, while param[1] is also passed as
                         // the amount recorded by setSpecialEfficacy. The amount actually applied
-                        // comes from index_LD06.
+                        // comes from param[5].
                         if (value_LD06 != PLAYER_ID_ALL && (pID ^ value_LD06) != iPID_LD06)
                         {
                             continue;
@@ -646,7 +646,7 @@ public partial class BTManager : MonoBehaviour
                             iPID_LD06
                         });
                         /* 出目変化 */
-                        index_LD06 = changeCriticalDice(iPID_LD06, index_LD06);
+                        index_LD06 = changeCriticalDice(iPID_LD06, specialEfficacyParam[5]);
                         if (index_LD06 != 0)
                         {
                             /* 効果音・エフェクト追加 */
@@ -771,7 +771,7 @@ public partial class BTManager : MonoBehaviour
                             iPID_LD07
                         });
                         /* 出目変化 */
-                        index_LD07 = changeCriticalDice(iPID_LD07, index_LD07);
+                        index_LD07 = changeCriticalDice(iPID_LD07, specialEfficacyParam[4]);
                         if (index_LD07 != 0)
                         {
                             /* 効果音・エフェクト追加 */
