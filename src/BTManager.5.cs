@@ -771,13 +771,12 @@ public partial class BTManager : MonoBehaviour
                     else if (position == POSITION_ID_BATTLE)
                     {
                         setSubAttackEfficacy(pID, card, new short[] { head, 2, (short)(CONDITIONAL_TYPE_POSITION | 2), amount, player, POSITION_ID_BATTLE });
-                        // The loop runs twice and applies both front and rear changes on each
-                        // pass, so each position receives the amount twice while one efficacy
+                        // The loop runs twice and applies the change to one position on each
+                        // pass, so each position receives the amount once while one efficacy
                         // record is written.
                         for (short slot = 0; slot < 2; slot++)
                         {
-                            changeAttackPowerField(amount, player, POSITION_ID_FRONT);
-                            changeAttackPowerField(amount, player, POSITION_ID_REAR);
+                            changeAttackPowerField(amount, player, slot);
                             writeSubAttackPowerEffect(baos, player, slot, amount);
                         }
                     }
@@ -1256,12 +1255,10 @@ public partial class BTManager : MonoBehaviour
                     else if (position == POSITION_ID_BATTLE)
                     {
                         setSubAttackEfficacy(pID, card, new short[] { short.MaxValue, 2, (short)(CONDITIONAL_TYPE_ATTRIBUTE | CONDITIONAL_TYPE_POSITION | 2), amount, player, POSITION_ID_BATTLE, attributeID });
-                        // As in 90, both positions receive the change once per loop pass, twice in
-                        // all.
+                        // As in 90, each position receives the change once, on its own loop pass.
                         for (short slot = 0; slot < 2; slot++)
                         {
-                            changeAttackPowerFieldAttribute(amount, player, POSITION_ID_FRONT, attributeID);
-                            changeAttackPowerFieldAttribute(amount, player, POSITION_ID_REAR, attributeID);
+                            changeAttackPowerFieldAttribute(amount, player, slot, attributeID);
                             if (battleUnitCards[player, slot].AttributeID == attributeID)
                             {
                                 writeSubAttackPowerEffect(baos, player, slot, amount);
@@ -1301,8 +1298,7 @@ public partial class BTManager : MonoBehaviour
                         setSubAttackEfficacy(pID, card, new short[] { short.MaxValue, 2, (short)(CONDITIONAL_TYPE_POSITION | 2), amount, player, POSITION_ID_BATTLE });
                         for (short slot = 0; slot < 2; slot++)
                         {
-                            changeAttackPowerField(amount, player, POSITION_ID_FRONT);
-                            changeAttackPowerField(amount, player, POSITION_ID_REAR);
+                            changeAttackPowerField(amount, player, slot);
                             writeSubAttackPowerEffect(baos, player, slot, amount);
                         }
                     }
@@ -1796,15 +1792,16 @@ public partial class BTManager : MonoBehaviour
                     {
                         continue;
                     }
+                    matched = false;
                     if (conditionPosition == POSITION_ID_FRONT || conditionPosition == POSITION_ID_REAR)
                     {
                         matched = battleUnitCards[player, conditionPosition].TribeID == tribeID;
                     }
                     else if (conditionPosition == POSITION_ID_BATTLE)
                     {
-                        // Unlike 93/97/98, one matching slot is enough here. "matched" is never
-                        // reset to false inside a player, so under "all" a match found for player
-                        // 0 carries over to player 1's check.
+                        // Unlike 93/97/98, one matching slot is enough here. "matched" is reset
+                        // to false for each player, so under "all" every player needs its own
+                        // match.
                         for (int slot = 0; slot < 2; slot++)
                         {
                             if (battleUnitCards[player, slot].TribeID == tribeID)
@@ -1977,15 +1974,16 @@ public partial class BTManager : MonoBehaviour
                 total = (short)(total + calcNowPower(pID, card.Index, ownPowerKind));
                 if (powerPlayer == PLAYER_ID_ALL)
                 {
-                    // powerPlayer is used directly as an array row here, not mapped through pID,
-                    // so it must already be an absolute index that fits the first dimension of
-                    // battleUnitCards.
-                    total = (short)(total + (short)Mathf.Max(0, calcNowPower(powerPlayer, battleUnitCards[powerPlayer, 0].Index, otherPowerKind)));
-                    total = (short)(total + (short)Mathf.Max(0, calcNowPower(powerPlayer, battleUnitCards[powerPlayer, 1].Index, otherPowerKind)));
+                    // With "all", both battle slots of both players are summed.
+                    for (int player = 0; player < 2; player++)
+                    {
+                        total = (short)(total + (short)Mathf.Max(0, calcNowPower(player, battleUnitCards[player, 0].Index, otherPowerKind)));
+                        total = (short)(total + (short)Mathf.Max(0, calcNowPower(player, battleUnitCards[player, 1].Index, otherPowerKind)));
+                    }
                 }
                 else
                 {
-                    total = (short)(total + (short)Mathf.Max(0, calcNowPower(powerPlayer, battleUnitCards[powerPlayer, position].Index, otherPowerKind)));
+                    total = (short)(total + (short)Mathf.Max(0, calcNowPower(pID ^ powerPlayer, battleUnitCards[pID ^ powerPlayer, position].Index, otherPowerKind)));
                 }
                 total = (short)(total + bonus);
                 UnitCardStruct unit = (UnitCardStruct)card;
@@ -2015,6 +2013,7 @@ public partial class BTManager : MonoBehaviour
                     {
                         continue;
                     }
+                    matched = false;
                     if (conditionPosition == POSITION_ID_FRONT || conditionPosition == POSITION_ID_REAR)
                     {
                         // The ability's own card never counts toward the condition, so a unit
@@ -2281,6 +2280,7 @@ public partial class BTManager : MonoBehaviour
                     {
                         continue;
                     }
+                    matched = false;
                     if (conditionPosition == POSITION_ID_FRONT || conditionPosition == POSITION_ID_REAR)
                     {
                         matched = battleUnitCards[player, conditionPosition].TribeID == tribeID;
@@ -2479,10 +2479,7 @@ public partial class BTManager : MonoBehaviour
                     }
                     // A player passes when HP is at or below the limit. The same either/all stop
                     // rule as the tribe checks applies.
-                    if (paramHP[player] <= hpLimit)
-                    {
-                        hpMatched = true;
-                    }
+                    hpMatched = paramHP[player] <= hpLimit;
                     if (hpPlayer == PLAYER_ID_MY_OR_YOU)
                     {
                         if (hpMatched)
