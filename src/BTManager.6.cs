@@ -30,6 +30,7 @@ public partial class BTManager : MonoBehaviour {
 				// ^ targetPlayerID picks the single side to check, so a targetPlayerID of 0
 				// selects pID's own side and 1 selects the other (assuming pID is 0 or 1).
 				if(targetPlayerID != PLAYER_ID_ALL && targetPlayerID != PLAYER_ID_MY_OR_YOU && (pID ^ targetPlayerID) != i) continue;
+				attributeFlag = false;
 				if(conditionPositionID == POSITION_ID_FRONT || conditionPositionID == POSITION_ID_REAR) {
 					// For front or rear, the flag is overwritten per side rather than OR-ed, so
 					// the break rules below decide which side's result survives.
@@ -116,6 +117,7 @@ public partial class BTManager : MonoBehaviour {
 			bool attributeFlag = false;
 			for(int i=0; i<2; i++) {
 				if(targetPlayerID != PLAYER_ID_ALL && targetPlayerID != PLAYER_ID_MY_OR_YOU && (pID ^ targetPlayerID) != i) continue;
+				attributeFlag = false;
 				if(conditionPositionID == POSITION_ID_FRONT || conditionPositionID == POSITION_ID_REAR) {
 					attributeFlag = (battleUnitCards[i, conditionPositionID].AttributeID == conditionAttributeID);
 				} else if(conditionPositionID == POSITION_ID_BATTLE) {
@@ -166,6 +168,7 @@ public partial class BTManager : MonoBehaviour {
 			bool attributeFlag = false;
 			for(int i=0; i<2; i++) {
 				if(targetPlayerID != PLAYER_ID_ALL && targetPlayerID != PLAYER_ID_MY_OR_YOU && (pID ^ targetPlayerID) != i) continue;
+				attributeFlag = false;
 				if(conditionPositionID == POSITION_ID_FRONT || conditionPositionID == POSITION_ID_REAR) {
 					attributeFlag = (battleUnitCards[i, conditionPositionID].AttributeID == conditionAttributeID);
 				} else if(conditionPositionID == POSITION_ID_BATTLE) {
@@ -260,6 +263,7 @@ public partial class BTManager : MonoBehaviour {
 			bool attributeFlag = false;
 			for(int i=0; i<2; i++) {
 				if(targetPlayerID1 != PLAYER_ID_ALL && targetPlayerID1 != PLAYER_ID_MY_OR_YOU && (pID ^ targetPlayerID1) != i) continue;
+				attributeFlag = false;
 				if(conditionPositionID1 == POSITION_ID_FRONT || conditionPositionID1 == POSITION_ID_REAR) {
 					attributeFlag = (battleUnitCards[i, conditionPositionID1].AttributeID == conditionAttributeID);
 				} else if(conditionPositionID1 == POSITION_ID_BATTLE) {
@@ -302,6 +306,7 @@ public partial class BTManager : MonoBehaviour {
 			// against either of two IDs.
 			for(int i = 0; i < 2; i++) {
 				if(targetPlayerID1 != PLAYER_ID_ALL && targetPlayerID1 != PLAYER_ID_MY_OR_YOU && (pID ^ targetPlayerID1) != i) continue;
+				attributeFlag = false;
 				// 使用者は除外
 				tribeFlag = (battleUnitCards[i, POSITION_ID_FRONT] != card && (battleUnitCards[i, POSITION_ID_FRONT].TribeID == useTribeID1 || battleUnitCards[i, POSITION_ID_FRONT].TribeID == useTribeID2));
 				// YOUの場合かつYou以外使用なら、使用停止へ
