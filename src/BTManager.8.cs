@@ -259,6 +259,7 @@ public partial class BTManager : MonoBehaviour {
 						if (sPlayerID != PLAYER_ID_ALL && sPlayerID != PLAYER_ID_MY_OR_YOU && (pID ^ sPlayerID) != p) {
 							continue;
 						}
+						isbattle = false;
 						if (sPositionID == POSITION_ID_FRONT || sPositionID == POSITION_ID_REAR) {
 							// For the front or rear position, only that single slot is tested, and
 							// the result overwrites isbattle from any earlier player.
