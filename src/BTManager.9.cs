@@ -477,6 +477,7 @@ public partial class BTManager : MonoBehaviour {
                 if (targetPIDC0 != PLAYER_ID_ALL && targetPIDC0 != PLAYER_ID_MY_OR_YOU && (pID ^ targetPIDC0) != i) {
                     continue;
                 }
+                isSubHitPointC0 = false;
                 // FRONT and REAR are used directly as the column index of battleUnitCards. The
                 // card itself is always excluded from the tribe match.
                 if (targetPOSC0 == POSITION_ID_FRONT || targetPOSC0 == POSITION_ID_REAR) {
@@ -748,6 +749,7 @@ public partial class BTManager : MonoBehaviour {
                 if (targetPIDC2 != PLAYER_ID_ALL && targetPIDC2 != PLAYER_ID_MY_OR_YOU && (pID ^ targetPIDC2) != i) {
                     continue;
                 }
+                isSubHitPointC1 = false;
                 if (targetC11 == POSITION_ID_FRONT || targetC11 == POSITION_ID_REAR) {
                     // Same scan as case 136 but with a single tribe. MY_OR_YOU again means any
                     // player matching.
