@@ -83,7 +83,7 @@ public class CRIManager : MonoBehaviour {
 				// The index stored in the dictionary is the sheet's position in this list, so
 				// entries must never be removed or reordered.
 				addIndex = bgmCueSheetList.Count;
-				this.bgmCueSheetList.Insert (addIndex, cueSheetPath+cueSheetName);
+				this.bgmCueSheetList.Insert (addIndex, cueSheetName);
 
 				if (this.bgmCueSheetDictionary == null) {
 					this.bgmCueSheetDictionary = new Dictionary<string, int>();
@@ -100,7 +100,7 @@ public class CRIManager : MonoBehaviour {
 				// together; BGM and Voice share one source each.
 				CriAtomSource se = this.gameObject.AddComponent<CriAtomSource> ();//SE用のCriAtomSourceはキューシートごとにリストで管理
 				se.use3dPositioning = false;
-				se.cueSheet = cueSheetPath+cueSheetName;
+				se.cueSheet = cueSheetName;
 				if (this.seCriAtomSources == null) {
 					this.seCriAtomSources = new List<CriAtomSource> ();
 				}
@@ -125,7 +125,7 @@ public class CRIManager : MonoBehaviour {
 					this.voiceCueSheetList = new List<string> ();
 				}
 				addIndex = this.voiceCueSheetList.Count;
-				this.voiceCueSheetList.Insert (addIndex, cueSheetPath + cueSheetName);
+				this.voiceCueSheetList.Insert (addIndex, cueSheetName);
 
 				if (this.voiceCueSheetDictionary == null) {
 					this.voiceCueSheetDictionary = new Dictionary<string, int>();
