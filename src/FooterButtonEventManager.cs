@@ -73,6 +73,13 @@ public class FooterButtonEventManager : MonoBehaviour
 
 			// Only alpha changes; the tint is kept.
 			EventBillboardImage.color = new Color(EventBillboardImage.color.r,EventBillboardImage.color.g,EventBillboardImage.color.b, 0f);		// 透明に
+
+			if ( this.IsBlink == true && this.BlinkImage != null )
+			{
+				this.blinkTimer = 0.0f;
+				this.blinkState = 0;
+				BlinkImage.color = new Color(1.0f,1.0f,1.0f, 0.0f);
+			}
 		}
 		else if ( IsBlink == false )
 		{
