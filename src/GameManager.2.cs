@@ -63,6 +63,13 @@ public partial class GameManager
 		List<long> tempPlayerPointUpdateTime = new List<long>(player_point_update_time);
 		if (update_player_point_type != null) {
 			for (int i_new = 0; i_new < update_player_point_type.Length; i_new++) {
+				// With nothing held yet, every update entry is appended as is.
+				if (player_point_type.Length == 0) {
+					tempPlayerPointType.Add (update_player_point_type [i_new]);
+					tempPlayerPointAmount.Add (update_player_point_amount [i_new]);
+					tempPlayerPointUpdateTime.Add (update_player_point_update_time [i_new]);
+					continue;
+				}
 				// A new type is appended only when the last held index is reached without a match.
 				// For example, held types {1, 2} with update {2, 3} append 3 once.
 				for (int i_cur = 0; i_cur < player_point_type.Length; i_cur++) {
