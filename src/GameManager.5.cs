@@ -34,16 +34,16 @@ public partial class GameManager {
         // 同一情報があるならそれを変更するだけ.
         if (this.story_paragraph_info_chapter_id != null && this.add_story_paragraph_info_chapter_id != null)
         {
-            // Duplicate test is by chapter ID alone, not by chapter, section and paragraph
-            // together. Any incoming record whose chapter already appears anywhere in the held
-            // list is dropped, even if its section or paragraph is new. For example, held chapters
-            // {1, 2} and incoming chapters {2, 3, 3} give flags {false, true, true}, so both
-            // records of chapter 3 are appended.
+            // Duplicate test is by chapter, section and paragraph together. An incoming record is
+            // dropped only when a held record has the same three IDs; a new section or paragraph
+            // of a held chapter is appended.
             for (int i = 0; i < this.add_story_paragraph_info_chapter_id.Length; i++)
             {
                 for (int j = 0; j < this.story_paragraph_info_chapter_id.Length; j++)
                 {
-                    if (this.add_story_paragraph_info_chapter_id[i] == this.story_paragraph_info_chapter_id[j] )
+                    if (this.add_story_paragraph_info_chapter_id[i] == this.story_paragraph_info_chapter_id[j] &&
+                        this.add_story_paragraph_info_section_id[i] == this.story_paragraph_info_section_id[j] &&
+                        this.add_story_paragraph_info_paragraph_id[i] == this.story_paragraph_info_paragraph_id[j])
                     {
                         // The break stops the scan at the first match; the flag only needs
                         // clearing once.
@@ -403,8 +403,8 @@ public partial class GameManager {
         //違う場合は情報変更.
         if (this.update_story_paragraph_info_chapter_id != null)
         {
-            // Update records, unlike add records, are matched on chapter, section and paragraph
-            // together and only change existing rows; an update with no matching held row is
+            // Update records, like add records, are matched on chapter, section and paragraph
+            // together, but only change existing rows; an update with no matching held row is
             // silently ignored. This runs after the merge, so an update can also target a record
             // that was appended above.
             for (int i = 0; i < this.update_story_paragraph_info_chapter_id.Length; i++)
@@ -482,7 +482,7 @@ public partial class GameManager {
                         {
                             this.story_paragraph_info_score_rank[j] = this.update_story_paragraph_info_score_rank[i];
                         }
-                        // Only the first held row with matching keys is updated. With chapter-only
+                        // Only the first held row with matching keys is updated. With full-key
                         // deduplication there should be a single match, but any later duplicates
                         // keep their old values.
                         break;
