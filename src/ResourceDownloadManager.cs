@@ -339,7 +339,7 @@ public class ResourceDownloadManager : Singleton<ResourceDownloadManager>
 			// サーバー側のバージョンが違うのでダウンロードリストをチェック
 			isConnect = true;
 		// 保存済みリソースリストを確認
-		}else if(savedGameResourceList == null){
+		}else if(savedGameResourceList == null || savedGameResourceList.Count == 0){
 			// すべてダウンロード
 			if(downloadGameResourceList != null){
 				for(int i=0; i < downloadGameResourceList.Count; i++){
