@@ -1203,6 +1203,8 @@ public class SceneCardLevelUp : SceneObject
 			transform.Find("uGUI/Canvas/CardDetail/speed/Add").gameObject.SetActive(false);
 		}
 		if(select_card_type == 0) {
+			transform.Find("uGUI/Canvas/CardDetail/zokuseiBack").gameObject.SetActive(true);
+			transform.Find("uGUI/Canvas/CardDetail/shuzokuBack").gameObject.SetActive(true);
 			transform.Find("uGUI/Canvas/CardDetail/hp").gameObject.SetActive(true);
 			transform.Find("uGUI/Canvas/CardDetail/frontAttack").gameObject.SetActive(true);
 			transform.Find("uGUI/Canvas/CardDetail/backAttack").gameObject.SetActive(true);
