@@ -1095,10 +1095,10 @@ public class SceneController : Singleton<SceneController> {
 
                     //Acquisition scene object
                     GameObject sceneObject = GameObject.Find("/" + nextSceneName);
-                    SceneObject sceneObjectComponent = null;
+                    SceneObject sceneObjectComponent = (sceneObject != null) ? sceneObject.GetComponent<SceneObject>() : null;
                     // Only a scene whose root object is missing gets loaded. If the root already
-                    // exists, sceneObjectComponent stays null, and the SceneEnable call at the end
-                    // of this coroutine is made on that null reference.
+                    // exists, its SceneObject component is taken from that root and enabled at the
+                    // end of this coroutine.
                     if (sceneObject == null) {
 
                         //New scene creation (additional scene)
