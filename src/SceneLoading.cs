@@ -1248,6 +1248,8 @@ public class SceneLoading : SceneObject
 	/// </summary>
 	private void hideAll()
 	{
+		isFadeIn  = false;
+
 		// フェードWHITE非表示状態に.
 		Color  fadeWhiteColor     = fadeWhiteSpriteRenderer.color;
 
