@@ -393,6 +393,9 @@ public class SceneMyPage : SceneObject
 		if (httpConnectionManagerComponent.IsConnectionSuccess ()) {
 			httpConnectionManagerComponent.GatewayNativeSessionCreateConnection (GatewayNativeSessionCreateConnectionCallBack);
 
+		} else {
+			sceneControllerComponent.EndConnectingSceneNow ();
+			mainFrameComponent.SetHeaderFooterButtonEnable(true);
 		}
 	}
 
@@ -401,6 +404,9 @@ public class SceneMyPage : SceneObject
 		if (httpConnectionManagerComponent.IsConnectionSuccess ()) {
 			httpConnectionManagerComponent.LoginCheckOnceConnection (LoginCheckOnceConnectionCallBack);
 
+		} else {
+			sceneControllerComponent.EndConnectingSceneNow ();
+			mainFrameComponent.SetHeaderFooterButtonEnable(true);
 		}
 	}
 
@@ -415,6 +421,7 @@ public class SceneMyPage : SceneObject
 			httpConnectionManagerComponent.DailyCheckOnceConnection (DailyCheckOnceConnectionCallBack);
 		} else {
 			sceneControllerComponent.EndConnectingSceneNow ();
+			mainFrameComponent.SetHeaderFooterButtonEnable(true);
 		}
 	}
 
@@ -424,6 +431,7 @@ public class SceneMyPage : SceneObject
 			httpConnectionManagerComponent.LoadForHomeConnection (LoadForHomeConnectionCallBack);
 		} else {
 			sceneControllerComponent.EndConnectingSceneNow ();
+			mainFrameComponent.SetHeaderFooterButtonEnable(true);
 		}
 	}
 
@@ -967,11 +975,12 @@ public class SceneMyPage : SceneObject
 						presentObject.transform.SetParent (parentTransform);
 						presentObject.name = "PresentInfo_" + i;
 						//メッセージ末尾の数量表記を外して合計数を付ける
-						int last_x = messages[i].LastIndexOf('x');
-						// LastIndexOf returns -1 when the message has no 'x', and Substring(0, -1)
-						// then throws. A message that was not split into two parts leaves
-						// messages[i] null, which also throws here.
-						presentObject.GetComponent<Text>().text = messages[i].Substring(0, last_x) + " × " + amounts[i];
+						string msgText = messages[i] ?? string.Empty;
+						int last_x = msgText.LastIndexOf('x');
+						// LastIndexOf returns -1 when the message has no 'x'; the text is then
+						// kept whole. A message that was not split into two parts leaves
+						// messages[i] null, which is shown as empty text.
+						presentObject.GetComponent<Text>().text = (last_x < 0 ? msgText : msgText.Substring(0, last_x)) + " × " + amounts[i];
 					}
 				}
 				// types.Length counts every received present, duplicates included, not the merged
