@@ -574,6 +574,12 @@ public class SceneStory : SceneObject {
 
                             break;
                         }
+                    } else if (int.Parse(analyzeText[1]) == 3 && analyzeText[2] == "END") {
+                        sceneChangeBGImage.color   = new Color(0.0f, 0.0f, 0.0f, 0.0f);
+                        sceneChangeLogoImage.color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
+
+                        sceneChangeState = 1;
+                        isSceneChange = false;
                     }
                 } else if (analyzeText[0] == "DUEL") {
                     // NPC対戦
