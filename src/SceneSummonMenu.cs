@@ -923,11 +923,11 @@ public class SceneSummonMenu : SceneObject {
 			isLevelUpperLimitMax [b] = swap_isLevelUpperLimitMax;
 		}
 		
-		//若い番地を強化済みにして消す
+		//若い番地を新規に、後の番地を強化済みにする
 		bool kadoubool = false;
 		// For cards drawn more than once in the same pull (same type and ID), this moves the
 		// duplicate flag so the earliest position is shown as a new card and later ones as upgrade
-		// points. Only isKyokapoint moves; the other arrays stay where the shuffle left them. The
+		// points. isKyokapoint moves together with the card count and level limit flags. The
 		// loop repeats until a full pass makes no change, because one move can create another pair
 		// to fix.
 		do {
@@ -947,13 +947,15 @@ public class SceneSummonMenu : SceneObject {
 								// only a pair where the later entry is unflagged and the earlier
 								// one is flagged gets swapped. Two flagged entries or two
 								// unflagged entries are left alone.
-								if ( j < k && ! isKyokapoint[j] && isKyokapoint[k]) {
-									isKyokapoint[j] = true;
-									isKyokapoint[k] = false;
-									kadoubool = true;
-								} else if (k < j && isKyokapoint[j] && ! isKyokapoint[k]) {
+								if ( j < k && isKyokapoint[j] && ! isKyokapoint[k]) {
 									isKyokapoint[j] = false;
 									isKyokapoint[k] = true;
+									swapDuplicateState(j, k);
+									kadoubool = true;
+								} else if (k < j && ! isKyokapoint[j] && isKyokapoint[k]) {
+									isKyokapoint[j] = true;
+									isKyokapoint[k] = false;
+									swapDuplicateState(j, k);
 									kadoubool = true;
 								}
 							}
@@ -971,6 +973,19 @@ public class SceneSummonMenu : SceneObject {
 		mainFrameComponent.SetFooterDisp (false);
 
 		startEffect (0);
+	}
+
+	private void swapDuplicateState(int a, int b)
+	{
+		int swap_card = numberOfCards [a];
+		numberOfCards [a] = numberOfCards [b];
+		numberOfCards [b] = swap_card;
+		bool swap_release = isLevelUpperLimitRelease [a];
+		isLevelUpperLimitRelease [a] = isLevelUpperLimitRelease [b];
+		isLevelUpperLimitRelease [b] = swap_release;
+		bool swap_max = isLevelUpperLimitMax [a];
+		isLevelUpperLimitMax [a] = isLevelUpperLimitMax [b];
+		isLevelUpperLimitMax [b] = swap_max;
 	}
 
 	private void startEffect(int index)
