@@ -984,7 +984,7 @@ public class SceneTutorial : SceneObject
 				// This is the only request that creates the account here. The deck id sent is
 				// selectedStarterDeckID + 1 = 0, and the field is then set to 0 so later taps in
 				// this state take the else branch instead of sending again. On success the
-				// callback moves the scene to state 8.
+				// callback moves the scene to state 8; on failure it sets the field back to -1.
 				httpConnectionManagerComponent.PlayerCreateConnection(new HttpConnectionManager.ConnectOnComplete(PlayerCreateConnectionCallBack),
 					inputPlayerName, new int[]{ selectedSex + 1, avatarPartsID[partsIndex, 0], avatarPartsID[partsIndex, 1] }, selectedStarterDeckID + 1, NotificationController.GetDeviceToken());
 				selectedStarterDeckID = 0;
@@ -1290,6 +1290,10 @@ public class SceneTutorial : SceneObject
 			sceneStateInitialize(sceneState + 1);
 			mainFrameComponent.SetPlayerName(gameManagerComponent.player_name);
 			mainFrameComponent.SetPlayerTitle(gameManagerComponent.title_uniq_id);
+		}
+		else if (sceneState == 7)
+		{
+			selectedStarterDeckID = -1;
 		}
 
 		// This runs on failure as well. On failure the state does not advance and the player stays
