@@ -114,5 +114,28 @@ public class BattleRulesTests
 		Assert.Equal(60, bt.getNowPower(BTManager.PLAYER_ID_CPU));
 		Assert.Equal(0, bt.unitCards[BTManager.PLAYER_ID_USER, 0].AP);
 		Assert.Equal("|p0Rally\n", bt.getSpecialInfo()[1]);
+
+		// Efficacy 90 on the battle field: front and rear of the owner each gain 40 once.
+		captain.SpecialEfficacyID = new int[] { 90 };
+		captain.SpecialEfficacyParam = new short[][] { new short[] { 0, 0, BTManager.POSITION_ID_BATTLE, 40 } };
+		bt = Battle(30, 30, captain);
+		Run(bt, BTManager.PHASE_ID_POST_SET_ATK_ODR);
+		do
+		{
+			phase = bt.procPhase(null);
+		} while (phase != BTManager.PHASE_ID_ATK_ODR_1ST_FRONT_SPECIAL && phase != BTManager.PHASE_ID_ATK_ODR_2ND_FRONT_SPECIAL);
+		Assert.Equal(140, bt.getNowPower(BTManager.PLAYER_ID_USER));
+
+		// Efficacy 128 with "all": the unit adds its own power and that of all four battle units.
+		captain.SpecialEfficacyID = new int[] { 128 };
+		captain.SpecialEfficacyParam = new short[][] { new short[] { BTManager.PLAYER_ID_ALL, 0, BTManager.POSITION_ID_FRONT, 0, BTManager.POSITION_ID_FRONT } };
+		bt = Battle(30, 30, captain);
+		Run(bt, BTManager.PHASE_ID_POST_SET_ATK_ODR);
+		do
+		{
+			phase = bt.procPhase(null);
+			Assert.NotEqual(BTManager.PHASE_ID_THROW_EXCEPTION, phase);
+		} while (phase != BTManager.PHASE_ID_ATK_ODR_1ST_FRONT_SPECIAL && phase != BTManager.PHASE_ID_ATK_ODR_2ND_FRONT_SPECIAL);
+		Assert.Equal(210, bt.getNowPower(BTManager.PLAYER_ID_USER));
 	}
 }
