@@ -70,7 +70,7 @@ public class TitleTutorialTests
 		PlayerRun run = PlayerRun.Start(ToNameEntry + Name + "\n" + Check + "tap " + StartTests.Window + "ButtonGeneralPurposeWindowOK ButtonAction\n"
 			+ Name + "ユウキ\n" + Check + refused
 			+ Name + "バカ\n" + Check + "tap " + StartTests.LoadingWindow + "ButtonGeneralPurposeWindowRetry ButtonAction\nrun 1\n" + refused
-			+ Name + "ユウキ\n" + Check + "tap /SceneTutorial ButtonActionOK\nrun 3\nscreen\n" + string.Concat(Enumerable.Repeat(Intro, 15)) + "run 2\n", null, "GAME_FAULTS=result:5005=10027").Ok()
+			+ Name + "ユウキ\n" + Check + "tap /SceneTutorial ButtonActionOK\nrun 3\nscreen\n" + string.Concat(Enumerable.Repeat(Intro, 16)) + "run 2\n", null, "GAME_FAULTS=result:5005=10027,result:5000=10027").Ok()
 			.Has("Introduction01/TextBox/Text: ｢ユウキ様ですね｣");
 		Assert.DoesNotContain("様ですね", run.Output.Substring(0, run.Output.LastIndexOf("> type ")));
 		Assert.Contains("TutorialState\ti:8", File.ReadAllText(Path.Combine(run.DataDir, "PlayerPrefs.txt")));
