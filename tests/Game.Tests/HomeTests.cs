@@ -110,6 +110,13 @@ public class HomeTests
 	}
 
 	[Fact]
+	public void FailedDailyCheckLeavesTheHeaderAndFooterUsable()
+	{
+		PlayerRun.Start(StartTests.ToMyPage + "run 2\ntap " + StartTests.LoadingWindow + "ButtonGeneralPurposeWindowRetry ButtonAction\nrun 2\n"
+			+ "tap /MainFrame ButtonActionStory\nuntil SceneStoryMenu 30\n", "player", "GAME_FAULTS=result:28000=10024").Ok();
+	}
+
+	[Fact]
 	public void LoginCheckIsSentOncePerDay()
 	{
 		PlayerRun run = PlayerRun.Start(StartTests.ToMyPage + "run 2\nscreen\ntap " + StartTests.LoadingWindow + "ButtonGeneralPurposeWindowRetry ButtonAction\nrun 3\n", "player", "GAME_FAULTS=http:3012").Ok()
