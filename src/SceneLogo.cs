@@ -47,9 +47,8 @@ public class SceneLogo : SceneObject
 		{
 			if (sceneState == 0)
 			{
-				float d = Time.deltaTime;
 				if(0.0f < sceneTimer){
-					sceneTimer -= d;
+					sceneTimer -= Time.deltaTime;
 
 					if(sceneTimer <= 0.0f){
 						this.criManagerComponent.PlaySE( "dramevio_sig" );

@@ -387,8 +387,7 @@ public class SceneMatching : SceneObject
 		if(success){
 			matchingMode = 1;
 			gameManagerComponent.network_player_id = 1;
-			string msg = "ルーム番号：" + room_no.ToString("D4");
-			this.status_message.text = msg;
+			this.status_message.text = "ルーム番号：" + room_no.ToString("D4");
 			this.room_number.text = "" + room_no.ToString("D4");
 
 			back1.SetActive(false);

@@ -148,8 +148,7 @@ public class SceneProfile : SceneObject {
 		rank_month.text = tmp_rank_month;
 
 		// ArenaRank
-		long tmp_arena_total_win = gameManagerComponent.pvp_info_win;
-		arena_total_win.text = "総勝利数 " + tmp_arena_total_win;
+		arena_total_win.text = "総勝利数 " + gameManagerComponent.pvp_info_win;
 		long tmp_arena_continue_win = gameManagerComponent.pvp_info_best_c_win;
 		// Caps the best streak display, e.g. 150 shows "99+" while 99 shows "99".
 		if (tmp_arena_continue_win > 99)

@@ -508,7 +508,7 @@ public class SceneResult : SceneObject
 						Kayac.Lobi.SDK.LobiRecBridge.PresentLobiPost(
 							"" + gameManagerComponent.player_name,
 							"Period Zero Arena",
-							(long)arena_point,
+							arena_point,
 							"arena");
 					}
 				}

@@ -56,7 +56,7 @@ public class SceneSummonMenu : SceneObject {
 		// CanvasのカメラをSpriteStudioで使用してるカメラにする
 		transform = gameObject.transform.Find("uGUI/SubCanvas");
 		if(transform != null) {
-			GameObject obj = transform.gameObject as GameObject;
+			GameObject obj = transform.gameObject;
 			if(obj != null) {
 				Canvas canvas = obj.GetComponent<Canvas> ();
 				if(canvas != null) {
@@ -68,7 +68,7 @@ public class SceneSummonMenu : SceneObject {
 		// CanvasのカメラをSpriteStudioで使用してるカメラにする
 		transform = gameObject.transform.Find("uGUI/EffectCanvas");
 		if(transform != null) {
-			GameObject obj = transform.gameObject as GameObject;
+			GameObject obj = transform.gameObject;
 			if(obj != null) {
 				Canvas canvas = obj.GetComponent<Canvas> ();
 				if(canvas != null) {

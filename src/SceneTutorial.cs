@@ -546,8 +546,7 @@ public class SceneTutorial : SceneObject
 				switch (sceneState)
 				{
 				case 1:
-					float playerCreateDeltaTimer = Time.deltaTime;
-					playerCreateTimer -= playerCreateDeltaTimer;
+					playerCreateTimer -= Time.deltaTime;
 					// The timer is clamped at 0 so that the "<= 0" checks below fire even when a
 					// long frame overshoots.
 					if (playerCreateTimer < 0.0f) playerCreateTimer = 0.0f;
@@ -742,8 +741,7 @@ public class SceneTutorial : SceneObject
 					break;
 
 				case 2:
-					float avatarDeltaTimer = Time.deltaTime;
-					playerCreateTimer -= avatarDeltaTimer;
+					playerCreateTimer -= Time.deltaTime;
 					if (playerCreateTimer < 0.0f) playerCreateTimer = 0.0f;
 
 					if (playerCreateState == 0)
@@ -796,8 +794,7 @@ public class SceneTutorial : SceneObject
 					break;
 
 				case 3:
-					float stateDeltaTimer = Time.deltaTime;
-					playerCreateTimer -= stateDeltaTimer;
+					playerCreateTimer -= Time.deltaTime;
 					if (playerCreateTimer < 0.0f) playerCreateTimer = 0.0f;
 
 					if (playerCreateState == 0)
