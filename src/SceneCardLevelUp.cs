@@ -1443,7 +1443,7 @@ public class SceneCardLevelUp : SceneObject
 	//アイテムポイント取得
 	private long getPowerupPoint() {
 		for(int i=0; i<gameManagerComponent.player_point_type.Length; i++) {
-			if(gameManagerComponent.player_point_type[i] == 30) {
+			if(gameManagerComponent.player_point_type[i] == (int)PlayerPointType.ENHANCE) {
 				return gameManagerComponent.player_point_amount[i];
 			}
 		}

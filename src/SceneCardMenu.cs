@@ -166,7 +166,7 @@ public class SceneCardMenu : SceneObject
                 deck_button.SetActive(true);
                 auto_button.SetActive(true);
             }
-            else if (gameManagerComponent.BattleKind == 2)
+            else if (gameManagerComponent.BattleKind == (int)ConstantManager.BattleKind.STORY)
             { // ストーリーバトル
                 reload_button.SetActive(false);
                 skill_button.SetActive(true);
@@ -450,7 +450,7 @@ public class SceneCardMenu : SceneObject
             return;
         }
 
-        // Changing the deck is refused for BattleKind 5. SceneCardLevelUpBackScene is set to 2 so
+        // Changing the deck is refused for BattleKind 5. SceneCardLevelUpBackScene is set to CARD_MENU so
         // the level-up screen can route back.
         if (gameManagerComponent.BattleKind != 5)
         {
@@ -460,7 +460,7 @@ public class SceneCardMenu : SceneObject
 
                 criManagerComponent.PlaySE("menu_kettei");
                 gameManagerComponent.SceneCardLevelUpState = 1;
-                gameManagerComponent.SceneCardLevelUpBackScene = 2;
+                gameManagerComponent.SceneCardLevelUpBackScene = CardMenuData.SCENE_TYPE.CARD_MENU;
                 sceneControllerComponent.SetNextSceneName("SceneCardLevelUp");
             }
         }
@@ -773,7 +773,7 @@ public class SceneCardMenu : SceneObject
     {
         // Story battles reuse battle_player_title for the mission text set in Start, so title,
         // level and name are left untouched.
-        if (gameManagerComponent.BattleKind != 2)
+        if (gameManagerComponent.BattleKind != (int)ConstantManager.BattleKind.STORY)
         { // ストーリーバトルは任務タイトルを表示するため、ここでは何もしない。
             battle_player_title.text = gameManagerComponent.TitleMasterDataList[GameUtil.GetPlayerTitleMasterIndex(gameManagerComponent, gameManagerComponent.player_summary_info_title_id)].TitleName;
             battle_player_level.text = "Lv." + gameManagerComponent.player_summary_info_level;
@@ -839,15 +839,15 @@ public class SceneCardMenu : SceneObject
 
         // TKディレクトリのアセットバンドル名
         string bundleName = null;
-        if (categoryID == 1)
+        if (categoryID == (int)ConstantManager.ScenarioCategory.STORY)
         { // メインストーリー
             bundleName = "scenario_m_c" + chapterID;
         }
-        else if (categoryID == 2)
+        else if (categoryID == (int)ConstantManager.ScenarioCategory.CHARACTER)
         { // サイドストーリー
             bundleName = "scenario_c_c" + chapterID;
         }
-        else if (categoryID == 3)
+        else if (categoryID == (int)ConstantManager.ScenarioCategory.EVENT)
         { // イベントストーリー
             bundleName = "scenario_e_c" + chapterID;
         }
@@ -945,7 +945,7 @@ public class SceneCardMenu : SceneObject
         }
         else
         {
-            if (gameManagerComponent.BattleKind == 2)
+            if (gameManagerComponent.BattleKind == (int)ConstantManager.BattleKind.STORY)
             {
                 sceneControllerComponent.SetNextSceneName("SceneStoryDetailMenu");
             }

@@ -103,17 +103,17 @@ public class SceneCardTop : SceneObject
 	public void OnClick_card_levelup()
     {
         criManagerComponent.PlaySE("menu_kettei");
-        // State 0 opens the level-up screen in level-up mode; back scene 1 is the same value the
-        // deck edit button uses.
+        // State 0 opens the level-up screen in level-up mode; back scene CARD_TOP is the same value
+        // the deck edit button uses.
         gameManagerComponent.SceneCardLevelUpState = 0;
-		gameManagerComponent.SceneCardLevelUpBackScene = 1;
+		gameManagerComponent.SceneCardLevelUpBackScene = CardMenuData.SCENE_TYPE.CARD_TOP;
         sceneControllerComponent.SetNextSceneName("SceneCardLevelUp");
     }
     public void OnClick_deck_edit()
     {
         criManagerComponent.PlaySE("menu_kettei");
         gameManagerComponent.SceneCardLevelUpState = 1;
-		gameManagerComponent.SceneCardLevelUpBackScene = 1;
+		gameManagerComponent.SceneCardLevelUpBackScene = CardMenuData.SCENE_TYPE.CARD_TOP;
         sceneControllerComponent.SetNextSceneName("SceneCardLevelUp");
     }
 

@@ -133,13 +133,13 @@ public class SceneProfile : SceneObject {
 		string tmp_rank_month = "Month -位";
 		for(int i=0; i<gameManagerComponent.ranking_high_score_rank_info_ranking_period_type.Length; i++)
 		{
-			if(gameManagerComponent.ranking_high_score_rank_info_ranking_period_type[i] == 1 && gameManagerComponent.ranking_high_score_rank_info_rank[i] != 0) {
+			if(gameManagerComponent.ranking_high_score_rank_info_ranking_period_type[i] == (int)GameDefine.RankingPeriodType.DAY && gameManagerComponent.ranking_high_score_rank_info_rank[i] != (int)GameDefine.RankingHighScoreRankInvalidValue.NORANKING) {
 				tmp_rank_day = "Day " + gameManagerComponent.ranking_high_score_rank_info_rank[i] + "位";
 			}
-			else if(gameManagerComponent.ranking_high_score_rank_info_ranking_period_type[i] == 2 && gameManagerComponent.ranking_high_score_rank_info_rank[i] != 0) {
+			else if(gameManagerComponent.ranking_high_score_rank_info_ranking_period_type[i] == (int)GameDefine.RankingPeriodType.WEEK && gameManagerComponent.ranking_high_score_rank_info_rank[i] != (int)GameDefine.RankingHighScoreRankInvalidValue.NORANKING) {
 				tmp_rank_week = "Week " + gameManagerComponent.ranking_high_score_rank_info_rank[i] + "位";
 			}
-			else if(gameManagerComponent.ranking_high_score_rank_info_ranking_period_type[i] == 3 && gameManagerComponent.ranking_high_score_rank_info_rank[i] != 0) {
+			else if(gameManagerComponent.ranking_high_score_rank_info_ranking_period_type[i] == (int)GameDefine.RankingPeriodType.MONTH && gameManagerComponent.ranking_high_score_rank_info_rank[i] != (int)GameDefine.RankingHighScoreRankInvalidValue.NORANKING) {
 				tmp_rank_month = "Month " + gameManagerComponent.ranking_high_score_rank_info_rank[i] + "位";
 			}
 		}

@@ -468,12 +468,12 @@ public class SceneResult : SceneObject
 
 			// With recording on, the OK button waits until 7 s, after the recording is stopped and
 			// the post dialog is shown at 6.9 s; isLobiFlag makes this happen only once.
-			if (gameManagerComponent.OptionLobiRec == 1) {
+			if (gameManagerComponent.OptionLobiRec == (int)WhereEnum.On) {
 				if (timer > 6.9f) {
 					if (isLobiFlag == false) {
 						isLobiFlag = true;
 
-						if (gameManagerComponent.OptionLobiRec == 1) {
+						if (gameManagerComponent.OptionLobiRec == (int)WhereEnum.On) {
 							Kayac.Lobi.SDK.LobiRecBridge.StopCapturing ();
 							Kayac.Lobi.SDK.LobiRecBridge.PresentLobiPost ("" + gameManagerComponent.player_name, "Period Zero Duel", total_score, "duel");
 						}
@@ -496,13 +496,13 @@ public class SceneResult : SceneObject
 			}
 		}
 		else{
-			if(gameManagerComponent.OptionLobiRec == 1)
+			if(gameManagerComponent.OptionLobiRec == (int)WhereEnum.On)
 			{
 				// 録画停止
 				if(isLobiFlag == false){
 					isLobiFlag = true;
 
-					if(gameManagerComponent.OptionLobiRec == 1)
+					if(gameManagerComponent.OptionLobiRec == (int)WhereEnum.On)
 					{
 						Kayac.Lobi.SDK.LobiRecBridge.StopCapturing();
 						Kayac.Lobi.SDK.LobiRecBridge.PresentLobiPost(
@@ -763,7 +763,7 @@ public class SceneResult : SceneObject
 								if(gameManagerComponent.BattleKind == 1) {
 									sceneControllerComponent.SetNextSceneName("SceneDuelMenu");
 								}
-								else if(gameManagerComponent.BattleKind == 2){
+								else if(gameManagerComponent.BattleKind == (int)ConstantManager.BattleKind.STORY){
 									sceneControllerComponent.SetNextSceneName("SceneStoryDetailMenu");
 								}else if(gameManagerComponent.BattleKind == 5){
 									sceneControllerComponent.SetNextSceneName("SceneTutorial");
@@ -893,7 +893,7 @@ public class SceneResult : SceneObject
 							if(gameManagerComponent.BattleKind == 1) {
 								sceneControllerComponent.SetNextSceneName("SceneDuelMenu");
 							}
-							else if(gameManagerComponent.BattleKind == 2){
+							else if(gameManagerComponent.BattleKind == (int)ConstantManager.BattleKind.STORY){
 								sceneControllerComponent.SetNextSceneName("SceneStoryDetailMenu");
 							}else if(gameManagerComponent.BattleKind == 5){
 								sceneControllerComponent.SetNextSceneName("SceneTutorial");
@@ -1060,7 +1060,7 @@ public class SceneResult : SceneObject
 			if(gameManagerComponent.BattleKind == 1) {
 				gameObject.transform.Find("uGUI/Canvas/exp_info").gameObject.SetActive(true);
 				exp_anim_timer = EXP_ANIM_TIME;
-			} else if(gameManagerComponent.BattleKind == 2) {
+			} else if(gameManagerComponent.BattleKind == (int)ConstantManager.BattleKind.STORY) {
 				if(gameManagerComponent.BattleResult == 1) {
 					gameObject.transform.Find("uGUI/Canvas/exp_info").gameObject.SetActive(true);
 					exp_anim_timer = EXP_ANIM_TIME;
@@ -1178,7 +1178,7 @@ public class SceneResult : SceneObject
 				if(gameManagerComponent.BattleKind == 1) {
 					sceneControllerComponent.SetNextSceneName("SceneDuelMenu");
 				}
-				else if(gameManagerComponent.BattleKind == 2){
+				else if(gameManagerComponent.BattleKind == (int)ConstantManager.BattleKind.STORY){
 					sceneControllerComponent.SetNextSceneName("SceneStoryDetailMenu");
 				}else if(gameManagerComponent.BattleKind == 5){
 					sceneControllerComponent.SetNextSceneName("SceneTutorial");
@@ -1235,7 +1235,7 @@ public class SceneResult : SceneObject
 			// compared after the reply.
 			for(int i=0; i<gameManagerComponent.player_point_type.Length; i++)
 			{
-				if(gameManagerComponent.player_point_type[i] == 30)
+				if(gameManagerComponent.player_point_type[i] == (int)PlayerPointType.ENHANCE)
 				{
 					powerup_point_before = gameManagerComponent.player_point_amount[i];
 				}
@@ -1280,7 +1280,7 @@ public class SceneResult : SceneObject
 		{
 			sceneControllerComponent.SetNextSceneName("SceneDuelMenu");
 		}
-		else if(gameManagerComponent.BattleKind == 2)
+		else if(gameManagerComponent.BattleKind == (int)ConstantManager.BattleKind.STORY)
 		{
 			sceneControllerComponent.SetNextSceneName("SceneStoryDetailMenu");
 		}else if(gameManagerComponent.BattleKind == 5){

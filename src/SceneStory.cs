@@ -289,11 +289,11 @@ public class SceneStory : SceneObject {
 
         string assetBundleName = null;
 
-        if (categoryID == 1) {
+        if (categoryID == (int)ConstantManager.ScenarioCategory.STORY) {
             assetBundleName = "scenario_m_c" + chapterID;
-        } else if (categoryID == 2) {
+        } else if (categoryID == (int)ConstantManager.ScenarioCategory.CHARACTER) {
             assetBundleName = "scenario_c_c" + chapterID;
-        } else if (categoryID == 3) {
+        } else if (categoryID == (int)ConstantManager.ScenarioCategory.EVENT) {
             assetBundleName = "scenario_e_c" + chapterID;
         }
 
@@ -584,7 +584,7 @@ public class SceneStory : SceneObject {
                 } else if (analyzeText[0] == "DUEL") {
                     // NPC対戦
                     gameManagerComponent.isNetworkBattle = false;
-                    gameManagerComponent.BattleKind = 2;
+                    gameManagerComponent.BattleKind = (int)ConstantManager.BattleKind.STORY;
 
                     gameManagerComponent.StoryEncountNpcID = int.Parse(analyzeText[2]);
                     gameManagerComponent.StoryEncountDuelBG = analyzeText[3];
@@ -594,7 +594,7 @@ public class SceneStory : SceneObject {
                     sceneState = 1;
 
                     StartCoroutine(sceneControllerComponent.StartConnectingScene());
-                    httpConnectionManagerComponent.BattleStartConnection(new HttpConnectionManager.ConnectOnComplete(BattleStartConnectionCallBack), 2, 1, null, gameManagerComponent.SelectChapterID, gameManagerComponent.SelectSectionID, gameManagerComponent.SelectParagraphID, 0, 0L);
+                    httpConnectionManagerComponent.BattleStartConnection(new HttpConnectionManager.ConnectOnComplete(BattleStartConnectionCallBack), gameManagerComponent.BattleKind, (int)ConstantManager.NetWorkSplitBattleKind.MAIN, null, gameManagerComponent.SelectChapterID, gameManagerComponent.SelectSectionID, gameManagerComponent.SelectParagraphID, 0, 0L);
                     break;
                 } else if (analyzeText[0] == "NEXT") {
                     sceneState = 2;
@@ -603,7 +603,7 @@ public class SceneStory : SceneObject {
                     httpConnectionManagerComponent.StoryScenarioClearConnection(new HttpConnectionManager.ConnectOnComplete(StoryScenarioClearConnectionCallBack), gameManagerComponent.SelectChapterID, gameManagerComponent.SelectSectionID, gameManagerComponent.SelectParagraphID);
                     break;
                 } else if (analyzeText[0] == "END") {
-                    if (gameManagerComponent.SelectStoryCategoryID == 1) {
+                    if (gameManagerComponent.SelectStoryCategoryID == (int)ConstantManager.ScenarioCategory.STORY) {
                         // For the main category, the reward notice is set to this chapter unless
                         // the section is already marked cleared, in which case -1 suppresses it.
                         gameManagerComponent.IsStoryRewardDisp = gameManagerComponent.SelectChapterID;
@@ -624,11 +624,11 @@ public class SceneStory : SceneObject {
                         // レビューしてもらうかの判定
                         gameManagerComponent.ReviewState = PlayerPrefs.GetInt("ReviewState", 0);
 
-                        if (gameManagerComponent.ReviewState == 0) {
+                        if (gameManagerComponent.ReviewState == (int) GameManager.ReviewStateType.NOT_YET) {
                             // レビュー未記入
                             if (gameManagerComponent.SelectChapterID == 1) {
                                 // 初クリアがチュートリアルなら処理済にしておく(チュートリアル終了時の表示はしないから…)
-                                gameManagerComponent.ReviewState = 1;
+                                gameManagerComponent.ReviewState = (int) GameManager.ReviewStateType.STANDBY;
                             }
                         }
                     }

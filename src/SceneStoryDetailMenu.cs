@@ -90,8 +90,8 @@ public class SceneStoryDetailMenu : SceneObject {
 				for(int j=0; j<gameManagerComponent.story_paragraph_info_chapter_id.Length; ++j) {
 					if(gameManagerComponent.story_paragraph_info_chapter_id[j] == gameManagerComponent.SelectChapterID &&
 					 gameManagerComponent.story_paragraph_info_section_id[j] == gameManagerComponent.story_section_info_section_id[i]) {
-						if( gameManagerComponent.story_paragraph_info_paragraph_status[j] == 2 ||
-							gameManagerComponent.story_paragraph_info_paragraph_status[j] == 3
+						if( gameManagerComponent.story_paragraph_info_paragraph_status[j] == (int)StoryParagraphStatus.AVAILABLE ||
+							gameManagerComponent.story_paragraph_info_paragraph_status[j] == (int)StoryParagraphStatus.CLEAR
 						) {
 							++paragraphNum;
 						}
@@ -122,8 +122,8 @@ public class SceneStoryDetailMenu : SceneObject {
 				for(int j=0; j<gameManagerComponent.story_paragraph_info_chapter_id.Length; ++j) {
 					if(gameManagerComponent.story_paragraph_info_chapter_id[j] == gameManagerComponent.SelectChapterID &&
 					 gameManagerComponent.story_paragraph_info_section_id[j] == gameManagerComponent.story_section_info_section_id[i]) {
-						if( gameManagerComponent.story_paragraph_info_paragraph_status[j] == 2 ||
-							gameManagerComponent.story_paragraph_info_paragraph_status[j] == 3
+						if( gameManagerComponent.story_paragraph_info_paragraph_status[j] == (int)StoryParagraphStatus.AVAILABLE ||
+							gameManagerComponent.story_paragraph_info_paragraph_status[j] == (int)StoryParagraphStatus.CLEAR
 						) {
 							// The first unlocked paragraph of each section always uses the First
 							// prefab, whatever its paragraph_type; later ones pick Normal (type 1)
@@ -145,7 +145,7 @@ public class SceneStoryDetailMenu : SceneObject {
 								firstsvc.name = paragraphObjects[sec1][para1].name;
 
 								paragraphObjects[sec1][para1].transform.Find("RewardBG").gameObject.SetActive(false);
-								if (gameManagerComponent.story_paragraph_info_paragraph_status [j] == 3) {
+								if (gameManagerComponent.story_paragraph_info_paragraph_status [j] == (int)StoryParagraphStatus.CLEAR) {
 									paragraphObjects [sec1] [para1].GetComponentInChildren<Button> ().image.sprite= clearParagraphFirstOFF;
 									// paraState is shared across buttons; only pressedSprite is
 									// set, and it is overwritten before each assignment to
@@ -188,7 +188,7 @@ public class SceneStoryDetailMenu : SceneObject {
 
 
 								paragraphObjects[sec1][para1].transform.Find("RewardBG").gameObject.SetActive(false);
-								if (gameManagerComponent.story_paragraph_info_paragraph_status [j] == 3) {
+								if (gameManagerComponent.story_paragraph_info_paragraph_status [j] == (int)StoryParagraphStatus.CLEAR) {
 									paragraphObjects [sec1] [para1].GetComponentInChildren<Button> ().image.sprite= clearParagraphNormalOFF;
 									paraState.pressedSprite = clearParagraphNormalON;
 									paragraphObjects [sec1] [para1].GetComponentInChildren<Button> ().spriteState= paraState;
@@ -228,7 +228,7 @@ public class SceneStoryDetailMenu : SceneObject {
 
 
 								paragraphObjects[sec1][para1].transform.Find("RewardBG").gameObject.SetActive(false);
-								if (gameManagerComponent.story_paragraph_info_paragraph_status [j] == 3) {
+								if (gameManagerComponent.story_paragraph_info_paragraph_status [j] == (int)StoryParagraphStatus.CLEAR) {
 									paragraphObjects [sec1] [para1].GetComponentInChildren<Button> ().image.sprite= clearParagraphDuelOFF;
 									paraState.pressedSprite = clearParagraphDuelON;
 									paragraphObjects [sec1] [para1].GetComponentInChildren<Button> ().spriteState= paraState;
@@ -282,7 +282,7 @@ public class SceneStoryDetailMenu : SceneObject {
 		// Only the last paragraph placed (the highest-index unlocked one in loop order) can get
 		// the highlight frame, and only while its status is 2 (unlocked, not cleared); status 3
 		// leaves every frame inactive.
-		if( paraMaxPos != -1 && gameManagerComponent.story_paragraph_info_paragraph_status[paraMaxPos] == 2 )
+		if( paraMaxPos != -1 && gameManagerComponent.story_paragraph_info_paragraph_status[paraMaxPos] == (int)StoryParagraphStatus.AVAILABLE )
 		{
 			paragraphObjects[secPos][paraPos].transform.Find("Frame").GetComponent<StoryButtonAnimation>().ChangeActive(true);
 		}

@@ -125,17 +125,17 @@ public class SceneStoryMenu : SceneObject
 
 			// The tab for the current category is hidden and the other two are shown. The same
 			// pattern is repeated in ButtonActionMain, ButtonActionChara and ButtonActionEvent.
-			if (gameManagerComponent.SelectStoryCategoryID == 1) {
+			if (gameManagerComponent.SelectStoryCategoryID == (int)ConstantManager.ScenarioCategory.STORY) {
 				transform.Find ("uGUI/SubCanvas/TabBG").GetComponent<Image>().sprite = TabBGMainSprite;
 				transform.Find ("uGUI/SubCanvas/ButtonMain").gameObject.SetActive (false);
 				transform.Find ("uGUI/SubCanvas/ButtonChara").gameObject.SetActive (true);
 				transform.Find ("uGUI/SubCanvas/ButtonEvent").gameObject.SetActive (true);
-			} else if (gameManagerComponent.SelectStoryCategoryID == 2) {
+			} else if (gameManagerComponent.SelectStoryCategoryID == (int)ConstantManager.ScenarioCategory.CHARACTER) {
 				transform.Find ("uGUI/SubCanvas/TabBG").GetComponent<Image>().sprite = TabBGCharaSprite;
 				transform.Find ("uGUI/SubCanvas/ButtonMain").gameObject.SetActive (true);
 				transform.Find ("uGUI/SubCanvas/ButtonChara").gameObject.SetActive (false);
 				transform.Find ("uGUI/SubCanvas/ButtonEvent").gameObject.SetActive (true);
-			} else if (gameManagerComponent.SelectStoryCategoryID == 3) {
+			} else if (gameManagerComponent.SelectStoryCategoryID == (int)ConstantManager.ScenarioCategory.EVENT) {
 				transform.Find ("uGUI/SubCanvas/TabBG").GetComponent<Image>().sprite = TabBGEventSprite;
 				transform.Find ("uGUI/SubCanvas/ButtonMain").gameObject.SetActive (true);
 				transform.Find ("uGUI/SubCanvas/ButtonChara").gameObject.SetActive (true);
@@ -198,7 +198,7 @@ public class SceneStoryMenu : SceneObject
 
 				// ReviewState == 1 bypasses both the stored review flag and the chapter 1 clear
 				// check.
-				if( isNotReviewed || gameManagerComponent.ReviewState == 1){
+				if( isNotReviewed || gameManagerComponent.ReviewState == (int) GameManager.ReviewStateType.STANDBY){
 					
 					// カウント数をマイナス
 					int tmpCount = PlayerPrefs.GetInt ("ReviewStateCount", 0);

@@ -635,17 +635,17 @@ public class SceneSummonMenu : SceneObject {
 		long shinkaPoint = 0;
 		if (gameManagerComponent.update_player_point_type != null) {
 			for (int i = 0; i < gameManagerComponent.player_point_type.Length; i ++) {
-				if(gameManagerComponent.player_point_type [i] == 30){
+				if(gameManagerComponent.player_point_type [i] == (int)PlayerPointType.ENHANCE){
 					kyokaPoint = gameManagerComponent.player_point_amount [i];
-				}else if(gameManagerComponent.player_point_type [i] == 31){
+				}else if(gameManagerComponent.player_point_type [i] == (int)PlayerPointType.EVOLUTE){
 					shinkaPoint = gameManagerComponent.player_point_amount[i];
 				}
 			}
 			gameManagerComponent.UpdatePlayerPoint();
 			for (int i = 0; i < gameManagerComponent.player_point_type.Length; i ++) {
-				if(gameManagerComponent.player_point_type [i] == 30){
+				if(gameManagerComponent.player_point_type [i] == (int)PlayerPointType.ENHANCE){
 					kyokaPoint = gameManagerComponent.player_point_amount [i] - kyokaPoint;
-				}else if(gameManagerComponent.player_point_type [i] == 31){
+				}else if(gameManagerComponent.player_point_type [i] == (int)PlayerPointType.EVOLUTE){
 					shinkaPoint = gameManagerComponent.player_point_amount[i] - shinkaPoint;
 				}
 			}

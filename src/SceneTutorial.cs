@@ -1066,7 +1066,7 @@ public class SceneTutorial : SceneObject
 		if (httpConnectionManagerComponent.IsConnectionSuccess())
 		{
 			// Result code 0 means the name is accepted, so the OK highlight turns on.
-			if (httpConnectionManagerComponent.GetResultCode() == 0)
+			if (httpConnectionManagerComponent.GetResultCode() == (int)ResultCode.SUCCESS)
 			{
 				okButton03.gameObject.transform.Find("Image").gameObject.SetActive(true);
 				okButton03.gameObject.transform.Find("Image").gameObject.GetComponent<StoryButtonAnimation>().ChangeActive(true);
@@ -1281,7 +1281,7 @@ public class SceneTutorial : SceneObject
 		// Both the transport and a result code of 0 are needed to advance. The player name and
 		// title shown in the frame come from gameManagerComponent after this reply.
 		if (	(httpConnectionManagerComponent.IsConnectionSuccess())
-			&&	(httpConnectionManagerComponent.GetResultCode() == 0)
+			&&	(httpConnectionManagerComponent.GetResultCode() == (int)ResultCode.SUCCESS)
 			)
 		{
 			sceneStateInitialize(sceneState + 1);
