@@ -323,15 +323,15 @@ public class SceneCardMenu : SceneObject
 
                     // The deck lookup needs both values: SelectedDeckNo is a deck ID, and
                     // getDeckIndex turns it into the row used by the deck_info_* lists.
-                    int deck_index = gameManagerComponent.SelectedDeckNo; // 数値はID
-                    int deckInfo_index = GameUtil.getDeckIndex(gameManagerComponent, deck_index); // 数値はindex
+                    int deck_id = gameManagerComponent.SelectedDeckNo; // 数値はID
+                    int deckInfo_index = GameUtil.getDeckIndex(gameManagerComponent, deck_id); // 数値はindex
 
 
                     if (raycast_obj.name == "card_sp")
                     {
                         // SPカードデータ用
-                        int my_sp_cost_logo_index = GameUtil.GetSpIndex(gameManagerComponent, gameManagerComponent.deck_info_sp_uniq_id_list[deckInfo_index][0]);
-                        int sp_id = gameManagerComponent.sp_info_sp_id[my_sp_cost_logo_index];
+                        int spInfo_index = GameUtil.GetSpIndex(gameManagerComponent, gameManagerComponent.deck_info_sp_uniq_id_list[deckInfo_index][0]);
+                        int sp_id = gameManagerComponent.sp_info_sp_id[spInfo_index];
                         press_card_id = sp_id;
                         press_card_type = 1; // SP
                         isPress = true;

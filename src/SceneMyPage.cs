@@ -1188,23 +1188,23 @@ public class SceneMyPage : SceneObject
 				//出す情報を決める
 				Sprite homeNaviSprite = null;
 				string msg = null;
-				int loginBonusID = 0;
+				int naviCondition = 0;
 				//pref保持情報から初回かどうかを判別
 				if(PlayerPrefs.GetInt("TutorialAfter", 0) == 0)
 				{
-					loginBonusID = 1;
+					naviCondition = 1;
 				}
 				else if(gameManagerComponent.add_title_info_title_uniq_id != null && 0 < gameManagerComponent.add_title_info_title_uniq_id.Length)
 				{
-					loginBonusID = 3;
+					naviCondition = 3;
 				}
 				else if(gameManagerComponent.present_info_present_uniq_id != null && 0 < gameManagerComponent.present_info_present_uniq_id.Length)
 				{
-					loginBonusID = 2;
+					naviCondition = 2;
 				}
 				else
 				{
-					loginBonusID = 0;
+					naviCondition = 0;
 				}
 				// Random.Range with int arguments excludes the upper bound, so temp is always a
 				// valid index.
@@ -1215,7 +1215,7 @@ public class SceneMyPage : SceneObject
 					// is checked once and the first match after the random start wins. If nothing
 					// matches the condition, no sprite is set and the message area stays as it
 					// was.
-					if(gameManagerComponent.HomeNaviMasterDataList[temp].HomeNaviConditions == loginBonusID)
+					if(gameManagerComponent.HomeNaviMasterDataList[temp].HomeNaviConditions == naviCondition)
 					{
 						homeNaviSprite = ResourceDownloadManager.GetNPCSpriteFromAssetBundle(gameManagerComponent.HomeNaviMasterDataList[temp].HomeNaviNPC);
 						msg = gameManagerComponent.HomeNaviMasterDataList[temp].HomeNaviMessage;

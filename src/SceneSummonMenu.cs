@@ -7,7 +7,7 @@ public class SceneSummonMenu : SceneObject {
 	
 	private int[] indexList;
 
-	int atnimationType;
+	int animationType;
 	bool isAnimation;
 	private float summonAnimationTimer;
 
@@ -149,9 +149,9 @@ public class SceneSummonMenu : SceneObject {
 						
 						// The reveal sequence per card is summon (0 or 1), then for duplicates the
 						// gauge (3), then the limit release (4) if one happened, then the point
-						// effect (2), then the next card. atnimationType is set only by
+						// effect (2), then the next card. animationType is set only by
 						// showEffect.
-						if (atnimationType == 0) {
+						if (animationType == 0) {
 							if (summonEffectSpriteStudioRoot.StatusIsPlaying) {
 								// The card image and rarity background appear only after 4.3
 								// seconds of the summon animation, while it is still playing.
@@ -186,7 +186,7 @@ public class SceneSummonMenu : SceneObject {
 									}
 								}
 							}
-						} else if (atnimationType == 1) {
+						} else if (animationType == 1) {
 							if (summonRareEffectSpriteStudioRoot.StatusIsPlaying) {
 								if (summonAnimationTimer >= 4.3f) {
 									getCardImage.SetActive(true);
@@ -212,7 +212,7 @@ public class SceneSummonMenu : SceneObject {
 									}
 								}
 							}
-						} else if (atnimationType == 2) {
+						} else if (animationType == 2) {
 							if (kyokapointEffectSpriteStudioRoot.StatusIsPlaying) {
 								
 							} else {
@@ -221,7 +221,7 @@ public class SceneSummonMenu : SceneObject {
 									startEffect (animationIndex + 1);
 								}
 							}
-						} else if (atnimationType == 3) {
+						} else if (animationType == 3) {
 							effectEndWait -= deltaTime;
 							if (effectEndWait <= 0) {
 								// The limit release effect plays only when the server marked this
@@ -250,7 +250,7 @@ public class SceneSummonMenu : SceneObject {
 								// exactly 1.0.
 								levelLimitGaugeObject.GetComponent<UnityEngine.UI.Image> ().fillAmount = 0.234f + animGain;
 							}
-						} else if (atnimationType == 4) {
+						} else if (animationType == 4) {
 							if (levelUpperLimitReleaseEffectSpriteStudioRoot.StatusIsPlaying) {
 
 							} else {
@@ -416,7 +416,7 @@ public class SceneSummonMenu : SceneObject {
 		}
 	}
 
-	private void opneGachaConfirmation( int index ) {
+	private void openGachaConfirmation( int index ) {
 
 		gameManagerComponent.UpdateUnitInfo ();
 		gameManagerComponent.UpdateSPCardInfo ();
@@ -539,7 +539,7 @@ public class SceneSummonMenu : SceneObject {
 		}
 	}
 
-	private void opneGachaResult()
+	private void openGachaResult()
 	{
 		gameObject.transform.Find ("uGUI/SubCanvas/GachaResult").gameObject.SetActive (true);
 		
@@ -569,11 +569,11 @@ public class SceneSummonMenu : SceneObject {
 			string version = null;
 			string bundleName = null;
 			string spriteName = null;
-			string proName = null;
+			string kyokaPointText = null;
 			
 			if (getTypeList [i] == 0) {
 				int index = GameUtil.GetUnitMasterIndex (gameManagerComponent, (int)getIdList[i]);
-				proName = gameManagerComponent.GetKyoukaPoint ((int)gameManagerComponent.UnitMasterDataList[index].Rarity
+				kyokaPointText = gameManagerComponent.GetKyoukaPoint ((int)gameManagerComponent.UnitMasterDataList[index].Rarity
 				                                               , gameManagerComponent.UnitMasterDataList[index].IsEvolution
 				                                               , gameManagerComponent.UnitMasterDataList[index].IsParallel).ToString ();
 				version = gameManagerComponent.UnitMasterDataList [index].Version;
@@ -581,7 +581,7 @@ public class SceneSummonMenu : SceneObject {
 				spriteName = "U" + getIdList[i].ToString("D4") + "m";
 			} else if(getTypeList [i] == 1) {
 				int index = GameUtil.GetSpMasterIndex (gameManagerComponent, (int)getIdList[i]);
-				proName = gameManagerComponent.GetKyoukaPoint ((int)gameManagerComponent.SPCardMasterDataList[index].Rarity
+				kyokaPointText = gameManagerComponent.GetKyoukaPoint ((int)gameManagerComponent.SPCardMasterDataList[index].Rarity
 				                                               , gameManagerComponent.SPCardMasterDataList[index].IsEvolution
 				                                               , gameManagerComponent.SPCardMasterDataList[index].IsParallel).ToString ();
 				version = gameManagerComponent.SPCardMasterDataList [index].Version;
@@ -591,7 +591,7 @@ public class SceneSummonMenu : SceneObject {
 			if( isKyokapoint[i] ){
 				gameObject.transform.Find ("uGUI/SubCanvas/GachaResult/CardList/Card_" + i +"/KyoukaPointBG").gameObject.SetActive(true);
 				gameObject.transform.Find ("uGUI/SubCanvas/GachaResult/CardList/Card_" + i +"/KyoukaPointBG/Num")
-					.GetComponent<UnityEngine.UI.Text>().text = proName;
+					.GetComponent<UnityEngine.UI.Text>().text = kyokaPointText;
 
 				// maxLevel here is the column index of the current level limit in MAX_LEVEL_PARAM
 				// for this rarity row, computed from the count before this draw.
@@ -676,17 +676,17 @@ public class SceneSummonMenu : SceneObject {
 
 	public void ButtonAction1Card() {
 		criManagerComponent.PlaySE ("menu_kettei2");
-		opneGachaConfirmation (indexList[0]);
+		openGachaConfirmation (indexList[0]);
 	}
 
 	public void ButtonAction4Card() {
 		criManagerComponent.PlaySE ("menu_kettei2");
-		opneGachaConfirmation (indexList[1]);
+		openGachaConfirmation (indexList[1]);
 	}
 
 	public void ButtonAction10Card() {
 		criManagerComponent.PlaySE ("menu_kettei2");
-		opneGachaConfirmation (indexList[2]);
+		openGachaConfirmation (indexList[2]);
 	}
 
 	public void ButtonActionPurchased() {
@@ -1044,9 +1044,9 @@ public class SceneSummonMenu : SceneObject {
 		mainFrameComponent.SetHeaderDisp (true);
 		mainFrameComponent.SetFooterDisp (true);
 
-		opneGachaResult();
+		openGachaResult();
 
-		// Cached player data is refreshed after the results are built, because opneGachaResult
+		// Cached player data is refreshed after the results are built, because openGachaResult
 		// reads point amounts before calling UpdatePlayerPoint itself.
 		gameManagerComponent.UpdateUnitInfo ();
 		gameManagerComponent.UpdateSPCardInfo ();
@@ -1111,7 +1111,7 @@ public class SceneSummonMenu : SceneObject {
 		// The timer restarts on every effect so the 4.3-second reveal check in Update measures
 		// from the start of the current animation.
 		summonAnimationTimer = 0;
-		atnimationType = typeID;
+		animationType = typeID;
 		isAnimation = true;
 	}
 

@@ -1222,8 +1222,8 @@ public class SceneTutorial : SceneObject
 			{
 				// The length warning reads the displayed text, not inputPlayerName. It is the only
 				// place a limit of 10 characters is shown to the player.
-				string namePlaceholder = transform.Find("uGUI/Canvas/PlayerCreate/03/InputField/Text").gameObject.GetComponent<Text>().text;
-				if (namePlaceholder != null && 10 < namePlaceholder.Length)
+				string displayedName = transform.Find("uGUI/Canvas/PlayerCreate/03/InputField/Text").gameObject.GetComponent<Text>().text;
+				if (displayedName != null && 10 < displayedName.Length)
 				{
 					mainFrameComponent.OpenGeneralPurposeWindow("確認", "文字数がオーバーしています。\n10文字以内で名前を入力してください。", false, true, false, false, null);	
 				}
