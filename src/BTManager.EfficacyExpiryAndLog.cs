@@ -274,39 +274,39 @@ public partial class BTManager : MonoBehaviour {
 				// バトルログ記録
 				switch (cpPhaseID) {
 					// Phase ids outside these cases end the battle without writing a log line.
-					case 16:
-					case 19:
-					case 23:
-					case 26:
-					case 29:
-					case 32:
-					case 35:
+					case PHASE_ID_POST_1ST_USE_SP:
+					case PHASE_ID_POST_2ND_USE_SP:
+					case PHASE_ID_POST_1ST_USE_BOOSTER_01:
+					case PHASE_ID_POST_1ST_USE_BOOSTER_02:
+					case PHASE_ID_POST_2ND_USE_BOOSTER_01:
+					case PHASE_ID_POST_2ND_USE_BOOSTER_02:
+					case PHASE_ID_POST_SET_ATK_ODR:
 						// ブースター修練フェイズのログ
 						battleLogSPBoosterExercisePhase += ("&t"+nowTurnNum+"s0c"+(++battleLogLineNoSPBoosterExercisePhase)+"="+BATTLE_LOG_MESSAGE_END[BATTLE_LOG_MESSAGE_ID_END]+";"+i+";0");
 						break;
-					case 37:
-					case 38:
-					case 39:
-					case 41:
-					case 42:
-					case 43:
-					case 45:
-					case 46:
-					case 47:
-					case 49:
-					case 50:
-					case 51:
-					case 54:
+					case PHASE_ID_ATK_ODR_1ST_FRONT_SPECIAL:
+					case PHASE_ID_TRIGGER_1ST_FRONT_SPECIAL:
+					case PHASE_ID_POST_ATK_ODR_1ST_FRONT_SPECIAL:
+					case PHASE_ID_ATK_ODR_1ST_REAR_SPECIAL:
+					case PHASE_ID_TRIGGER_1ST_REAR_SPECIAL:
+					case PHASE_ID_POST_ATK_ODR_1ST_REAR_SPECIAL:
+					case PHASE_ID_ATK_ODR_2ND_FRONT_SPECIAL:
+					case PHASE_ID_TRIGGER_2ND_FRONT_SPECIAL:
+					case PHASE_ID_POST_ATK_ODR_2ND_FRONT_SPECIAL:
+					case PHASE_ID_ATK_ODR_2ND_REAR_SPECIAL:
+					case PHASE_ID_TRIGGER_2ND_REAR_SPECIAL:
+					case PHASE_ID_POST_ATK_ODR_2ND_REAR_SPECIAL:
+					case PHASE_ID_POST_ATTRIBUTE_JUDGE:
 						// スペシャルフェイズのログ
 						battleLogSpecialPhase[nowPlayerID] += ("&t"+nowTurnNum+"a"+nowPlayerID+"c"+(++battleLogLineNoSpecialPhase[nowPlayerID])+"="+BATTLE_LOG_MESSAGE_END[BATTLE_LOG_MESSAGE_ID_END]+";"+i+";0");
 						break;
-					case 57:
-					case 60:
-					case 61:
-					case 62:
-					case 64:
-					case 65:
-					case 66:
+					case PHASE_ID_TRIGGER_CRITICAL:
+					case PHASE_ID_TRIGGER_ATTACK:
+					case PHASE_ID_ATTACK:
+					case PHASE_ID_POST_ATTACK:
+					case PHASE_ID_NOT_ATTACK:
+					case PHASE_ID_POST_NOT_ATTACK:
+					case PHASE_ID_RUNNING_CHECK_SPECIAL_EFFICACY:
 						// アタックフェイズのログ
 						battleLogAttackPhase[nowPlayerID] += ("&t"+nowTurnNum+"n"+nowPlayerID+"c"+(++battleLogLineNoAttackPhase[nowPlayerID])+"="+BATTLE_LOG_MESSAGE_END[BATTLE_LOG_MESSAGE_ID_END]+";"+i+";0");
 						break;
@@ -427,8 +427,7 @@ public partial class BTManager : MonoBehaviour {
 	}
 	public int getRandom(int min, int max) {
 		// min以上max以下の整数値を返す
-		Int32 rtn = UnityEngine.Random.Range(min,max+1);
-		return rtn;
+		return UnityEngine.Random.Range(min,max+1);
 	}
 	public void initRandom(Int32 seed){
 		// Reseeds Unity's global generator, which affects every caller of UnityEngine.Random.

@@ -428,7 +428,7 @@ public partial class BTManager : MonoBehaviour {
 				case 17:																													//+5+1~êUhAK³ÜÅóàÊéÜÅ¦[v©©é
 					// Skill 17 adds 5 plus its level to the player's attack. For example, level 3
 					// gives 5+3 = 8.
-					paramAttackPower[j]	+= 5+1*(int)data[1];																				//U®L(p½ªÍ+5+1)
+					paramAttackPower[j]	+= 5+1*data[1];																				//U®L(p½ªÍ+5+1)
 					break;
 				}
 			}

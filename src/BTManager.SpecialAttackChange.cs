@@ -2732,7 +2732,7 @@ public partial class BTManager : MonoBehaviour
                     {
                         continue;
                     }
-                    btSpecialTriggerAttack[player].Add(new short[] { btLogID, 1, PHASE_ID_POST_1ST_USE_BOOSTER_01, 1, pID, card.Index, value, pID, card.Index, card.Type });
+                    btSpecialTriggerAttack[player].Add(new short[] { btLogID, 1, EFFICACY_TYPE_ADD_ATTACK_POWER_UNIT_DICE, 1, pID, card.Index, value, pID, card.Index, card.Type });
                 }
                 setTriggerLog(triggerPlayer == PLAYER_ID_USER || triggerPlayer == PLAYER_ID_CPU ? triggerPlayer : pID, pID, 1, card);
                 used = true;
@@ -2826,8 +2826,8 @@ public partial class BTManager : MonoBehaviour
                     {
                         continue;
                     }
-                    btSpecialTriggerAttack[player].Add(new short[] { btLogID, 1, PHASE_ID_POST_1ST_USE_BOOSTER_01, 1, pID, battleUnitCards[pID, 0].Index, value, pID, card.Index, card.Type });
-                    btSpecialTriggerAttack[player].Add(new short[] { btLogID, 1, PHASE_ID_POST_1ST_USE_BOOSTER_01, 1, pID, battleUnitCards[pID, 1].Index, value, pID, card.Index, card.Type });
+                    btSpecialTriggerAttack[player].Add(new short[] { btLogID, 1, EFFICACY_TYPE_ADD_ATTACK_POWER_UNIT_DICE, 1, pID, battleUnitCards[pID, 0].Index, value, pID, card.Index, card.Type });
+                    btSpecialTriggerAttack[player].Add(new short[] { btLogID, 1, EFFICACY_TYPE_ADD_ATTACK_POWER_UNIT_DICE, 1, pID, battleUnitCards[pID, 1].Index, value, pID, card.Index, card.Type });
                 }
                 setTriggerLog(triggerPlayer == PLAYER_ID_USER || triggerPlayer == PLAYER_ID_CPU ? triggerPlayer : pID, pID, 1, card);
                 used = true;
@@ -2977,7 +2977,7 @@ public partial class BTManager : MonoBehaviour
                 short replacePower = specialEfficacyParam[2];
                 // Every replacement is recorded with this phase condition, unlike the plain
                 // entries elsewhere, which use condition 2.
-                short condition = (short)(CONDITIONAL_TYPE_NONE | PHASE_ID_POST_1ST_USE_BOOSTER_02);
+                short condition = (short)(CONDITIONAL_TYPE_NONE | EFFICACY_TYPE_CHANGE_ATTACK_POWER);
                 for (short player = 0; player < 2; player++)
                 {
                     if (targetPlayer != PLAYER_ID_ALL && (pID ^ targetPlayer) != player)

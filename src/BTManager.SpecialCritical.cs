@@ -137,8 +137,8 @@ public partial class BTManager : MonoBehaviour
                             (short)(pID ^ index_LC20),
                             value_LC20,
                             pID,
-                            (short)card.Index,
-                            (short)card.Type
+                            card.Index,
+                            card.Type
                         });
                     }
                     else
@@ -149,11 +149,11 @@ public partial class BTManager : MonoBehaviour
                             (short)1,
                             (short)1,
                             (short)32767,
-                            (short)PLAYER_ID_USER,
+                            PLAYER_ID_USER,
                             value_LC20,
                             pID,
-                            (short)card.Index,
-                            (short)card.Type
+                            card.Index,
+                            card.Type
                         });
                         btSpecialTriggerCritical[iPID].Add(new short[]
                         {
@@ -161,11 +161,11 @@ public partial class BTManager : MonoBehaviour
                             (short)1,
                             (short)1,
                             (short)32767,
-                            (short)PLAYER_ID_CPU,
+                            PLAYER_ID_CPU,
                             value_LC20,
                             pID,
-                            (short)card.Index,
-                            (short)card.Type
+                            card.Index,
+                            card.Type
                         });
                     }
                 }
@@ -201,8 +201,8 @@ public partial class BTManager : MonoBehaviour
                             (short)(pID ^ index_LC23),
                             value_LC23,
                             pID,
-                            (short)card.Index,
-                            (short)card.Type
+                            card.Index,
+                            card.Type
                         });
                     }
                     else
@@ -213,11 +213,11 @@ public partial class BTManager : MonoBehaviour
                             (short)1,
                             (short)1,
                             (short)-1,
-                            (short)PLAYER_ID_USER,
+                            PLAYER_ID_USER,
                             value_LC23,
                             pID,
-                            (short)card.Index,
-                            (short)card.Type
+                            card.Index,
+                            card.Type
                         });
                         btSpecialTriggerCritical[iPID].Add(new short[]
                         {
@@ -225,11 +225,11 @@ public partial class BTManager : MonoBehaviour
                             (short)1,
                             (short)1,
                             (short)-1,
-                            (short)PLAYER_ID_CPU,
+                            PLAYER_ID_CPU,
                             value_LC23,
                             pID,
-                            (short)card.Index,
-                            (short)card.Type
+                            card.Index,
+                            card.Type
                         });
                     }
                 }
@@ -469,12 +469,12 @@ public partial class BTManager : MonoBehaviour
                 short value_LCF2 = specialEfficacyParam[2];
                 short addIndex_LCF2 = specialEfficacyParam[3];
                 sbyte aEO_LCF2 = 0;
-                short armorEnhancedValueM_LCF2 = specialEfficacyParam[4];
+                short chance_LCF2 = specialEfficacyParam[4];
                 // specialEfficacyParam[4] works as a percent chance. If getRandom(0, 99) comes in
                 // under it, one is added to the critical change. For example, a value of 30 adds
                 // one about 30% of the time if getRandom includes both ends. A value of 0 never
                 // adds, and 100 or more always does.
-                addIndex_LCF2 += (byte)(getRandom(0, 99) < armorEnhancedValueM_LCF2 ? 1 : 0);
+                addIndex_LCF2 += (byte)(getRandom(0, 99) < chance_LCF2 ? 1 : 0);
                 for (short iPID = 0; iPID < 2; iPID++)
                 {
                     if (playerID_LCF2 != PLAYER_ID_ALL && (pID ^ playerID_LCF2) != iPID)
@@ -495,7 +495,7 @@ public partial class BTManager : MonoBehaviour
                         (short)1,
                         (short)1,
                         (short)(CONDITIONAL_TYPE_NONE | 18),
-                        (short)value_LCF2,
+                        value_LCF2,
                         iPID
                     });
                     /* 効果音・エフェクト追加 */
@@ -519,7 +519,7 @@ public partial class BTManager : MonoBehaviour
                         (short)1,
                         (short)1,
                         (short)(CONDITIONAL_TYPE_NONE | 1),
-                        (short)addIndex_LCF2,
+                        addIndex_LCF2,
                         iPID
                     });
                     aEO_LCF2 = (sbyte)changeCriticalDice(iPID, addIndex_LCF2);
@@ -852,9 +852,9 @@ public partial class BTManager : MonoBehaviour
                 short index_LD38 = specialEfficacyParam[1];
                 short value_LD38 = specialEfficacyParam[2];
                 sbyte aEO_LD38 = 0;
-                short attributeID1_LD38 = specialEfficacyParam[3];
-                short attributeID2_LD38 = specialEfficacyParam[4];
-                short attributeMatchCount_LD38 = 0;
+                short tribeID1_LD38 = specialEfficacyParam[3];
+                short tribeID2_LD38 = specialEfficacyParam[4];
+                short tribeMatchCount_LD38 = 0;
                 /* 指定種族がある数分をカウント */
                 for (int uCLoopPID = 0; uCLoopPID < 2; uCLoopPID++)
                 {
@@ -864,15 +864,15 @@ public partial class BTManager : MonoBehaviour
                     }
                     for (int uCLoopIndex = 0; uCLoopIndex < 4; uCLoopIndex++)
                     {
-                        if (unitCards[uCLoopPID, uCLoopIndex].TribeID == attributeID1_LD38 ||
-                            unitCards[uCLoopPID, uCLoopIndex].TribeID == attributeID2_LD38)
+                        if (unitCards[uCLoopPID, uCLoopIndex].TribeID == tribeID1_LD38 ||
+                            unitCards[uCLoopPID, uCLoopIndex].TribeID == tribeID2_LD38)
                         {
-                            attributeMatchCount_LD38++;
+                            tribeMatchCount_LD38++;
                         }
                     }
                 }
                 /* 一致数を掛ける */
-                value_LD38 *= attributeMatchCount_LD38;
+                value_LD38 *= tribeMatchCount_LD38;
                 if (value_LD38 != 0)
                 {
                     for (short iPID = 0; iPID < 2; iPID++)
@@ -1061,7 +1061,7 @@ public partial class BTManager : MonoBehaviour
                             (short)1,
                             (short)19,
                             (short)1,
-                            (short)PLAYER_ID_USER,
+                            PLAYER_ID_USER,
                             pID,
                             card.Index,
                             card.Type
@@ -1072,7 +1072,7 @@ public partial class BTManager : MonoBehaviour
                             (short)1,
                             (short)19,
                             (short)1,
-                            (short)PLAYER_ID_CPU,
+                            PLAYER_ID_CPU,
                             pID,
                             card.Index,
                             card.Type

@@ -251,8 +251,8 @@ public partial class BTManager : MonoBehaviour {
                 // getRandom(0, 5) & 1 tests whether the roll is odd. The two case IDs are told
                 // apart by comparing them against phase constants, and the first success stops the
                 // retries.
-                if ((specialEfficacyID == PHASE_ID_TRIGGER_DAMAGE && (getRandom(0, 5) & 1) != 0) // 成功
-                 || (specialEfficacyID == PHASE_ID_POST_TRIGGER_DAMAGE && (getRandom(0, 5) & 1) == 0)) { // 失敗
+                if ((specialEfficacyID == 75 && (getRandom(0, 5) & 1) != 0) // 成功
+                 || (specialEfficacyID == 76 && (getRandom(0, 5) & 1) == 0)) { // 失敗
                     for (short pin=0; pin<2; pin++) {
                         if (targetPID20 != PLAYER_ID_ALL && (pID ^ targetPID20) != pin) {
                             continue;
@@ -368,13 +368,13 @@ public partial class BTManager : MonoBehaviour {
 
         // スキルD0 生存数
         case 115:
-            short targetPID40 = specialEfficacyParam[0];
+            short baseTimes115 = specialEfficacyParam[0];
             short targetPID41 = specialEfficacyParam[1];
             short subDamage115 = specialEfficacyParam[2];
             short upChance = specialEfficacyParam[3];
             // The first parameter is used as a dice count, with one extra die when a roll from 0
             // to 99 falls below upChance. An upChance of 30 gives a 30 in 100 chance.
-            short times115 = (short)(targetPID40 + (short)(getRandom(0, 99) < upChance ? 1 : 0));
+            short times115 = (short)(baseTimes115 + (short)(getRandom(0, 99) < upChance ? 1 : 0));
             short subDamage116 = 0;
             for (i=0; i<times115; i++) {
                 subDamage116 += (short)getRandom(1, 6);
@@ -614,7 +614,7 @@ public partial class BTManager : MonoBehaviour {
                 // The phase is OR-combined with CONDITIONAL_TYPE_NONE. The fourth slot is the
                 // player allowed to activate it: the list's own index for PLAYER_ID_ALL, otherwise
                 // pID XOR the parameter.
-                btSpecialTriggerSpecial[i].Add(new short[]{btLogID, 1, (short)(CONDITIONAL_TYPE_NONE | PHASE_ID_1ST_USE_BOOSTER_01), 
+                btSpecialTriggerSpecial[i].Add(new short[]{btLogID, 1, (short)(CONDITIONAL_TYPE_NONE | EFFICACY_TYPE_DAMAGE_DICE), 
                     (short) (ControlPlayerID == PLAYER_ID_ALL ? i : pID ^ ControlPlayerID),//発動させるのが可能なプレイヤーが先行か後攻か
                     subHitPoint56,
                      skillID,
@@ -642,7 +642,7 @@ public partial class BTManager : MonoBehaviour {
             btSpecialTriggerTurnStart.Add(new short[] {
                 btLogID, 
                 32767, 
-                PHASE_ID_PRE_1ST_USE_BOOSTER_02,
+                EFFICACY_TYPE_DAMAGE_USE_SPECIAL_NUM_TRIBE,
                 negaOpPid,
                 TriggerBssID,
                 TriggerEfctID,         
@@ -716,7 +716,7 @@ public partial class BTManager : MonoBehaviour {
             // 対象位置
             short targetC11 = specialEfficacyParam[2];
             // 対象種族
-            short tegTipC10 = specialEfficacyParam[3];
+            short tribeIDC10 = specialEfficacyParam[3];
             // 対象ダメージ
             short subDamageC2 = specialEfficacyParam[4];
            short subDamageC3 = specialEfficacyParam[5];
@@ -753,11 +753,11 @@ public partial class BTManager : MonoBehaviour {
                 if (targetC11 == POSITION_ID_FRONT || targetC11 == POSITION_ID_REAR) {
                     // Same scan as case 136 but with a single tribe. MY_OR_YOU again means any
                     // player matching.
-                    isSubHitPointC1 = battleUnitCards[i, targetC11] != card && battleUnitCards[i, targetC11].TribeID == tegTipC10;
+                    isSubHitPointC1 = battleUnitCards[i, targetC11] != card && battleUnitCards[i, targetC11].TribeID == tribeIDC10;
                 } else if (targetC11 == POSITION_ID_BATTLE) {
                     for (short pin=0; pin<2; pin++) {
                         if (battleUnitCards[i, pin] != card) {
-                            if (battleUnitCards[i, pin].TribeID == tegTipC10) {
+                            if (battleUnitCards[i, pin].TribeID == tribeIDC10) {
                                 isSubHitPointC1 = true;
                                 break;
                             }
@@ -766,7 +766,7 @@ public partial class BTManager : MonoBehaviour {
                 } else if (targetC11 == POSITION_ID_RESERVE) {
                     for (short pin=0; pin<2; pin++) {
                         if (reserveUnitCards[i, pin] != card) {
-                            if (reserveUnitCards[i, pin].TribeID == tegTipC10) {
+                            if (reserveUnitCards[i, pin].TribeID == tribeIDC10) {
                                 isSubHitPointC1 = true;
                                 break;
                             }
@@ -775,7 +775,7 @@ public partial class BTManager : MonoBehaviour {
                 } else if (targetC11 == POSITION_ID_ALL) {
                     for (short pin=0; pin<4; pin++) {
                         if (unitCards[i, pin] != card) {
-                            if (unitCards[i, pin].TribeID == tegTipC10) {
+                            if (unitCards[i, pin].TribeID == tribeIDC10) {
                                 isSubHitPointC1 = true;
                                 break;
                             }
@@ -842,7 +842,7 @@ public partial class BTManager : MonoBehaviour {
         for (int pin=0; pin<paramSkill[pID].Count; pin++) {
             int[] effectInfo = paramSkill[pID][pin];
 
-            if (effectInfo[0] == PHASE_ID_BOOSTER_USE_ORDER_JUDGE) { // スキルNo20
+            if (effectInfo[0] == 20) { // スキルNo20
                     if (paramSkillNo20State[pID] == 0) {
                         // Integer percent of the initial hit points. The threshold is 10 + 2 × the
                         // skill level, so level 5 latches at 20 percent or below. The state only
@@ -874,7 +874,7 @@ public partial class BTManager : MonoBehaviour {
         for (int pin=0; pin<paramSkill[pID].Count; pin++) {
             int[] effectInfo = paramSkill[pID][pin];
 
-            if (effectInfo[0] == PHASE_ID_BOOSTER_USE_ORDER_JUDGE) { // スキルNo20
+            if (effectInfo[0] == 20) { // スキルNo20
                     if (paramSkillNo20State[pID] == 0) {
                         if (paramHP[pID] * 100 / paramInitHP[pID] <= 10 + 2 * effectInfo[1]) {
                             paramSkillNo20State[pID] = 1;
@@ -902,7 +902,7 @@ public partial class BTManager : MonoBehaviour {
         for (int pin=0; pin<paramSkill[pID].Count; pin++) {
             int[] effectInfo = paramSkill[pID][pin];
 
-            if (effectInfo[0] == PHASE_ID_BOOSTER_USE_ORDER_JUDGE) { // スキルNo20
+            if (effectInfo[0] == 20) { // スキルNo20
                     if (paramSkillNo20State[pID] == 0) {
                         if (paramHP[pID] * 100 / paramInitHP[pID] <= 10 + 2 * effectInfo[1]) {
                             paramSkillNo20State[pID] = 1;
@@ -927,7 +927,7 @@ public partial class BTManager : MonoBehaviour {
         for (int pin=0; pin<paramSkill[pID].Count; pin++) {
             int[] effectInfo = paramSkill[pID][pin];
 
-            if (effectInfo[0] == PHASE_ID_BOOSTER_USE_ORDER_JUDGE) { // スキルNo20
+            if (effectInfo[0] == 20) { // スキルNo20
                     if (paramSkillNo20State[pID] == 0) {
                         if (paramHP[pID] * 100 / paramInitHP[pID] <= 10 + 2 * effectInfo[1]) {
                             paramSkillNo20State[pID] = 1;
@@ -947,7 +947,7 @@ public partial class BTManager : MonoBehaviour {
         for (int pin=0; pin<paramSkill[pID].Count; pin++) {
             int[] effectInfo = paramSkill[pID][pin];
 
-            if (effectInfo[0] == PHASE_ID_BOOSTER_USE_ORDER_JUDGE) { // スキルNo20
+            if (effectInfo[0] == 20) { // スキルNo20
                     if (paramSkillNo20State[pID] == 0) {
                         if (paramHP[pID] * 100 / paramInitHP[pID] <= 10 + 2 * effectInfo[1]) {
                             paramSkillNo20State[pID] = 1;

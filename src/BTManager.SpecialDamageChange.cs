@@ -194,7 +194,7 @@ public partial class BTManager : MonoBehaviour {
 			case 88: { //[MEMO]特効黄色inダイスになり一定の確率で発動を解除
 					short maxDiceNum = specialEfficacyParam[0];
 					short playerID = specialEfficacyParam[1];
-					short targeMinDamage = specialEfficacyParam[2];
+					short diceMultiplier = specialEfficacyParam[2];
 					short diceDamage = 0;
 					// Rolls maxDiceNum dice of 1 to 6 each and then scales the sum by the param.
 					// For example, 2 dice rolling 3 and 5 with param 4 gives 32. Zero dice leaves
@@ -202,7 +202,7 @@ public partial class BTManager : MonoBehaviour {
 					for (int i = 0; i < maxDiceNum; i++) {
 						diceDamage += (short)getRandom (1, 6);
 					}
-					diceDamage *= targeMinDamage;
+					diceDamage *= diceMultiplier;
 					for (int i = 0; i < 2; i++) {
 						if (playerID != PLAYER_ID_ALL && (pID ^ playerID) != i) {
 							continue;
@@ -224,7 +224,7 @@ public partial class BTManager : MonoBehaviour {
 						if (playerID != PLAYER_ID_MY_OR_YOU && (pID ^ playerID) != i) {	//[MEMO]強制先手なら解除
 							continue;
 						}
-						btSpecialTriggerCritical[i].Add (new short[]{btLogID, 1, PHASE_ID_BOOSTER_USE_ORDER_JUDGE, pID, issueUser, pID, card.Index, card.Type});
+						btSpecialTriggerCritical[i].Add (new short[]{btLogID, 1, EFFICACY_TYPE_SUB_DAMAGE, pID, issueUser, pID, card.Index, card.Type});
 					}
 					setTriggerLog ((playerID == PLAYER_ID_USER || playerID == PLAYER_ID_CPU ? playerID : pID), pID, 1, card);
 					ret = true;
@@ -320,7 +320,7 @@ public partial class BTManager : MonoBehaviour {
 					baos.write (APP_EFFECT_ID[11]);
 					// Queues an attack-phase trigger that carries notUsageTribeID so the later
 					// phase can act on it.
-					btSpecialTriggerAttack[targetPlayerID].Add (new short[]{btLogID, 1, PHASE_ID_PRE_2ND_USE_BOOSTER_01, targetPlayerID, notUsageTribeID, pID, card.Index, card.Type});
+					btSpecialTriggerAttack[targetPlayerID].Add (new short[]{btLogID, 1, EFFICACY_TYPE_DAMAGE_CRITICAL_DICE, targetPlayerID, notUsageTribeID, pID, card.Index, card.Type});
 					setTriggerLog (targetPlayerID, pID, 1, card);
 					ret = true;
 				}

@@ -439,10 +439,10 @@ public partial class BTManager : MonoBehaviour {
 			// ユニットの攻撃力上昇
 			var attackCard = (UnitCardStruct)card;
 
-			var focusPlayerID_162 = specialEfficacyParam [0];	// 攻撃力変動値
+			var changePoint_162 = specialEfficacyParam [0];	// 攻撃力変動値
 
 			// 発動ユニットの攻撃力を変化
-			this.changeAttackPower (pID, attackCard.Index, focusPlayerID_162);
+			this.changeAttackPower (pID, attackCard.Index, changePoint_162);
 
 			// コアエフェクトのセット
 			this.setSpecialEfficacy (
@@ -458,7 +458,7 @@ public partial class BTManager : MonoBehaviour {
 					32767,
 					0,
 					(short)(CONDITIONAL_TYPE_NONE | 2),
-					focusPlayerID_162,
+					changePoint_162,
 					pID,
 					card.Index
 				}
@@ -466,10 +466,10 @@ public partial class BTManager : MonoBehaviour {
 
 			// ユニットの攻撃力変動演出処理
 			baos.write (APP_EFFECT_POSITION [pID] [attackCard.PositionID]);
-			baos.write (APP_EFFECT_ID [(0 < focusPlayerID_162 ? 0 : 6)]);
+			baos.write (APP_EFFECT_ID [(0 < changePoint_162 ? 0 : 6)]);
 
 			// アプリケーションへ送信
-			appLogParam[0][++appLogParamIndex[0]] = focusPlayerID_162;
+			appLogParam[0][++appLogParamIndex[0]] = changePoint_162;
 
 			// Set before the operator block so the attack change above counts as used even when no
 			// operator effect fires.
@@ -489,7 +489,7 @@ public partial class BTManager : MonoBehaviour {
 
 					var focusPlayerID_105 = PLAYER_ID_MY;
 					var focusPositionID_105 = POSITION_ID_BATTLE;
-					short changePoint_105 = PHASE_ID_PRE_ATK_ODR_1ST_REAR_SPECIAL;
+					short changePoint_105 = 40;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -632,7 +632,7 @@ public partial class BTManager : MonoBehaviour {
 				case 2:  // 破竹
 
 					var focusPlayerID_107 = PLAYER_ID_MY;
-					var changePoint_107 = PHASE_ID_1ST_USE_BOOSTER_02;
+					var changePoint_107 = 25;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -713,7 +713,7 @@ public partial class BTManager : MonoBehaviour {
 
 					var focusPlayerID_4 = PLAYER_ID_YOU;
 					var effectValue_4 = PLAYER_ID_YOU;
-					short changePoint_4 = PHASE_ID_1ST_USE_BOOSTER_02;
+					short changePoint_4 = 25;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -852,7 +852,7 @@ public partial class BTManager : MonoBehaviour {
 				case 7:  // 英雄より
 
 					var focusPlayerID_113 = PLAYER_ID_MY;
-					short changePoint_113 = PHASE_ID_PRE_2ND_USE_BOOSTER_02;
+					short changePoint_113 = 30;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -944,22 +944,22 @@ public partial class BTManager : MonoBehaviour {
 
 					// The loop runs over player indices despite the name, and the last matching
 					// player's HP is kept; with PLAYER_ID_MY that is only the acting player.
-					for (short positionIndex = 0; positionIndex < 2; positionIndex++) {
+					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
-						if (focusPlayerID_115 != PLAYER_ID_ALL && focusPlayerID_115 != PLAYER_ID_MY_OR_YOU && (pID ^ focusPlayerID_115) != positionIndex) {
+						if (focusPlayerID_115 != PLAYER_ID_ALL && focusPlayerID_115 != PLAYER_ID_MY_OR_YOU && (pID ^ focusPlayerID_115) != playerIndex) {
 							continue;
 						}
 
-						lp_115 = this.getNowHP (positionIndex);
+						lp_115 = this.getNowHP (playerIndex);
 					
 					}
 
 					// LPで分岐
 					var lpArray_115 = new short[][] {
 					
-						new short[] {451, PHASE_ID_PRE_2ND_USE_BOOSTER_02}, // 451以上
-						new short[] {301, PHASE_ID_TRIGGER_ATTACK}, // 300
-						new short[] {201, PHASE_ID_TRIGGER_DAMAGE}, // 200
+						new short[] {451, 30}, // 451以上
+						new short[] {301, 60}, // 300
+						new short[] {201, 75}, // 200
 						new short[] {151, 90}, // 150
 						new short[] {101, 110}, // 100
 						new short[] {1, 130}  // 0
@@ -1130,7 +1130,7 @@ public partial class BTManager : MonoBehaviour {
 				case 10:  // 竜勢
 
 					var playerID_127 = PLAYER_ID_MY_OR_YOU;
-					var triggerID_127 = (short)(CONDITIONAL_TYPE_NONE | PHASE_ID_1ST_USE_BOOSTER_01);
+					var triggerID_127 = (short)(CONDITIONAL_TYPE_NONE | EFFICACY_TYPE_DAMAGE_DICE);
 					var effectValue_127 = PLAYER_ID_YOU;
 					short baseCount_127 = 15;
 
@@ -1163,14 +1163,14 @@ public partial class BTManager : MonoBehaviour {
 				case 11:  // 指揮力
 
 					short addCount_130 = 2;
-					var partsFrameIndex_130 = 0;
-					var partsFrameIndex_130_2 = 1;
+					var tribeID_130 = 0;
+					var tribeID_130_2 = 1;
 					var plusCount_130 = 0;
 
 					// 種族番号が0か1のユニット数を数える
-					for (var spcnt_130 = 0; spcnt_130 < 4; spcnt_130++) {
+					for (var unitIndex_130 = 0; unitIndex_130 < 4; unitIndex_130++) {
 
-						if (this.unitCards [pID, spcnt_130].TribeID == partsFrameIndex_130 || this.unitCards [pID, spcnt_130].TribeID == partsFrameIndex_130_2) {
+						if (this.unitCards [pID, unitIndex_130].TribeID == tribeID_130 || this.unitCards [pID, unitIndex_130].TribeID == tribeID_130_2) {
 							plusCount_130++;
 						}
 					}
@@ -1192,27 +1192,27 @@ public partial class BTManager : MonoBehaviour {
 				case 12:  // 叛逆の灯
 
 					var playerID_135_1 = PLAYER_ID_YOU;
-					var valueRndMin_135 = PHASE_ID_TRIGGER_2ND_REAR_SPECIAL;
-					var valueRndMax_135 = PHASE_ID_TRIGGER_2ND_REAR_SPECIAL;
-					short doldm_135 = 0;
-					short dolda_135 = 0;
-					var pTribeArms_135 = 3;
+					var valueRndMin_135 = 50;
+					var valueRndMax_135 = 50;
+					short damage_135 = 0;
+					short baseDamage_135 = 0;
+					var tribeID_135_1 = 3;
 					var tribeID_135 = 5;
-					var grd_135 = 0;
+					var unitCount_135 = 0;
 
 					// 双方の種族番号が3か5のユニット数を数える
 					for (var index_135 = 0; index_135 < 2; index_135++) {
 
 						for (var unitIndex_135 = 0; unitIndex_135 < 4; unitIndex_135++) {
 
-							if (this.unitCards [index_135, unitIndex_135].TribeID == pTribeArms_135 || this.unitCards [index_135, unitIndex_135].TribeID == tribeID_135) {
-								grd_135++;
+							if (this.unitCards [index_135, unitIndex_135].TribeID == tribeID_135_1 || this.unitCards [index_135, unitIndex_135].TribeID == tribeID_135) {
+								unitCount_135++;
 							}
 						}
 					}
 
 					// ユニット数×乱数のダメージ
-					dolda_135 = (short)(grd_135 * this.getRandom(valueRndMin_135, valueRndMax_135));
+					baseDamage_135 = (short)(unitCount_135 * this.getRandom(valueRndMin_135, valueRndMax_135));
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -1222,16 +1222,16 @@ public partial class BTManager : MonoBehaviour {
 
 						// 通常補正
 						if (card.Type == CARD_TYPE_ID_UNIT) {
-							// Here the raw dolda_135 is passed each time, so every target is
+							// Here the raw baseDamage_135 is passed each time, so every target is
 							// corrected from the same base. Only the last target's result reaches
 							// the log.
-							doldm_135 = this.specialDamageHitPoint(playerIndex, dolda_135);
+							damage_135 = this.specialDamageHitPoint(playerIndex, baseDamage_135);
 
 						} else if (card.Type == CARD_TYPE_ID_SP) {
-							doldm_135 = this.spDamageHitPoint(playerIndex, dolda_135);
+							damage_135 = this.spDamageHitPoint(playerIndex, baseDamage_135);
 
 						} else if (card.Type == CARD_TYPE_ID_BOOSTER) {
-							doldm_135 = this.boosterDamageHitPoint(playerIndex, dolda_135);
+							damage_135 = this.boosterDamageHitPoint(playerIndex, baseDamage_135);
 
 						}
 
@@ -1241,7 +1241,7 @@ public partial class BTManager : MonoBehaviour {
 					}
 
 					// アプリケーションへ送信
-					appLogParam[4][++appLogParamIndex[4]] = doldm_135;
+					appLogParam[4][++appLogParamIndex[4]] = damage_135;
 
 					break;
 
@@ -1249,7 +1249,7 @@ public partial class BTManager : MonoBehaviour {
 
 					var playerId_141 = PLAYER_ID_YOU;
 					var lvl_141 = 10;
-					short chgrti_141 = 0;
+					short newAP_141 = 0;
 
 					for (short pindx_141 = 0; pindx_141 < 2; pindx_141++) {
 
@@ -1261,22 +1261,22 @@ public partial class BTManager : MonoBehaviour {
 						for (var unitIndex_141 = 0; unitIndex_141 < 2; unitIndex_141++) {
 
 							// Units whose NeedAP is -1 are excluded. Matching units have their
-							// morale replaced with chgrti_141, which is 0, rather than changed by
+							// morale replaced with newAP_141, which is 0, rather than changed by
 							// it.
 							if (this.battleUnitCards[pindx_141, unitIndex_141].NeedAP != -1 && this.battleUnitCards[pindx_141, unitIndex_141].AP <= lvl_141) {
 
-								this.changeAbirityPointReplace (pindx_141, this.battleUnitCards [pindx_141, unitIndex_141].Index, chgrti_141);
+								this.changeAbirityPointReplace (pindx_141, this.battleUnitCards [pindx_141, unitIndex_141].Index, newAP_141);
 								baos.write (APP_EFFECT_POSITION [pindx_141] [unitIndex_141]);
-								// With chgrti_141 at 0 and lvl_141 at 10, this always selects the
+								// With newAP_141 at 0 and lvl_141 at 10, this always selects the
 								// decrease code 8.
-								baos.write (APP_EFFECT_ID [(lvl_141 < chgrti_141 ? 2 : 8)]);
+								baos.write (APP_EFFECT_ID [(lvl_141 < newAP_141 ? 2 : 8)]);
 
 							}
 
 						}
 					}
 
-					appLogParam[5][++appLogParamIndex[5]] = chgrti_141;
+					appLogParam[5][++appLogParamIndex[5]] = newAP_141;
 					break;
 
 				}
@@ -1294,7 +1294,7 @@ public partial class BTManager : MonoBehaviour {
 
 					var focusPlayerID_105 = PLAYER_ID_MY;
 					var focusPositionID_105 = POSITION_ID_BATTLE;
-					short changePoint_105 = PHASE_ID_PRE_ATK_ODR_1ST_REAR_SPECIAL;
+					short changePoint_105 = 40;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -1437,7 +1437,7 @@ public partial class BTManager : MonoBehaviour {
 				case 2:  // 破竹
 
 					var focusPlayerID_107 = PLAYER_ID_MY;
-					var changePoint_107 = PHASE_ID_1ST_USE_BOOSTER_02;
+					var changePoint_107 = 25;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -1512,7 +1512,7 @@ public partial class BTManager : MonoBehaviour {
 
 					var focusPlayerID_4 = PLAYER_ID_YOU;
 					var effectValue_4 = PLAYER_ID_YOU;
-					short changePoint_4 = PHASE_ID_1ST_USE_BOOSTER_02;
+					short changePoint_4 = 25;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -1651,7 +1651,7 @@ public partial class BTManager : MonoBehaviour {
 				case 7:  // 英雄より
 
 					var focusPlayerID_113 = PLAYER_ID_MY;
-					short changePoint_113 = PHASE_ID_PRE_2ND_USE_BOOSTER_02;
+					short changePoint_113 = 30;
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -1743,22 +1743,22 @@ public partial class BTManager : MonoBehaviour {
 
 					// The loop runs over player indices despite the name, and the last matching
 					// player's HP is kept; with PLAYER_ID_MY that is only the acting player.
-					for (short positionIndex = 0; positionIndex < 2; positionIndex++) {
+					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
-						if (focusPlayerID_115 != PLAYER_ID_ALL && focusPlayerID_115 != PLAYER_ID_MY_OR_YOU && (pID ^ focusPlayerID_115) != positionIndex) {
+						if (focusPlayerID_115 != PLAYER_ID_ALL && focusPlayerID_115 != PLAYER_ID_MY_OR_YOU && (pID ^ focusPlayerID_115) != playerIndex) {
 							continue;
 						}
 
-						lp_115 = this.getNowHP (positionIndex);
+						lp_115 = this.getNowHP (playerIndex);
 					
 					}
 
 					// LPで分岐
 					var lpArray_115 = new short[][] {
 					
-						new short[] {451, PHASE_ID_PRE_2ND_USE_BOOSTER_02}, // 451以上
-						new short[] {301, PHASE_ID_TRIGGER_ATTACK}, // 300
-						new short[] {201, PHASE_ID_TRIGGER_DAMAGE}, // 200
+						new short[] {451, 30}, // 451以上
+						new short[] {301, 60}, // 300
+						new short[] {201, 75}, // 200
 						new short[] {151, 90}, // 150
 						new short[] {101, 110}, // 100
 						new short[] {1, 130}  // 0
@@ -1929,7 +1929,7 @@ public partial class BTManager : MonoBehaviour {
 				case 10:  // 竜勢
 
 					var playerID_127 = PLAYER_ID_MY_OR_YOU;
-					var triggerID_127 = (short)(CONDITIONAL_TYPE_NONE | PHASE_ID_1ST_USE_BOOSTER_01);
+					var triggerID_127 = (short)(CONDITIONAL_TYPE_NONE | EFFICACY_TYPE_DAMAGE_DICE);
 					var effectValue_127 = PLAYER_ID_YOU;
 					short baseCount_127 = 15;
 
@@ -1962,14 +1962,14 @@ public partial class BTManager : MonoBehaviour {
 				case 11:  // 指揮力
 
 					short addCount_130 = 2;
-					var partsFrameIndex_130 = 0;
-					var partsFrameIndex_130_2 = 1;
+					var tribeID_130 = 0;
+					var tribeID_130_2 = 1;
 					var plusCount_130 = 0;
 
 					// 種族番号が0か1のユニット数を数える
-					for (var spcnt_130 = 0; spcnt_130 < 4; spcnt_130++) {
+					for (var unitIndex_130 = 0; unitIndex_130 < 4; unitIndex_130++) {
 
-						if (this.unitCards [pID, spcnt_130].TribeID == partsFrameIndex_130 || this.unitCards [pID, spcnt_130].TribeID == partsFrameIndex_130_2) {
+						if (this.unitCards [pID, unitIndex_130].TribeID == tribeID_130 || this.unitCards [pID, unitIndex_130].TribeID == tribeID_130_2) {
 							plusCount_130++;
 						}
 					}
@@ -1990,27 +1990,27 @@ public partial class BTManager : MonoBehaviour {
 				case 12:  // 叛逆の灯
 
 					var playerID_135_1 = PLAYER_ID_YOU;
-					var valueRndMin_135 = PHASE_ID_TRIGGER_2ND_REAR_SPECIAL;
-					var valueRndMax_135 = PHASE_ID_TRIGGER_2ND_REAR_SPECIAL;
-					short doldm_135 = 0;
-					short dolda_135 = 0;
-					var pTribeArms_135 = 3;
+					var valueRndMin_135 = 50;
+					var valueRndMax_135 = 50;
+					short damage_135 = 0;
+					short baseDamage_135 = 0;
+					var tribeID_135_1 = 3;
 					var tribeID_135 = 5;
-					var grd_135 = 0;
+					var unitCount_135 = 0;
 
 					// 双方の種族番号が3か5のユニット数を数える
 					for (var index_135 = 0; index_135 < 2; index_135++) {
 
 						for (var unitIndex_135 = 0; unitIndex_135 < 4; unitIndex_135++) {
 
-							if (this.unitCards [index_135, unitIndex_135].TribeID == pTribeArms_135 || this.unitCards [index_135, unitIndex_135].TribeID == tribeID_135) {
-								grd_135++;
+							if (this.unitCards [index_135, unitIndex_135].TribeID == tribeID_135_1 || this.unitCards [index_135, unitIndex_135].TribeID == tribeID_135) {
+								unitCount_135++;
 							}
 						}
 					}
 
 					// ユニット数×乱数のダメージ
-					dolda_135 = (short)(grd_135 * this.getRandom(valueRndMin_135, valueRndMax_135));
+					baseDamage_135 = (short)(unitCount_135 * this.getRandom(valueRndMin_135, valueRndMax_135));
 
 					for (short playerIndex = 0; playerIndex < 2; playerIndex++) {
 
@@ -2020,16 +2020,16 @@ public partial class BTManager : MonoBehaviour {
 
 						// 通常補正
 						if (card.Type == CARD_TYPE_ID_UNIT) {
-							// Here the raw dolda_135 is passed each time, so every target is
+							// Here the raw baseDamage_135 is passed each time, so every target is
 							// corrected from the same base. Only the last target's result reaches
 							// the log.
-							doldm_135 = this.specialDamageHitPoint(playerIndex, dolda_135);
+							damage_135 = this.specialDamageHitPoint(playerIndex, baseDamage_135);
 
 						} else if (card.Type == CARD_TYPE_ID_SP) {
-							doldm_135 = this.spDamageHitPoint(playerIndex, dolda_135);
+							damage_135 = this.spDamageHitPoint(playerIndex, baseDamage_135);
 
 						} else if (card.Type == CARD_TYPE_ID_BOOSTER) {
-							doldm_135 = this.boosterDamageHitPoint(playerIndex, dolda_135);
+							damage_135 = this.boosterDamageHitPoint(playerIndex, baseDamage_135);
 
 						}
 
@@ -2039,7 +2039,7 @@ public partial class BTManager : MonoBehaviour {
 					}
 
 					// アプリケーションへ送信
-					appLogParam[4][++appLogParamIndex[4]] = doldm_135;
+					appLogParam[4][++appLogParamIndex[4]] = damage_135;
 
 					break;
 
@@ -2047,7 +2047,7 @@ public partial class BTManager : MonoBehaviour {
 
 					var playerId_141 = PLAYER_ID_YOU;
 					var lvl_141 = 10;
-					short chgrti_141 = 0;
+					short newAP_141 = 0;
 
 					for (short pindx_141 = 0; pindx_141 < 2; pindx_141++) {
 
@@ -2059,22 +2059,22 @@ public partial class BTManager : MonoBehaviour {
 						for (var unitIndex_141 = 0; unitIndex_141 < 2; unitIndex_141++) {
 
 							// Units whose NeedAP is -1 are excluded. Matching units have their
-							// morale replaced with chgrti_141, which is 0, rather than changed by
+							// morale replaced with newAP_141, which is 0, rather than changed by
 							// it.
 							if (this.battleUnitCards[pindx_141, unitIndex_141].NeedAP != -1 && this.battleUnitCards[pindx_141, unitIndex_141].AP <= lvl_141) {
 
-								this.changeAbirityPointReplace (pindx_141, this.battleUnitCards [pindx_141, unitIndex_141].Index, chgrti_141);
+								this.changeAbirityPointReplace (pindx_141, this.battleUnitCards [pindx_141, unitIndex_141].Index, newAP_141);
 								baos.write (APP_EFFECT_POSITION [pindx_141] [unitIndex_141]);
-								// With chgrti_141 at 0 and lvl_141 at 10, this always selects the
+								// With newAP_141 at 0 and lvl_141 at 10, this always selects the
 								// decrease code 8.
-								baos.write (APP_EFFECT_ID [(lvl_141 < chgrti_141 ? 2 : 8)]);
+								baos.write (APP_EFFECT_ID [(lvl_141 < newAP_141 ? 2 : 8)]);
 
 							}
 
 						}
 					}
 
-					appLogParam[5][++appLogParamIndex[5]] = chgrti_141;
+					appLogParam[5][++appLogParamIndex[5]] = newAP_141;
 					break;
 			}
 
@@ -2111,7 +2111,7 @@ public partial class BTManager : MonoBehaviour {
 							new short[] {
 								-1,
 								0,
-								(short)(CONDITIONAL_TYPE_NONE | PHASE_ID_1ST_USE_BOOSTER_02),
+								(short)(CONDITIONAL_TYPE_NONE | EFFICACY_TYPE_ADD_NOT_ATTACK),
 								playerIndex,
 								this.battleUnitCards [playerIndex, unitIndex].Index
 							}
@@ -2129,7 +2129,7 @@ public partial class BTManager : MonoBehaviour {
 							new short[] {
 								-1,
 								0,
-								(short)(CONDITIONAL_TYPE_NONE | PHASE_ID_POST_1ST_USE_BOOSTER_02),
+								(short)(CONDITIONAL_TYPE_NONE | EFFICACY_TYPE_CHANGE_ATTACK_POWER),
 								turnNum_170,
 								playerIndex,
 								this.battleUnitCards [playerIndex, unitIndex].Index

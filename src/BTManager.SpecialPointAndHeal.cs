@@ -135,14 +135,14 @@ public partial class BTManager : MonoBehaviour {
 			case 4:
 			{
 				short pID_01 = specialEfficacyParam[0];
-				short tribeID = specialEfficacyParam[1];
+				short attributeID = specialEfficacyParam[1];
 				short abilityPointChange = specialEfficacyParam[2];
 				for (short playerID = 0; playerID < 2; playerID ++) {
 					if (pID_01 != PLAYER_ID_ALL && (pID ^ pID_01) != playerID) {continue;}
 					for (int i = 0; i < 4; i ++) {
 						// The card that applies the effect is never a target of itself. This case
 						// matches on AttributeID, while case 6 matches on TribeID.
-						if (unitCards[playerID, i] != card && unitCards[playerID, i].AttributeID == tribeID) {
+						if (unitCards[playerID, i] != card && unitCards[playerID, i].AttributeID == attributeID) {
 							changeAbirityPoint(playerID, unitCards[playerID, i].Index, abilityPointChange);
 							// Only front and rear units have animation positions, so units
 							// elsewhere change silently.
@@ -645,7 +645,7 @@ public partial class BTManager : MonoBehaviour {
 				short recoverHP_01 = specialEfficacyParam[0];
 				// Queues a heal for the card owner that fires at attack end, tagged with the
 				// pre-first-booster phase.
-				btSpecialTriggerAttackEnd[pID].Add(new short[]{btLogID, 1, PHASE_ID_PRE_1ST_USE_BOOSTER_01, pID, recoverHP_01,pID,card.Index, card.Type});
+				btSpecialTriggerAttackEnd[pID].Add(new short[]{btLogID, 1, EFFICACY_TYPE_HP_RECOVER_DAMAGE_PER, pID, recoverHP_01,pID,card.Index, card.Type});
 				setTriggerLog(pID, pID, 1, card);
 				appLogParam[2][++appLogParamIndex[2]] = recoverHP_01;
 				isUpdateBT = true;

@@ -16,7 +16,7 @@ public partial class BTManager : MonoBehaviour
 		int btSize = (btAllSpecialEfficacy == null) ? 0 : btAllSpecialEfficacy.Count;
 		if(i < btSize)
 		{
-			string[] special = (string[]) btAllSpecialEfficacy[i];
+			string[] special = btAllSpecialEfficacy[i];
 			if(special != null)
 			{
 				string type = special[0];
@@ -37,9 +37,9 @@ public partial class BTManager : MonoBehaviour
 				{
 					// Only the low byte selects the effect. The higher bits are condition flags
 					// that each case tests through CONDITIONAL_TYPE_MASK.
-					switch(params_Renamed[2] & 0xff)
+					switch(params_Renamed[2] & EFFICACY_TYPE_MASK)
 					{
-					case (short) 1:
+					case EFFICACY_TYPE_CRITICAL_DICE:
 					{
 						if(params_Renamed[1] == (short) 1)
 						{
@@ -47,7 +47,7 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerNum = params_Renamed[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								short na00 = changeCriticalDice((short) targetPlayerNum, params_Renamed[3]);
+								short na00 = changeCriticalDice(targetPlayerNum, params_Renamed[3]);
 								// Each notice byte array holds pairs of a position code and an
 								// effect id. The effect id is picked by the sign of the amount, so
 								// zero shows as the negative variant.
@@ -60,7 +60,7 @@ public partial class BTManager : MonoBehaviour
 						}
 						break;
 					}
-					case (short) 2:
+					case EFFICACY_TYPE_ADD_ATTACK_POWER:
 					{
 						if(params_Renamed[1] == (short) 0)
 						{
@@ -76,7 +76,7 @@ public partial class BTManager : MonoBehaviour
 								// highlights both front and rear.
 								if(pos == POSITION_ID_FRONT || pos == POSITION_ID_REAR)
 								{
-									changeAttackPower((short) targetPlayerNum, (short) targetPlayerPos, pos, na10);
+									changeAttackPower(targetPlayerNum, targetPlayerPos, pos, na10);
 									// The highlight follows where the unit currently stands. A
 									// unit outside front or rear still gets the text notice, with
 									// no position highlight.
@@ -91,13 +91,13 @@ public partial class BTManager : MonoBehaviour
 								}
 								else if(pos == POSITION_ID_BATTLE)
 								{
-									changeAttackPower((short) targetPlayerNum, (short) targetPlayerPos, na10);
+									changeAttackPower(targetPlayerNum, targetPlayerPos, na10);
 									setSpecialInfo(new byte[] {APP_EFFECT_POSITION[(int)targetPlayerNum][POSITION_ID_FRONT], APP_EFFECT_ID[(0 < na10) ? 0 : 6], APP_EFFECT_POSITION[(int)targetPlayerNum][POSITION_ID_REAR], APP_EFFECT_ID[(0 < na10) ? 0 : 6]}, name + "の効果が継続中！", effectId);
 								}
 							}
 							else if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								changeAttackPower((short) targetPlayerNum, (short) targetPlayerPos, na10);
+								changeAttackPower(targetPlayerNum, targetPlayerPos, na10);
 								if(unitCards[(int)targetPlayerNum, (int)targetPlayerPos].PositionID == POSITION_ID_FRONT || unitCards[(int)targetPlayerNum, (int)targetPlayerPos].PositionID == POSITION_ID_REAR)
 								{
 									setSpecialInfo(new byte[] {APP_EFFECT_POSITION[(int)targetPlayerNum][unitCards[(int)targetPlayerNum, (int)targetPlayerPos].PositionID], APP_EFFECT_ID[(0 < na10) ? 0 : 6]}, name + "の効果が継続中！", effectId);
@@ -124,7 +124,7 @@ public partial class BTManager : MonoBehaviour
 								{
 									if(unitCards[(int)targetPlayerNum, (int)j].AttributeID == attr)
 									{
-										changeAttackPower((short) targetPlayerNum, (short) j, na20);
+										changeAttackPower(targetPlayerNum, j, na20);
 									}
 								}
 								// Both battle slots are checked first so that one notice can cover
@@ -151,7 +151,7 @@ public partial class BTManager : MonoBehaviour
 							{
 								for(short j = 0; j < 4; j++)
 								{
-									changeAttackPower((short) targetPlayerNum, (short) j, na20);
+									changeAttackPower(targetPlayerNum, j, na20);
 								}
 								setSpecialInfo(new byte[] {APP_EFFECT_POSITION[(int)targetPlayerNum][POSITION_ID_FRONT], APP_EFFECT_ID[(0 < na20) ? 0 : 6], APP_EFFECT_POSITION[(int)targetPlayerNum][POSITION_ID_REAR], APP_EFFECT_ID[(0 < na20) ? 0 : 6]}, name + "の効果が継続中！", effectId);
 							}
@@ -170,7 +170,7 @@ public partial class BTManager : MonoBehaviour
 								short attr = params_Renamed[6];
 								if(pos == POSITION_ID_FRONT || pos == POSITION_ID_REAR)
 								{
-									changeAttackPowerFieldAttribute((short) na30, (short) targetPlayerNum, pos, attr);
+									changeAttackPowerFieldAttribute(na30, targetPlayerNum, pos, attr);
 									// battleUnitCards is indexed by pos here, so the front and
 									// rear ids are assumed to equal the slot indices 0 and 1 used
 									// elsewhere.
@@ -187,8 +187,8 @@ public partial class BTManager : MonoBehaviour
 								{
 									// BATTLE applies the field change to front and rear
 									// separately, so each slot keeps its own attribute test.
-									changeAttackPowerFieldAttribute((short) na30, (short) targetPlayerNum, POSITION_ID_FRONT, attr);
-									changeAttackPowerFieldAttribute((short) na30, (short) targetPlayerNum, POSITION_ID_REAR, attr);
+									changeAttackPowerFieldAttribute(na30, targetPlayerNum, POSITION_ID_FRONT, attr);
+									changeAttackPowerFieldAttribute(na30, targetPlayerNum, POSITION_ID_REAR, attr);
 									if(battleUnitCards[(int)targetPlayerNum, 0].AttributeID == attr && battleUnitCards[(int)targetPlayerNum, 1].AttributeID == attr)
 									{
 										setSpecialInfo(new byte[] {APP_EFFECT_POSITION[(int)targetPlayerNum][POSITION_ID_FRONT], APP_EFFECT_ID[(0 < na30) ? 0 : 6], APP_EFFECT_POSITION[(int)targetPlayerNum][POSITION_ID_REAR], APP_EFFECT_ID[(0 < na30) ? 0 : 6]}, name + "の効果が継続中！", effectId);
@@ -213,13 +213,13 @@ public partial class BTManager : MonoBehaviour
 								short pos = params_Renamed[5];
 								if(pos == POSITION_ID_FRONT || pos == POSITION_ID_REAR)
 								{
-									changeAttackPowerField((short) na30, (short) targetPlayerNum, pos);
+									changeAttackPowerField(na30, targetPlayerNum, pos);
 									setSpecialInfo(new byte[] {APP_EFFECT_POSITION[(int)targetPlayerNum][pos], APP_EFFECT_ID[(0 < na30) ? 0 : 6]}, name + "の効果が継続中！", effectId);
 								}
 								else if(pos == POSITION_ID_BATTLE)
 								{
-									changeAttackPowerField((short) na30, (short) targetPlayerNum, POSITION_ID_FRONT);
-									changeAttackPowerField((short) na30, (short) targetPlayerNum, POSITION_ID_REAR);
+									changeAttackPowerField(na30, targetPlayerNum, POSITION_ID_FRONT);
+									changeAttackPowerField(na30, targetPlayerNum, POSITION_ID_REAR);
 									setSpecialInfo(new byte[] {APP_EFFECT_POSITION[(int)targetPlayerNum][POSITION_ID_FRONT], APP_EFFECT_ID[(0 < na30) ? 0 : 6], APP_EFFECT_POSITION[(int)targetPlayerNum][POSITION_ID_REAR], APP_EFFECT_ID[(0 < na30) ? 0 : 6]}, name + "の効果が継続中！", effectId);
 								}
 								log = ((battleLogTurnInitialSpecialEfficacyCard[(player ? 0 : 1)].Length == 0) ? ";" : ",") + skillName;
@@ -227,7 +227,7 @@ public partial class BTManager : MonoBehaviour
 						}
 						break;
 					}
-					case (short) 3:
+					case EFFICACY_TYPE_ADD_FRONT_ATTACK_POWER:
 					{
 						if(params_Renamed[1] == (short) 0)
 						{
@@ -239,7 +239,7 @@ public partial class BTManager : MonoBehaviour
 							{
 								// This case and case 4 differ only in the fixed position argument,
 								// FRONT here and REAR there.
-								changeAttackPower((short) targetPlayerNum, (short) targetPlayerPos, POSITION_ID_FRONT, na40);
+								changeAttackPower(targetPlayerNum, targetPlayerPos, POSITION_ID_FRONT, na40);
 								if(unitCards[(int)targetPlayerNum, (int)targetPlayerPos].PositionID != POSITION_ID_RESERVE)
 								{
 									setSpecialInfo(new byte[] {APP_EFFECT_POSITION[(int)targetPlayerNum][unitCards[(int)targetPlayerNum, (int)targetPlayerPos].PositionID], APP_EFFECT_ID[(0 < na40) ? 0 : 6]}, name + "の効果が継続中！", effectId);
@@ -253,7 +253,7 @@ public partial class BTManager : MonoBehaviour
 						}
 						break;
 					}
-					case (short) 4:
+					case EFFICACY_TYPE_ADD_REAR_ATTACK_POWER:
 					{
 						if(params_Renamed[1] == (short) 0)
 						{
@@ -263,7 +263,7 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerPos = params_Renamed[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								changeAttackPower((short) targetPlayerNum, (short) targetPlayerPos, POSITION_ID_REAR, na50);
+								changeAttackPower(targetPlayerNum, targetPlayerPos, POSITION_ID_REAR, na50);
 								if(unitCards[(int)targetPlayerNum, (int)targetPlayerPos].PositionID != POSITION_ID_RESERVE)
 								{
 									setSpecialInfo(new byte[] {APP_EFFECT_POSITION[(int)targetPlayerNum][unitCards[(int)targetPlayerNum, (int)targetPlayerPos].PositionID], APP_EFFECT_ID[(0 < na50) ? 0 : 6]}, name + "の効果が継続中！", effectId);
@@ -277,7 +277,7 @@ public partial class BTManager : MonoBehaviour
 						}
 						break;
 					}
-					case (short) 6:
+					case EFFICACY_TYPE_ADD_ATTACK_POWER_PLAYER:
 					{
 						if(params_Renamed[1] == (short) 1)
 						{
@@ -295,7 +295,7 @@ public partial class BTManager : MonoBehaviour
 						}
 						break;
 					}
-					case (short) 8:
+					case EFFICACY_TYPE_MULTIPLY_ATTACK_POWER:
 					{
 						if(params_Renamed[1] == (short) 0)
 						{
@@ -309,7 +309,7 @@ public partial class BTManager : MonoBehaviour
 								// The change is the unit's current power times the amount, cast to
 								// short. For example, power 300 with amount 2 passes 600. A
 								// product above 32767 wraps when cast.
-								changeAttackPower((short) targetPlayerNum, (short) targetPlayerPos, (short) (calcNowPower(targetPlayerNum, targetPlayerPos, (int) na80.PositionID) * na70));
+								changeAttackPower(targetPlayerNum, targetPlayerPos, (short) (calcNowPower(targetPlayerNum, targetPlayerPos, (int) na80.PositionID) * na70));
 								// The highlight uses the fixed slot 5 whatever position the unit
 								// is in. Only a unit in reserve shows text without a highlight.
 								if(na80.PositionID != POSITION_ID_RESERVE)
@@ -328,7 +328,7 @@ public partial class BTManager : MonoBehaviour
 						}
 						break;
 					}
-					case (short) 12:
+					case EFFICACY_TYPE_ADD_DAMAGE:
 					{
 						if(params_Renamed[1] == (short) 1)
 						{
@@ -337,7 +337,7 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerNum = params_Renamed[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								replaceDamageNum((short) targetPlayerNum, na90);
+								replaceDamageNum(targetPlayerNum, na90);
 								// This case picks effect ids 12 and 5 by sign, unlike the 0 and 6
 								// used by the power cases.
 								setSpecialInfo(new byte[] {APP_EFFECT_POSITION[(int)targetPlayerNum][3], APP_EFFECT_ID[(0 < na90) ? 12 : 5]}, name + "の効果が継続中！", effectId);
@@ -346,7 +346,7 @@ public partial class BTManager : MonoBehaviour
 						}
 						break;
 					}
-					case (short) 16:
+					case EFFICACY_TYPE_ADD_SPEED_PLAYER:
 					{
 						if(params_Renamed[1] == (short) 1)
 						{
@@ -362,7 +362,7 @@ public partial class BTManager : MonoBehaviour
 						}
 						break;
 					}
-					case (short) 17:
+					case EFFICACY_TYPE_ADD_SPEED_CARD:
 					{
 						if(params_Renamed[1] == (short) 0)
 						{
@@ -372,7 +372,7 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerPos = params_Renamed[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								changeSpeed((short) targetPlayerNum, (int) targetPlayerPos, na110);
+								changeSpeed(targetPlayerNum, (int) targetPlayerPos, na110);
 								if(unitCards[(int)targetPlayerNum, (int)targetPlayerPos].PositionID != POSITION_ID_RESERVE)
 								{
 									setSpecialInfo(new byte[] {APP_EFFECT_POSITION[(int)targetPlayerNum][unitCards[(int)targetPlayerNum, (int)targetPlayerPos].PositionID], APP_EFFECT_ID[(0 < na110) ? 1 : 7]}, name + "の効果が継続中！", effectId);
@@ -391,7 +391,7 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerNum = params_Renamed[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								changeSpeed((short) targetPlayerNum, na120);
+								changeSpeed(targetPlayerNum, na120);
 								// The side-wide speed change shows its notice as text only.
 								setSpecialInfo(new byte[0], name + "の効果が継続中！", effectId);
 								log = ((battleLogTurnInitialSpecialEfficacyCard[(player ? 0 : 1)].Length == 0) ? ";" : ",") + skillName;
@@ -399,7 +399,7 @@ public partial class BTManager : MonoBehaviour
 						}
 						break;
 					}
-					case (short) 18:
+					case EFFICACY_TYPE_SPEED_DICE:
 					{
 						if(params_Renamed[1] == (short) 1)
 						{
@@ -408,14 +408,14 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerNum = params_Renamed[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								changeSpeedDice((short) targetPlayerNum, na130);
+								changeSpeedDice(targetPlayerNum, na130);
 								setSpecialInfo(new byte[] {APP_EFFECT_POSITION[(int)targetPlayerNum][6], APP_EFFECT_ID[(0 < na130) ? 1 : 7]}, name + "の効果が継続中！", effectId);
 								log = ((battleLogTurnInitialSpecialEfficacyCard[(player ? 0 : 1)].Length == 0) ? ";" : ",") + skillName;
 							}
 						}
 						break;
 					}
-					case (short) 19:
+					case EFFICACY_TYPE_IS_CRITICAL:
 					{
 						if(params_Renamed[1] == (short) 1)
 						{
@@ -424,14 +424,14 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerNum = params_Renamed[3];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								changeAttackCritical((short) targetPlayerNum);
+								changeAttackCritical(targetPlayerNum);
 								setSpecialInfo(new byte[] {APP_EFFECT_POSITION[(int)targetPlayerNum][2], APP_EFFECT_ID[11]}, name + "の効果が継続中！", effectId);
 								log = ((battleLogTurnInitialSpecialEfficacyCard[(player ? 0 : 1)].Length == 0) ? ";" : ",") + skillName;
 							}
 						}
 						break;
 					}
-					case (short) 25:
+					case EFFICACY_TYPE_ADD_NOT_ATTACK:
 					{
 						if(params_Renamed[1] == (short) 0)
 						{
@@ -456,7 +456,7 @@ public partial class BTManager : MonoBehaviour
 						}
 						break;
 					}
-					case (short) 26:
+					case EFFICACY_TYPE_CHANGE_ATTACK_POWER:
 					{
 						if(params_Renamed[1] == (short) 0)
 						{
@@ -468,7 +468,7 @@ public partial class BTManager : MonoBehaviour
 							{
 								// This replaces the unit's power with the amount instead of adding
 								// to it.
-								changeAttackPowerReplace((short) targetPlayerNum, (short) targetPlayerPos, (short) na140);
+								changeAttackPowerReplace(targetPlayerNum, targetPlayerPos, na140);
 								if(unitCards[(int)targetPlayerNum, (int)targetPlayerPos].PositionID == POSITION_ID_FRONT || unitCards[(int)targetPlayerNum, (int)targetPlayerPos].PositionID == POSITION_ID_REAR)
 								{
 									setSpecialInfo(new byte[] {APP_EFFECT_POSITION[(int)targetPlayerNum][unitCards[(int)targetPlayerNum, (int)targetPlayerPos].PositionID], APP_EFFECT_ID[(0 < na140) ? 0 : 6]}, name + "の効果が継続中！", effectId);
@@ -530,7 +530,7 @@ public partial class BTManager : MonoBehaviour
 		int btSize = (btAllSpecialEfficacy == null) ? 0 : btAllSpecialEfficacy.Count;
 		for(int i = 0; i < btSize; i++)
 		{
-			string[] special = (string[]) btAllSpecialEfficacy[i];
+			string[] special = btAllSpecialEfficacy[i];
 			if(special != null)
 			{
 				string type = special[0];
@@ -540,9 +540,9 @@ public partial class BTManager : MonoBehaviour
 				// Unlike turn start, zero and negative markers are both skipped here.
 				if(0 < params_Renamed[0])
 				{
-					switch(params_Renamed[2] & 0xff)
+					switch(params_Renamed[2] & EFFICACY_TYPE_MASK)
 					{
-					case (short) 1:
+					case EFFICACY_TYPE_CRITICAL_DICE:
 					{
 						if(params_Renamed[1] == (short) 1)
 						{
@@ -556,7 +556,7 @@ public partial class BTManager : MonoBehaviour
 						}
 						break;
 					}
-					case (short) 2:
+					case EFFICACY_TYPE_ADD_ATTACK_POWER:
 					{
 						if(params_Renamed[1] == (short) 0)
 						{
@@ -569,16 +569,16 @@ public partial class BTManager : MonoBehaviour
 								short pos = params_Renamed[6];
 								if(pos == POSITION_ID_FRONT || pos == POSITION_ID_REAR)
 								{
-									changeAttackPower((short) targetPlayerNum, (short) targetPlayerPos, pos, na150);
+									changeAttackPower(targetPlayerNum, targetPlayerPos, pos, na150);
 								}
 								else if(pos == POSITION_ID_BATTLE)
 								{
-									changeAttackPower((short) targetPlayerNum, (short) targetPlayerPos, na150);
+									changeAttackPower(targetPlayerNum, targetPlayerPos, na150);
 								}
 							}
 							else if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								changeAttackPower((short) targetPlayerNum, (short) targetPlayerPos, na150);
+								changeAttackPower(targetPlayerNum, targetPlayerPos, na150);
 							}
 						}
 						else if(params_Renamed[1] == (short) 1)
@@ -593,7 +593,7 @@ public partial class BTManager : MonoBehaviour
 								{
 									if(unitCards[(int)targetPlayerNum, (int)j].AttributeID == attr)
 									{
-										changeAttackPower((short) targetPlayerNum, (short) j, na160);
+										changeAttackPower(targetPlayerNum, j, na160);
 									}
 								}
 							}
@@ -601,7 +601,7 @@ public partial class BTManager : MonoBehaviour
 							{
 								for(short j = 0; j < 4; j++)
 								{
-									changeAttackPower((short) targetPlayerNum, (short) j, na160);
+									changeAttackPower(targetPlayerNum, j, na160);
 								}
 							}
 						}
@@ -616,12 +616,12 @@ public partial class BTManager : MonoBehaviour
 								short attr = params_Renamed[6];
 								if(pos == POSITION_ID_FRONT || pos == POSITION_ID_REAR)
 								{
-									changeAttackPowerFieldAttribute((short) na170, (short) targetPlayerNum, pos, attr);
+									changeAttackPowerFieldAttribute(na170, targetPlayerNum, pos, attr);
 								}
 								else if(pos == POSITION_ID_BATTLE)
 								{
-									changeAttackPowerFieldAttribute((short) na170, (short) targetPlayerNum, POSITION_ID_FRONT, attr);
-									changeAttackPowerFieldAttribute((short) na170, (short) targetPlayerNum, POSITION_ID_REAR, attr);
+									changeAttackPowerFieldAttribute(na170, targetPlayerNum, POSITION_ID_FRONT, attr);
+									changeAttackPowerFieldAttribute(na170, targetPlayerNum, POSITION_ID_REAR, attr);
 								}
 							}
 							else if((flag & CONDITIONAL_TYPE_POSITION) == CONDITIONAL_TYPE_POSITION)
@@ -629,18 +629,18 @@ public partial class BTManager : MonoBehaviour
 								short pos = params_Renamed[5];
 								if(pos == POSITION_ID_FRONT || pos == POSITION_ID_REAR)
 								{
-									changeAttackPowerField((short) na170, (short) targetPlayerNum, pos);
+									changeAttackPowerField(na170, targetPlayerNum, pos);
 								}
 								else if(pos == POSITION_ID_BATTLE)
 								{
-									changeAttackPowerField((short) na170, (short) targetPlayerNum, POSITION_ID_FRONT);
-									changeAttackPowerField((short) na170, (short) targetPlayerNum, POSITION_ID_REAR);
+									changeAttackPowerField(na170, targetPlayerNum, POSITION_ID_FRONT);
+									changeAttackPowerField(na170, targetPlayerNum, POSITION_ID_REAR);
 								}
 							}
 						}
 						break;
 					}
-					case (short) 3:
+					case EFFICACY_TYPE_ADD_FRONT_ATTACK_POWER:
 					{
 						if(params_Renamed[1] == (short) 0)
 						{
@@ -650,12 +650,12 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerPos = params_Renamed[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								changeAttackPower((short) targetPlayerNum, (short) targetPlayerPos, POSITION_ID_FRONT, na180);
+								changeAttackPower(targetPlayerNum, targetPlayerPos, POSITION_ID_FRONT, na180);
 							}
 						}
 						break;
 					}
-					case (short) 4:
+					case EFFICACY_TYPE_ADD_REAR_ATTACK_POWER:
 					{
 						if(params_Renamed[1] == (short) 0)
 						{
@@ -665,12 +665,12 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerPos = params_Renamed[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								changeAttackPower((short) targetPlayerNum, (short) targetPlayerPos, POSITION_ID_REAR, na190);
+								changeAttackPower(targetPlayerNum, targetPlayerPos, POSITION_ID_REAR, na190);
 							}
 						}
 						break;
 					}
-					case (short) 6:
+					case EFFICACY_TYPE_ADD_ATTACK_POWER_PLAYER:
 					{
 						if(params_Renamed[1] == (short) 1)
 						{
@@ -684,7 +684,7 @@ public partial class BTManager : MonoBehaviour
 						}
 						break;
 					}
-					case (short) 8:
+					case EFFICACY_TYPE_MULTIPLY_ATTACK_POWER:
 					{
 						if(params_Renamed[1] == (short) 0)
 						{
@@ -697,13 +697,13 @@ public partial class BTManager : MonoBehaviour
 								UnitCardStruct na220 = unitCards[(int)targetPlayerNum, (int)targetPlayerPos];
 								// The multiple is taken from the power at turn end, which can
 								// differ from the value used at turn start.
-								changeAttackPower((short) targetPlayerNum, (short) targetPlayerPos, (short) (calcNowPower(targetPlayerNum, targetPlayerPos, (int) na220.PositionID) * na210));
+								changeAttackPower(targetPlayerNum, targetPlayerPos, (short) (calcNowPower(targetPlayerNum, targetPlayerPos, (int) na220.PositionID) * na210));
 								na220 = null;
 							}
 						}
 						break;
 					}
-					case (short) 12:
+					case EFFICACY_TYPE_ADD_DAMAGE:
 					{
 						if(params_Renamed[1] == (short) 1)
 						{
@@ -712,12 +712,12 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerNum = params_Renamed[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								replaceDamageNum((short) targetPlayerNum, na230);
+								replaceDamageNum(targetPlayerNum, na230);
 							}
 						}
 						break;
 					}
-					case (short) 16:
+					case EFFICACY_TYPE_ADD_SPEED_PLAYER:
 					{
 						if(params_Renamed[1] == (short) 1)
 						{
@@ -731,7 +731,7 @@ public partial class BTManager : MonoBehaviour
 						}
 						break;
 					}
-					case (short) 17:
+					case EFFICACY_TYPE_ADD_SPEED_CARD:
 					{
 						if(params_Renamed[1] == (short) 0)
 						{
@@ -741,7 +741,7 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerPos = params_Renamed[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								changeSpeed((short) targetPlayerNum, (int) targetPlayerPos, na250);
+								changeSpeed(targetPlayerNum, (int) targetPlayerPos, na250);
 							}
 						}
 						else if(params_Renamed[1] == (short) 1)
@@ -751,12 +751,12 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerNum = params_Renamed[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								changeSpeed((short) targetPlayerNum, na260);
+								changeSpeed(targetPlayerNum, na260);
 							}
 						}
 						break;
 					}
-					case (short) 18:
+					case EFFICACY_TYPE_SPEED_DICE:
 					{
 						if(params_Renamed[1] == (short) 1)
 						{
@@ -765,12 +765,12 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerNum = params_Renamed[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								changeSpeedDice((short) targetPlayerNum, na270);
+								changeSpeedDice(targetPlayerNum, na270);
 							}
 						}
 						break;
 					}
-					case (short) 19:
+					case EFFICACY_TYPE_IS_CRITICAL:
 					{
 						if(params_Renamed[1] == (short) 1)
 						{
@@ -778,7 +778,7 @@ public partial class BTManager : MonoBehaviour
 							short targetPlayerNum = params_Renamed[3];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								changeAttackCritical((short) targetPlayerNum);
+								changeAttackCritical(targetPlayerNum);
 							}
 						}
 						break;
