@@ -26,28 +26,28 @@ public partial class BTManager : MonoBehaviour
 				// picks the target scope, the low byte of [2] picks the effect kind, and its
 				// masked bits hold condition flags. [3] onward hold the amount, the player, the
 				// position and so on, in an order that differs per case.
-				short[] params_Renamed = ConvertUtil.ToShortArray(special[3]);
+				short[] efficacyParams = ConvertUtil.ToShortArray(special[3]);
 				int[] effectId = ConvertUtil.ToIntArray(special[4]);
 				// Entries whose type starts with "|s0" belong to log slot 0 and all others to slot
 				// 1. This only picks the log slot; the target side comes from params.
 				bool player = (type.StartsWith("|s0")) ? true : false;
 				// Zero marks an inactive entry. Both negative and positive values run at turn
 				// start.
-				if(params_Renamed[0] != 0)
+				if(efficacyParams[0] != 0)
 				{
 					// Only the low byte selects the effect. The higher bits are condition flags
 					// that each case tests through CONDITIONAL_TYPE_MASK.
-					switch(params_Renamed[2] & EFFICACY_TYPE_MASK)
+					switch(efficacyParams[2] & EFFICACY_TYPE_MASK)
 					{
 					case EFFICACY_TYPE_CRITICAL_DICE:
 					{
-						if(params_Renamed[1] == (short) 1)
+						if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short targetPlayerNum = efficacyParams[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
-								short na00 = changeCriticalDice(targetPlayerNum, params_Renamed[3]);
+								short na00 = changeCriticalDice(targetPlayerNum, efficacyParams[3]);
 								// Each notice byte array holds pairs of a position code and an
 								// effect id. The effect id is picked by the sign of the amount, so
 								// zero shows as the negative variant.
@@ -62,15 +62,15 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_ADD_ATTACK_POWER:
 					{
-						if(params_Renamed[1] == (short) 0)
+						if(efficacyParams[1] == (short) 0)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na10 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
-							short targetPlayerPos = params_Renamed[5];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na10 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
+							short targetPlayerPos = efficacyParams[5];
 							if((flag & CONDITIONAL_TYPE_POSITION) == CONDITIONAL_TYPE_POSITION)
 							{
-								short pos = params_Renamed[6];
+								short pos = efficacyParams[6];
 								// FRONT or REAR limits the change to that slot. BATTLE passes no
 								// position and applies to the unit wherever it stands, then
 								// highlights both front and rear.
@@ -109,14 +109,14 @@ public partial class BTManager : MonoBehaviour
 							}
 							log = ((battleLogTurnInitialSpecialEfficacyCard[(player ? 0 : 1)].Length == 0) ? ";" : ",") + skillName;
 						}
-						else if(params_Renamed[1] == (short) 1)
+						else if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na20 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na20 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
 							if((flag & CONDITIONAL_TYPE_ATTRIBUTE) == CONDITIONAL_TYPE_ATTRIBUTE)
 							{
-								short attr = params_Renamed[5];
+								short attr = efficacyParams[5];
 								// Power is changed on all four units of the side that match the
 								// attribute. The highlight only looks at the two battle slots,
 								// index 0 as front and 1 as rear.
@@ -157,17 +157,17 @@ public partial class BTManager : MonoBehaviour
 							}
 							log = ((battleLogTurnInitialSpecialEfficacyCard[(player ? 0 : 1)].Length == 0) ? ";" : ",") + skillName;
 						}
-						else if(params_Renamed[1] == (short) 2)
+						else if(efficacyParams[1] == (short) 2)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na30 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na30 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
 							// Both flags must be set for this branch to run. A record with only
 							// the position flag falls through to the field-only branch below.
 							if((flag & (CONDITIONAL_TYPE_ATTRIBUTE | CONDITIONAL_TYPE_POSITION)) == (CONDITIONAL_TYPE_ATTRIBUTE | CONDITIONAL_TYPE_POSITION))
 							{
-								short pos = params_Renamed[5];
-								short attr = params_Renamed[6];
+								short pos = efficacyParams[5];
+								short attr = efficacyParams[6];
 								if(pos == POSITION_ID_FRONT || pos == POSITION_ID_REAR)
 								{
 									changeAttackPowerFieldAttribute(na30, targetPlayerNum, pos, attr);
@@ -210,7 +210,7 @@ public partial class BTManager : MonoBehaviour
 							}
 							else if((flag & CONDITIONAL_TYPE_POSITION) == CONDITIONAL_TYPE_POSITION)
 							{
-								short pos = params_Renamed[5];
+								short pos = efficacyParams[5];
 								if(pos == POSITION_ID_FRONT || pos == POSITION_ID_REAR)
 								{
 									changeAttackPowerField(na30, targetPlayerNum, pos);
@@ -229,12 +229,12 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_ADD_FRONT_ATTACK_POWER:
 					{
-						if(params_Renamed[1] == (short) 0)
+						if(efficacyParams[1] == (short) 0)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na40 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
-							short targetPlayerPos = params_Renamed[5];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na40 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
+							short targetPlayerPos = efficacyParams[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								// This case and case 4 differ only in the fixed position argument,
@@ -255,12 +255,12 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_ADD_REAR_ATTACK_POWER:
 					{
-						if(params_Renamed[1] == (short) 0)
+						if(efficacyParams[1] == (short) 0)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na50 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
-							short targetPlayerPos = params_Renamed[5];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na50 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
+							short targetPlayerPos = efficacyParams[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								changeAttackPower(targetPlayerNum, targetPlayerPos, POSITION_ID_REAR, na50);
@@ -279,11 +279,11 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_ADD_ATTACK_POWER_PLAYER:
 					{
-						if(params_Renamed[1] == (short) 1)
+						if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na60 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na60 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								// This adds to a per-side attack total, not to a unit, so the
@@ -297,12 +297,12 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_MULTIPLY_ATTACK_POWER:
 					{
-						if(params_Renamed[1] == (short) 0)
+						if(efficacyParams[1] == (short) 0)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na70 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
-							short targetPlayerPos = params_Renamed[5];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na70 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
+							short targetPlayerPos = efficacyParams[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								UnitCardStruct na80 = unitCards[(int)targetPlayerNum, (int)targetPlayerPos];
@@ -330,11 +330,11 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_ADD_DAMAGE:
 					{
-						if(params_Renamed[1] == (short) 1)
+						if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na90 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na90 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								replaceDamageNum(targetPlayerNum, na90);
@@ -348,11 +348,11 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_ADD_SPEED_PLAYER:
 					{
-						if(params_Renamed[1] == (short) 1)
+						if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na100 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na100 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								btSpeed[(int)targetPlayerNum] += na100;
@@ -364,12 +364,12 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_ADD_SPEED_CARD:
 					{
-						if(params_Renamed[1] == (short) 0)
+						if(efficacyParams[1] == (short) 0)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na110 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
-							short targetPlayerPos = params_Renamed[5];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na110 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
+							short targetPlayerPos = efficacyParams[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								changeSpeed(targetPlayerNum, (int) targetPlayerPos, na110);
@@ -384,11 +384,11 @@ public partial class BTManager : MonoBehaviour
 								log = ((battleLogTurnInitialSpecialEfficacyCard[(player ? 0 : 1)].Length == 0) ? ";" : ",") + skillName;
 							}
 						}
-						else if(params_Renamed[1] == (short) 1)
+						else if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na120 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na120 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								changeSpeed(targetPlayerNum, na120);
@@ -401,11 +401,11 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_SPEED_DICE:
 					{
-						if(params_Renamed[1] == (short) 1)
+						if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na130 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na130 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								changeSpeedDice(targetPlayerNum, na130);
@@ -417,11 +417,11 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_IS_CRITICAL:
 					{
-						if(params_Renamed[1] == (short) 1)
+						if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
 							// This case takes the player from params[3] because it has no amount.
-							short targetPlayerNum = params_Renamed[3];
+							short targetPlayerNum = efficacyParams[3];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								changeAttackCritical(targetPlayerNum);
@@ -433,11 +433,11 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_ADD_NOT_ATTACK:
 					{
-						if(params_Renamed[1] == (short) 0)
+						if(efficacyParams[1] == (short) 0)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short targetPlayerNum = params_Renamed[3];
-							short targetPlayerPos = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short targetPlayerNum = efficacyParams[3];
+							short targetPlayerPos = efficacyParams[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								// The no-attack flag is set on the unit itself. No turn-end code
@@ -458,12 +458,12 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_CHANGE_ATTACK_POWER:
 					{
-						if(params_Renamed[1] == (short) 0)
+						if(efficacyParams[1] == (short) 0)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na140 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
-							short targetPlayerPos = params_Renamed[5];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na140 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
+							short targetPlayerPos = efficacyParams[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								// This replaces the unit's power with the amount instead of adding
@@ -487,12 +487,12 @@ public partial class BTManager : MonoBehaviour
 					// written back to the record. Turn-end processing skips entries whose marker
 					// is not positive, so this flip is what lets the entry take part there. For
 					// example, -3 becomes 3.
-					if(params_Renamed[0] < (short) 0)
+					if(efficacyParams[0] < (short) 0)
 					{
-						params_Renamed[0] *= (short) ( -1);
+						efficacyParams[0] *= (short) ( -1);
 						// Only params are re-serialized; the other fields of the record stay as
 						// they were read.
-						special[3] = ConvertUtil.ToCSVString(params_Renamed);
+						special[3] = ConvertUtil.ToCSVString(efficacyParams);
 					}
 					if(log.Length != 0)
 					{
@@ -511,7 +511,7 @@ public partial class BTManager : MonoBehaviour
 				type = null;
 				name = null;
 				skillName = null;
-				params_Renamed = null;
+				efficacyParams = null;
 				effectId = null;
 			}
 			special = null;
@@ -536,37 +536,37 @@ public partial class BTManager : MonoBehaviour
 				string type = special[0];
 				string name = special[1];
 				string skillName = special[2];
-				short[] params_Renamed = ConvertUtil.ToShortArray(special[3]);
+				short[] efficacyParams = ConvertUtil.ToShortArray(special[3]);
 				// Unlike turn start, zero and negative markers are both skipped here.
-				if(0 < params_Renamed[0])
+				if(0 < efficacyParams[0])
 				{
-					switch(params_Renamed[2] & EFFICACY_TYPE_MASK)
+					switch(efficacyParams[2] & EFFICACY_TYPE_MASK)
 					{
 					case EFFICACY_TYPE_CRITICAL_DICE:
 					{
-						if(params_Renamed[1] == (short) 1)
+						if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								// The player is taken from params[4], matching the turn-start
 								// layout for this case.
-								changeCriticalDice((short) params_Renamed[4], params_Renamed[3]);
+								changeCriticalDice((short) efficacyParams[4], efficacyParams[3]);
 							}
 						}
 						break;
 					}
 					case EFFICACY_TYPE_ADD_ATTACK_POWER:
 					{
-						if(params_Renamed[1] == (short) 0)
+						if(efficacyParams[1] == (short) 0)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na150 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
-							short targetPlayerPos = params_Renamed[5];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na150 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
+							short targetPlayerPos = efficacyParams[5];
 							if((flag & CONDITIONAL_TYPE_POSITION) == CONDITIONAL_TYPE_POSITION)
 							{
-								short pos = params_Renamed[6];
+								short pos = efficacyParams[6];
 								if(pos == POSITION_ID_FRONT || pos == POSITION_ID_REAR)
 								{
 									changeAttackPower(targetPlayerNum, targetPlayerPos, pos, na150);
@@ -581,14 +581,14 @@ public partial class BTManager : MonoBehaviour
 								changeAttackPower(targetPlayerNum, targetPlayerPos, na150);
 							}
 						}
-						else if(params_Renamed[1] == (short) 1)
+						else if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na160 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na160 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
 							if((flag & CONDITIONAL_TYPE_ATTRIBUTE) == CONDITIONAL_TYPE_ATTRIBUTE)
 							{
-								short attr = params_Renamed[5];
+								short attr = efficacyParams[5];
 								for(short j = 0; j < 4; j++)
 								{
 									if(unitCards[(int)targetPlayerNum, (int)j].AttributeID == attr)
@@ -605,15 +605,15 @@ public partial class BTManager : MonoBehaviour
 								}
 							}
 						}
-						else if(params_Renamed[1] == (short) 2)
+						else if(efficacyParams[1] == (short) 2)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na170 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na170 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
 							if((flag & (CONDITIONAL_TYPE_ATTRIBUTE | CONDITIONAL_TYPE_POSITION)) == (CONDITIONAL_TYPE_ATTRIBUTE | CONDITIONAL_TYPE_POSITION))
 							{
-								short pos = params_Renamed[5];
-								short attr = params_Renamed[6];
+								short pos = efficacyParams[5];
+								short attr = efficacyParams[6];
 								if(pos == POSITION_ID_FRONT || pos == POSITION_ID_REAR)
 								{
 									changeAttackPowerFieldAttribute(na170, targetPlayerNum, pos, attr);
@@ -626,7 +626,7 @@ public partial class BTManager : MonoBehaviour
 							}
 							else if((flag & CONDITIONAL_TYPE_POSITION) == CONDITIONAL_TYPE_POSITION)
 							{
-								short pos = params_Renamed[5];
+								short pos = efficacyParams[5];
 								if(pos == POSITION_ID_FRONT || pos == POSITION_ID_REAR)
 								{
 									changeAttackPowerField(na170, targetPlayerNum, pos);
@@ -642,12 +642,12 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_ADD_FRONT_ATTACK_POWER:
 					{
-						if(params_Renamed[1] == (short) 0)
+						if(efficacyParams[1] == (short) 0)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na180 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
-							short targetPlayerPos = params_Renamed[5];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na180 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
+							short targetPlayerPos = efficacyParams[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								changeAttackPower(targetPlayerNum, targetPlayerPos, POSITION_ID_FRONT, na180);
@@ -657,12 +657,12 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_ADD_REAR_ATTACK_POWER:
 					{
-						if(params_Renamed[1] == (short) 0)
+						if(efficacyParams[1] == (short) 0)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na190 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
-							short targetPlayerPos = params_Renamed[5];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na190 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
+							short targetPlayerPos = efficacyParams[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								changeAttackPower(targetPlayerNum, targetPlayerPos, POSITION_ID_REAR, na190);
@@ -672,11 +672,11 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_ADD_ATTACK_POWER_PLAYER:
 					{
-						if(params_Renamed[1] == (short) 1)
+						if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na200 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na200 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								btAddAttackPower[(int)targetPlayerNum] += na200;
@@ -686,12 +686,12 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_MULTIPLY_ATTACK_POWER:
 					{
-						if(params_Renamed[1] == (short) 0)
+						if(efficacyParams[1] == (short) 0)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na210 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
-							short targetPlayerPos = params_Renamed[5];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na210 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
+							short targetPlayerPos = efficacyParams[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								UnitCardStruct na220 = unitCards[(int)targetPlayerNum, (int)targetPlayerPos];
@@ -705,11 +705,11 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_ADD_DAMAGE:
 					{
-						if(params_Renamed[1] == (short) 1)
+						if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na230 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na230 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								replaceDamageNum(targetPlayerNum, na230);
@@ -719,11 +719,11 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_ADD_SPEED_PLAYER:
 					{
-						if(params_Renamed[1] == (short) 1)
+						if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na240 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na240 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								btSpeed[(int)targetPlayerNum] += na240;
@@ -733,22 +733,22 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_ADD_SPEED_CARD:
 					{
-						if(params_Renamed[1] == (short) 0)
+						if(efficacyParams[1] == (short) 0)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na250 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
-							short targetPlayerPos = params_Renamed[5];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na250 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
+							short targetPlayerPos = efficacyParams[5];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								changeSpeed(targetPlayerNum, (int) targetPlayerPos, na250);
 							}
 						}
-						else if(params_Renamed[1] == (short) 1)
+						else if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na260 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na260 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								changeSpeed(targetPlayerNum, na260);
@@ -758,11 +758,11 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_SPEED_DICE:
 					{
-						if(params_Renamed[1] == (short) 1)
+						if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short na270 = params_Renamed[3];
-							short targetPlayerNum = params_Renamed[4];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short na270 = efficacyParams[3];
+							short targetPlayerNum = efficacyParams[4];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								changeSpeedDice(targetPlayerNum, na270);
@@ -772,10 +772,10 @@ public partial class BTManager : MonoBehaviour
 					}
 					case EFFICACY_TYPE_IS_CRITICAL:
 					{
-						if(params_Renamed[1] == (short) 1)
+						if(efficacyParams[1] == (short) 1)
 						{
-							short flag = (short) (params_Renamed[2] & CONDITIONAL_TYPE_MASK);
-							short targetPlayerNum = params_Renamed[3];
+							short flag = (short) (efficacyParams[2] & CONDITIONAL_TYPE_MASK);
+							short targetPlayerNum = efficacyParams[3];
 							if((flag & CONDITIONAL_TYPE_NONE) == CONDITIONAL_TYPE_NONE)
 							{
 								changeAttackCritical(targetPlayerNum);
@@ -788,7 +788,7 @@ public partial class BTManager : MonoBehaviour
 				type = null;
 				name = null;
 				skillName = null;
-				params_Renamed = null;
+				efficacyParams = null;
 			}
 			special = null;
 		}
