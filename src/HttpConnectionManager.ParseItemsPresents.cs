@@ -48,7 +48,7 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 			// are set. Nothing is merged or appended.
 			if (gameManagerComponent.deck_info_deck_no != null)
 			{
-				bool flag = false;
+				bool found = false;
 				for (int k = 0; k < gameManagerComponent.deck_info_deck_no.Length; k++)
 				{
 					// Only the first entry with a matching deck_no is updated, because of the
@@ -70,68 +70,68 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 						{
 							gameManagerComponent.deck_info_sp_uniq_id_list[k][m] = gameManagerComponent.deck_full_auto_update_info_deck_info_sp_uniq_id_list[m];
 						}
-						flag = true;
+						found = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!found)
 				{
 					// Append path: every parallel array grows by one slot. For example, 3 stored
 					// decks become 4, and the new deck lands at index 3. All four arrays are
 					// expected to have the same length so that index k refers to the same deck in
 					// each.
-					int[] array = new int[gameManagerComponent.deck_info_deck_no.Length + 1];
-					string[] array2 = new string[gameManagerComponent.deck_info_name.Length + 1];
-					long[][] array3 = new long[gameManagerComponent.deck_info_unit_uniq_id_list.Length + 1][];
-					long[][] array4 = new long[gameManagerComponent.deck_info_sp_uniq_id_list.Length + 1][];
-					for (int n = 0; n < gameManagerComponent.deck_info_deck_no.Length; n++)
+					int[] deckNos = new int[gameManagerComponent.deck_info_deck_no.Length + 1];
+					string[] deckNames = new string[gameManagerComponent.deck_info_name.Length + 1];
+					long[][] unitUniqIdRows = new long[gameManagerComponent.deck_info_unit_uniq_id_list.Length + 1][];
+					long[][] spUniqIdRows = new long[gameManagerComponent.deck_info_sp_uniq_id_list.Length + 1][];
+					for (int i = 0; i < gameManagerComponent.deck_info_deck_no.Length; i++)
 					{
-						array[n] = gameManagerComponent.deck_info_deck_no[n];
+						deckNos[i] = gameManagerComponent.deck_info_deck_no[i];
 					}
-					for (int num = 0; num < gameManagerComponent.deck_info_name.Length; num++)
+					for (int i = 0; i < gameManagerComponent.deck_info_name.Length; i++)
 					{
-						array2[num] = gameManagerComponent.deck_info_name[num];
+						deckNames[i] = gameManagerComponent.deck_info_name[i];
 					}
-					for (int num2 = 0; num2 < gameManagerComponent.deck_info_unit_uniq_id_list.Length; num2++)
+					for (int i = 0; i < gameManagerComponent.deck_info_unit_uniq_id_list.Length; i++)
 					{
 						// Only the row references are copied, so the old rows stay the same array
 						// objects.
-						array3[num2] = gameManagerComponent.deck_info_unit_uniq_id_list[num2];
+						unitUniqIdRows[i] = gameManagerComponent.deck_info_unit_uniq_id_list[i];
 					}
-					for (int num3 = 0; num3 < gameManagerComponent.deck_info_sp_uniq_id_list.Length; num3++)
+					for (int i = 0; i < gameManagerComponent.deck_info_sp_uniq_id_list.Length; i++)
 					{
-						array4[num3] = gameManagerComponent.deck_info_sp_uniq_id_list[num3];
+						spUniqIdRows[i] = gameManagerComponent.deck_info_sp_uniq_id_list[i];
 					}
-					array[array.Length - 1] = gameManagerComponent.deck_full_auto_update_info_deck_info_deck_no;
-					array2[array2.Length - 1] = gameManagerComponent.deck_full_auto_update_info_deck_info_name;
+					deckNos[deckNos.Length - 1] = gameManagerComponent.deck_full_auto_update_info_deck_info_deck_no;
+					deckNames[deckNames.Length - 1] = gameManagerComponent.deck_full_auto_update_info_deck_info_name;
 					// The appended row is the same array object as
 					// deck_full_auto_update_info_deck_info_unit_uniq_id_list, not a copy. A later
 					// write through either field is visible through both.
-					array3[array3.Length - 1] = gameManagerComponent.deck_full_auto_update_info_deck_info_unit_uniq_id_list;
+					unitUniqIdRows[unitUniqIdRows.Length - 1] = gameManagerComponent.deck_full_auto_update_info_deck_info_unit_uniq_id_list;
 					// The same sharing applies to the sp id row. If that key was null, the row
 					// held over from an earlier call is used, or null if there was none.
-					array4[array4.Length - 1] = gameManagerComponent.deck_full_auto_update_info_deck_info_sp_uniq_id_list;
+					spUniqIdRows[spUniqIdRows.Length - 1] = gameManagerComponent.deck_full_auto_update_info_deck_info_sp_uniq_id_list;
 					// The temporaries are copied once more into freshly allocated arrays of the
-					// same size, so the stored fields never point at array..array4.
-					gameManagerComponent.deck_info_deck_no = new int[array.Length];
-					gameManagerComponent.deck_info_name = new string[array2.Length];
-					gameManagerComponent.deck_info_unit_uniq_id_list = new long[array3.Length][];
-					gameManagerComponent.deck_info_sp_uniq_id_list = new long[array4.Length][];
-					for (int num4 = 0; num4 < gameManagerComponent.deck_info_deck_no.Length; num4++)
+					// same size, so the stored fields never point at the temporaries.
+					gameManagerComponent.deck_info_deck_no = new int[deckNos.Length];
+					gameManagerComponent.deck_info_name = new string[deckNames.Length];
+					gameManagerComponent.deck_info_unit_uniq_id_list = new long[unitUniqIdRows.Length][];
+					gameManagerComponent.deck_info_sp_uniq_id_list = new long[spUniqIdRows.Length][];
+					for (int i = 0; i < gameManagerComponent.deck_info_deck_no.Length; i++)
 					{
-						gameManagerComponent.deck_info_deck_no[num4] = array[num4];
+						gameManagerComponent.deck_info_deck_no[i] = deckNos[i];
 					}
-					for (int num5 = 0; num5 < gameManagerComponent.deck_info_name.Length; num5++)
+					for (int i = 0; i < gameManagerComponent.deck_info_name.Length; i++)
 					{
-						gameManagerComponent.deck_info_name[num5] = array2[num5];
+						gameManagerComponent.deck_info_name[i] = deckNames[i];
 					}
-					for (int num6 = 0; num6 < gameManagerComponent.deck_info_unit_uniq_id_list.Length; num6++)
+					for (int i = 0; i < gameManagerComponent.deck_info_unit_uniq_id_list.Length; i++)
 					{
-						gameManagerComponent.deck_info_unit_uniq_id_list[num6] = array3[num6];
+						gameManagerComponent.deck_info_unit_uniq_id_list[i] = unitUniqIdRows[i];
 					}
-					for (int num7 = 0; num7 < gameManagerComponent.deck_info_sp_uniq_id_list.Length; num7++)
+					for (int i = 0; i < gameManagerComponent.deck_info_sp_uniq_id_list.Length; i++)
 					{
-						gameManagerComponent.deck_info_sp_uniq_id_list[num7] = array4[num7];
+						gameManagerComponent.deck_info_sp_uniq_id_list[i] = spUniqIdRows[i];
 					}
 				}
 			}
@@ -529,44 +529,44 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 					gameManagerComponent.login_bonus_info_count_days[i] = getElement(dictionary, "count_days", 0);
 					// "login_bonus_reward_info_list" must be present as a key. When its value is
 					// null, every [i] row stays null.
-					IList iList = (IList)dictionary["login_bonus_reward_info_list"];
-					if (iList != null)
+					IList rewardInfoList = (IList)dictionary["login_bonus_reward_info_list"];
+					if (rewardInfoList != null)
 					{
-						gameManagerComponent.login_bonus_info_login_bonus_reward_info_day[i] = new int[iList.Count];
-						gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_id[i] = new int[iList.Count];
-						gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_asset_type[i] = new int[iList.Count][];
-						gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_asset_id[i] = new int[iList.Count][];
-						gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_level[i] = new int[iList.Count][];
-						gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_amount[i] = new long[iList.Count][];
-						for (int j = 0; j < iList.Count; j++)
+						gameManagerComponent.login_bonus_info_login_bonus_reward_info_day[i] = new int[rewardInfoList.Count];
+						gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_id[i] = new int[rewardInfoList.Count];
+						gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_asset_type[i] = new int[rewardInfoList.Count][];
+						gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_asset_id[i] = new int[rewardInfoList.Count][];
+						gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_level[i] = new int[rewardInfoList.Count][];
+						gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_amount[i] = new long[rewardInfoList.Count][];
+						for (int j = 0; j < rewardInfoList.Count; j++)
 						{
-							Dictionary<string, object> dictionary2 = (Dictionary<string, object>)iList[j];
-							if (dictionary2 != null)
+							Dictionary<string, object> rewardInfo = (Dictionary<string, object>)rewardInfoList[j];
+							if (rewardInfo != null)
 							{
-								gameManagerComponent.login_bonus_info_login_bonus_reward_info_day[i][j] = getElement(dictionary2, "day", 0);
+								gameManagerComponent.login_bonus_info_login_bonus_reward_info_day[i][j] = getElement(rewardInfo, "day", 0);
 								// This value is read from the "asset_set_id" key but stored in the
 								// asset_id array.
-								gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_id[i][j] = getElement(dictionary2, "asset_set_id", 0);
+								gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_id[i][j] = getElement(rewardInfo, "asset_set_id", 0);
 								// "asset_info_list" must be present in each reward. When its value
 								// is null, the [i][j] rows stay null.
-								IList iList2 = (IList)dictionary2["asset_info_list"];
-								if (iList2 != null)
+								IList assetInfoList = (IList)rewardInfo["asset_info_list"];
+								if (assetInfoList != null)
 								{
-									gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_asset_type[i][j] = new int[iList2.Count];
-									gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_asset_id[i][j] = new int[iList2.Count];
-									gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_level[i][j] = new int[iList2.Count];
-									gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_amount[i][j] = new long[iList2.Count];
-									for (int k = 0; k < iList2.Count; k++)
+									gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_asset_type[i][j] = new int[assetInfoList.Count];
+									gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_asset_id[i][j] = new int[assetInfoList.Count];
+									gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_level[i][j] = new int[assetInfoList.Count];
+									gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_amount[i][j] = new long[assetInfoList.Count];
+									for (int k = 0; k < assetInfoList.Count; k++)
 									{
-										Dictionary<string, object> dictionary3 = (Dictionary<string, object>)iList2[k];
-										if (dictionary3 != null)
+										Dictionary<string, object> assetInfo = (Dictionary<string, object>)assetInfoList[k];
+										if (assetInfo != null)
 										{
-											gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_asset_type[i][j][k] = getElement(dictionary3, "asset_type", 0);
-											gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_asset_id[i][j][k] = getElement(dictionary3, "asset_id", 0);
-											gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_level[i][j][k] = getElement(dictionary3, "level", 0);
+											gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_asset_type[i][j][k] = getElement(assetInfo, "asset_type", 0);
+											gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_asset_id[i][j][k] = getElement(assetInfo, "asset_id", 0);
+											gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_level[i][j][k] = getElement(assetInfo, "level", 0);
 											// amount is the only asset field kept as long. The
 											// others are int.
-											gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_amount[i][j][k] = getElement(dictionary3, "amount", 0L);
+											gameManagerComponent.login_bonus_info_login_bonus_reward_info_asset_info_amount[i][j][k] = getElement(assetInfo, "amount", 0L);
 										}
 									}
 								}
