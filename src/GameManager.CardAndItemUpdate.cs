@@ -17,7 +17,7 @@ public partial class GameManager {
 	{
 		// リストにまとめ直す
 		List<int> temp_int = new List<int>();
-		List<long> temp_uint = new List<long>();
+		List<long> temp_long = new List<long>();
 
 		// 重複確認
 		bool[] is_new_data = null;
@@ -50,7 +50,7 @@ public partial class GameManager {
 		// stay valid and new entries sit at the end in incoming order.
 		if (sp_info_sp_uniq_id != null) {
 			for (int i = 0; i < sp_info_sp_uniq_id.Length; ++i) {
-				temp_uint.Add(sp_info_sp_uniq_id[i]);
+				temp_long.Add(sp_info_sp_uniq_id[i]);
 			}    
 		}
 
@@ -62,15 +62,15 @@ public partial class GameManager {
 		if (add_sp_info_sp_uniq_id != null) {
 			for (int i = 0; i < add_sp_info_sp_uniq_id.Length; ++i) {
 				if (is_new_data[i] == true) {
-					temp_uint.Add(add_sp_info_sp_uniq_id[i]);
+					temp_long.Add(add_sp_info_sp_uniq_id[i]);
 				}
 			}
 		}
 		// Pending additions are consumed here so that a second call does not append them again.
 		add_sp_info_sp_uniq_id = null;
 
-		sp_info_sp_uniq_id = temp_uint.ToArray();
-		temp_uint.Clear();
+		sp_info_sp_uniq_id = temp_long.ToArray();
+		temp_long.Clear();
 
 		
 
@@ -124,7 +124,7 @@ public partial class GameManager {
 		// times.
 		if (sp_info_exp != null) {
 			for (int i = 0; i < sp_info_exp.Length; ++i) {
-				temp_uint.Add(sp_info_exp[i]);
+				temp_long.Add(sp_info_exp[i]);
 			}    
 		}
 
@@ -133,14 +133,14 @@ public partial class GameManager {
 		if (add_sp_info_exp != null) {
 			for (int i = 0; i < add_sp_info_exp.Length; ++i) {
 				if (is_new_data[i] == true) {
-					temp_uint.Add(add_sp_info_exp[i]);
+					temp_long.Add(add_sp_info_exp[i]);
 				}
 			}
 		}
 		add_sp_info_exp = null;
 
-		sp_info_exp = temp_uint.ToArray();
-		temp_uint.Clear();
+		sp_info_exp = temp_long.ToArray();
+		temp_long.Clear();
 
 		
 
@@ -259,7 +259,7 @@ public partial class GameManager {
 		// Create time is also held as a long.
 		if (sp_info_create_time != null) {
 			for (int i = 0; i < sp_info_create_time.Length; ++i) {
-				temp_uint.Add(sp_info_create_time[i]);
+				temp_long.Add(sp_info_create_time[i]);
 			}    
 		}
 
@@ -268,14 +268,14 @@ public partial class GameManager {
 		if (add_sp_info_create_time != null) {
 			for (int i = 0; i < add_sp_info_create_time.Length; ++i) {
 				if (is_new_data[i] == true) {
-					temp_uint.Add(add_sp_info_create_time[i]);
+					temp_long.Add(add_sp_info_create_time[i]);
 				}
 			}
 		}
 		add_sp_info_create_time = null;
 
-		sp_info_create_time = temp_uint.ToArray();
-		temp_uint.Clear();
+		sp_info_create_time = temp_long.ToArray();
+		temp_long.Clear();
 
 
 
@@ -457,7 +457,7 @@ public partial class GameManager {
 
         duplicate_sp_id_list = null;
         temp_int = null;
-		temp_uint = null;	
+		temp_long = null;	
 	}
 	/// <summary>
 	/// Does the same merge for boosters. Duplicates are found by booster_id, and all
@@ -467,7 +467,7 @@ public partial class GameManager {
 	{
 		// リストにまとめ直す
 		List<int> temp_int = new List<int>();
-		List<long> temp_uint = new List<long>();
+		List<long> temp_long = new List<long>();
 
 		// 重複確認
 		bool[] is_new_data = null;
@@ -494,7 +494,7 @@ public partial class GameManager {
 
 		if (booster_info_booster_uniq_id != null) {
 			for (int i = 0; i < booster_info_booster_uniq_id.Length; ++i) {
-				temp_uint.Add(booster_info_booster_uniq_id[i]);
+				temp_long.Add(booster_info_booster_uniq_id[i]);
 			}    
 		}
 
@@ -503,7 +503,7 @@ public partial class GameManager {
 		if (add_booster_info_booster_uniq_id != null) {
 			for (int i = 0; i < add_booster_info_booster_uniq_id.Length; ++i) {
 				if (is_new_data[i] == true) {
-					temp_uint.Add(add_booster_info_booster_uniq_id[i]);
+					temp_long.Add(add_booster_info_booster_uniq_id[i]);
 				}
 			}
 		}
@@ -511,8 +511,8 @@ public partial class GameManager {
 
 		// Reassigned from ToArray, so this array is never null afterwards and the loops below can
 		// read its Length.
-		booster_info_booster_uniq_id = temp_uint.ToArray();
-		temp_uint.Clear();
+		booster_info_booster_uniq_id = temp_long.ToArray();
+		temp_long.Clear();
 
 
 		if (booster_info_booster_id != null) {
@@ -540,7 +540,7 @@ public partial class GameManager {
 		// Amounts are longs and are gathered with the uniq ids in the long list.
 		if (booster_info_amount != null) {
 			for (int i = 0; i < booster_info_amount.Length; ++i) {
-				temp_uint.Add(booster_info_amount[i]);
+				temp_long.Add(booster_info_amount[i]);
 			}    
 		}
 
@@ -549,14 +549,14 @@ public partial class GameManager {
 		if (add_booster_info_amount != null) {
 			for (int i = 0; i < add_booster_info_amount.Length; ++i) {
 				if (is_new_data[i] == true) {
-					temp_uint.Add(add_booster_info_amount[i]);
+					temp_long.Add(add_booster_info_amount[i]);
 				}
 			}
 		}
 		add_booster_info_amount = null;
 
-		booster_info_amount = temp_uint.ToArray();
-		temp_uint.Clear();
+		booster_info_amount = temp_long.ToArray();
+		temp_long.Clear();
 
 
 		if (booster_info_is_new != null) {
@@ -636,7 +636,7 @@ public partial class GameManager {
 		}
 
 		temp_int = null;
-		temp_uint = null;	
+		temp_long = null;	
 	}
 
 	/// <summary>
@@ -648,7 +648,7 @@ public partial class GameManager {
 	{
 		// リストにまとめ直す
 		List<int> temp_int = new List<int>();
-		List<long> temp_uint = new List<long>();
+		List<long> temp_long = new List<long>();
 
 		// 重複確認
 		bool[] is_new_data = null;
@@ -675,7 +675,7 @@ public partial class GameManager {
 
 		if (avatar_parts_info_avatar_parts_uniq_id != null) {
 			for (int i = 0; i < avatar_parts_info_avatar_parts_uniq_id.Length; ++i) {
-				temp_uint.Add(avatar_parts_info_avatar_parts_uniq_id[i]);
+				temp_long.Add(avatar_parts_info_avatar_parts_uniq_id[i]);
 			}    
 		}
 
@@ -684,15 +684,15 @@ public partial class GameManager {
 		if (add_avatar_parts_info_avatar_parts_uniq_id != null) {
 			for (int i = 0; i < add_avatar_parts_info_avatar_parts_uniq_id.Length; ++i) {
 				if (is_new_data[i] == true) {
-					temp_uint.Add(add_avatar_parts_info_avatar_parts_uniq_id[i]);
+					temp_long.Add(add_avatar_parts_info_avatar_parts_uniq_id[i]);
 				}
 			}
 		}
 		add_avatar_parts_info_avatar_parts_uniq_id = null;
 
 		// Reassigned from ToArray, so this array is non-null, possibly empty, afterwards.
-		avatar_parts_info_avatar_parts_uniq_id = temp_uint.ToArray();
-		temp_uint.Clear();
+		avatar_parts_info_avatar_parts_uniq_id = temp_long.ToArray();
+		temp_long.Clear();
 
 
 
@@ -762,7 +762,7 @@ public partial class GameManager {
 		temp_int.Clear();
 		
 		temp_int = null;
-		temp_uint = null;	
+		temp_long = null;	
 	}
 
 	/// <summary>
@@ -773,7 +773,7 @@ public partial class GameManager {
 	{
 		// リストにまとめ直す
 		List<int> temp_int = new List<int>();
-		List<long> temp_uint = new List<long>();
+		List<long> temp_long = new List<long>();
 
 		// 重複確認
 		bool[] is_new_data = null;
@@ -799,7 +799,7 @@ public partial class GameManager {
 
 		if (item_info_item_uniq_id != null) {
 			for (int i = 0; i < item_info_item_uniq_id.Length; ++i) {
-				temp_uint.Add(item_info_item_uniq_id[i]);
+				temp_long.Add(item_info_item_uniq_id[i]);
 			}    
 		}
 
@@ -808,7 +808,7 @@ public partial class GameManager {
 		if (add_item_info_item_uniq_id != null) {
 			for (int i = 0; i < add_item_info_item_uniq_id.Length; ++i) {
 				if (is_new_data[i] == true) {
-					temp_uint.Add(add_item_info_item_uniq_id[i]);
+					temp_long.Add(add_item_info_item_uniq_id[i]);
 				}
 			}
 		}
@@ -816,8 +816,8 @@ public partial class GameManager {
 
 		// After this assignment the uniq id array is never null, which the update and removal
 		// loops rely on.
-		item_info_item_uniq_id = temp_uint.ToArray();
-		temp_uint.Clear();
+		item_info_item_uniq_id = temp_long.ToArray();
+		temp_long.Clear();
 
 
 		if (item_info_item_id != null) {
@@ -844,7 +844,7 @@ public partial class GameManager {
 
 		if (item_info_amount != null) {
 			for (int i = 0; i < item_info_amount.Length; ++i) {
-				temp_uint.Add(item_info_amount[i]);
+				temp_long.Add(item_info_amount[i]);
 			}    
 		}
 
@@ -853,14 +853,14 @@ public partial class GameManager {
 		if (add_item_info_amount != null) {
 			for (int i = 0; i < add_item_info_amount.Length; ++i) {
 				if (is_new_data[i] == true) {
-					temp_uint.Add(add_item_info_amount[i]);
+					temp_long.Add(add_item_info_amount[i]);
 				}
 			}
 		}
 		add_item_info_amount = null;
 
-		item_info_amount = temp_uint.ToArray();
-		temp_uint.Clear();
+		item_info_amount = temp_long.ToArray();
+		temp_long.Clear();
 
 
 
@@ -938,7 +938,7 @@ public partial class GameManager {
 		}
 		
 		temp_int = null;
-		temp_uint = null;	
+		temp_long = null;	
 	}
 	
 	/// <summary>
@@ -949,7 +949,7 @@ public partial class GameManager {
 	{
 		// リストにまとめ直す
 		List<int> temp_int = new List<int>();
-		List<long> temp_uint = new List<long>();
+		List<long> temp_long = new List<long>();
 
 		// 重複確認
 		bool[] is_new_data = null;
@@ -975,7 +975,7 @@ public partial class GameManager {
 
 		if (title_info_title_uniq_id != null) {
 			for (int i = 0; i < title_info_title_uniq_id.Length; ++i) {
-				temp_uint.Add(title_info_title_uniq_id[i]);
+				temp_long.Add(title_info_title_uniq_id[i]);
 			}    
 		}
 
@@ -984,15 +984,15 @@ public partial class GameManager {
 		if (add_title_info_title_uniq_id != null) {
 			for (int i = 0; i < add_title_info_title_uniq_id.Length; ++i) {
 				if (is_new_data[i] == true) {
-					temp_uint.Add(add_title_info_title_uniq_id[i]);
+					temp_long.Add(add_title_info_title_uniq_id[i]);
 				}
 			}
 		}
 		add_title_info_title_uniq_id = null;
 
 		// Reassigned from ToArray, so the array is non-null, possibly empty, afterwards.
-		title_info_title_uniq_id = temp_uint.ToArray();
-		temp_uint.Clear();
+		title_info_title_uniq_id = temp_long.ToArray();
+		temp_long.Clear();
 
 
 		
@@ -1040,6 +1040,6 @@ public partial class GameManager {
 		temp_int.Clear();
 		
 		temp_int = null;
-		temp_uint = null;	
+		temp_long = null;	
 	}
 }

@@ -1105,13 +1105,13 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager> {
 				// parts are longs with 0L defaults.
 				case 20208: {
 					// バトル終了結果ポイント
-					Dictionary<string, object> battlePlayerPvpInfo = (Dictionary<string, object>)decodedDictionary["battle_end_pvp_arena_point_info"];
-					if(null != battlePlayerPvpInfo) {
-						gameManagerComponent.battle_end_pvp_arena_point_info_base_point              = getElement(battlePlayerPvpInfo, "base_point", 0L);
-						gameManagerComponent.battle_end_pvp_arena_point_info_c_win_bonus             = getElement(battlePlayerPvpInfo, "c_win_bonus", 0L);
-						gameManagerComponent.battle_end_pvp_arena_point_info_c_win_great_bonus       = getElement(battlePlayerPvpInfo, "c_win_great_bonus", 0L);
-						gameManagerComponent.battle_end_pvp_arena_point_info_c_lose_bonus            = getElement(battlePlayerPvpInfo, "c_lose_bonus", 0L);
-						gameManagerComponent.battle_end_pvp_arena_point_info_upper_class_bonus       = getElement(battlePlayerPvpInfo, "upper_class_bonus", 0L);
+					Dictionary<string, object> battleEndPvpArenaPointInfo = (Dictionary<string, object>)decodedDictionary["battle_end_pvp_arena_point_info"];
+					if(null != battleEndPvpArenaPointInfo) {
+						gameManagerComponent.battle_end_pvp_arena_point_info_base_point              = getElement(battleEndPvpArenaPointInfo, "base_point", 0L);
+						gameManagerComponent.battle_end_pvp_arena_point_info_c_win_bonus             = getElement(battleEndPvpArenaPointInfo, "c_win_bonus", 0L);
+						gameManagerComponent.battle_end_pvp_arena_point_info_c_win_great_bonus       = getElement(battleEndPvpArenaPointInfo, "c_win_great_bonus", 0L);
+						gameManagerComponent.battle_end_pvp_arena_point_info_c_lose_bonus            = getElement(battleEndPvpArenaPointInfo, "c_lose_bonus", 0L);
+						gameManagerComponent.battle_end_pvp_arena_point_info_upper_class_bonus       = getElement(battleEndPvpArenaPointInfo, "upper_class_bonus", 0L);
 					}
 					break;
 				}

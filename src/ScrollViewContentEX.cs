@@ -11,11 +11,11 @@ public class ScrollViewContentEX : MonoBehaviour {
 	/// </summary>
 	public void ButtonAction () {
 		string sceneName = Singleton<SceneController>.Instance.GetCurrentSceneName ();
-		GameObject activeSceneObject = GameObject.Find("/MainFrame");
-		if(activeSceneObject != null){
-			MainFrame so = activeSceneObject.GetComponent<MainFrame> ();
-			if(so != null){
-				so.ReceiveButtonActionEX( this.gameObject.name, index );
+		GameObject mainFrameObject = GameObject.Find("/MainFrame");
+		if(mainFrameObject != null){
+			MainFrame mainFrame = mainFrameObject.GetComponent<MainFrame> ();
+			if(mainFrame != null){
+				mainFrame.ReceiveButtonActionEX( this.gameObject.name, index );
 			}
 		}
 	}
