@@ -55,9 +55,9 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 						// Names are sent encrypted and must go through DecryptURLString. player_id
 						// and the image paths are stored exactly as received.
 						gameManagerComponent.search_friend_info_player_summary_info_name[i] = EncodeAes.DecryptURLString(getElement (item2, "name", null));
-						gameManagerComponent.search_friend_info_player_summary_info_level[i] = getElement (item2, "level", (int)0);
-						gameManagerComponent.search_friend_info_player_summary_info_is_level_plus[i] = getElement (item2, "is_level_plus", (int)0);
-						gameManagerComponent.search_friend_info_player_summary_info_title_id[i] = getElement (item2, "title_id", (int)0);
+						gameManagerComponent.search_friend_info_player_summary_info_level[i] = getElement (item2, "level", 0);
+						gameManagerComponent.search_friend_info_player_summary_info_is_level_plus[i] = getElement (item2, "is_level_plus", 0);
+						gameManagerComponent.search_friend_info_player_summary_info_title_id[i] = getElement (item2, "title_id", 0);
 						// If this list is null, the jagged row for i stays null. Readers must
 						// check the row before indexing it.
 						IList item3 = (IList)item2 ["avatar_parts_id_list"];
@@ -75,7 +75,7 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 								}
 							}
 						}
-						gameManagerComponent.search_friend_info_player_summary_info_is_npc[i] = getElement (item2, "is_npc", (int)0);
+						gameManagerComponent.search_friend_info_player_summary_info_is_npc[i] = getElement (item2, "is_npc", 0);
 						gameManagerComponent.search_friend_info_player_summary_info_last_play_time[i] = EncodeAes.DecryptURLString(getElement (item2, "last_play_time", null));
 						Dictionary<string, object> item4 = (Dictionary<string, object>)item2 ["avatar_image_path_info"];
 						if (item4 != null) {
@@ -93,7 +93,7 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 						// player_summary_info. They are still written only when
 						// player_summary_info is non-null, so an entry without a summary also
 						// keeps default status and date.
-						gameManagerComponent.search_friend_info_friend_status[i] = getElement (item1, "status", (int)0);
+						gameManagerComponent.search_friend_info_friend_status[i] = getElement (item1, "status", 0);
 						gameManagerComponent.search_friend_info_create_date[i] = EncodeAes.DecryptURLString(getElement (item1, "create_date", null));
 					}
 				}
@@ -131,9 +131,9 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 					// stored as received.
 					gameManagerComponent.analyze_encount_info_encount_date[i] = EncodeAes.DecryptURLString(getElement (item1, "encount_date", null));
 					gameManagerComponent.analyze_encount_info_end_time[i] = getElement (item1, "end_time", (long)0);
-					gameManagerComponent.analyze_encount_info_analyze_id[i] = getElement (item1, "analyze_id", (int)0);
-					gameManagerComponent.analyze_encount_info_npc_id[i] = getElement (item1, "npc_id", (int)0);
-					gameManagerComponent.analyze_encount_info_npc_level[i] = getElement (item1, "npc_level", (int)0);
+					gameManagerComponent.analyze_encount_info_analyze_id[i] = getElement (item1, "analyze_id", 0);
+					gameManagerComponent.analyze_encount_info_npc_id[i] = getElement (item1, "npc_id", 0);
+					gameManagerComponent.analyze_encount_info_npc_level[i] = getElement (item1, "npc_level", 0);
 				}
 			}
 		}
@@ -166,9 +166,9 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 					gameManagerComponent.add_analyze_encount_info_analyze_encount_uniq_id[i] = getElement(item1, "analyze_encount_uniq_id", (long)0);
 					gameManagerComponent.add_analyze_encount_info_encount_date[i] = EncodeAes.DecryptURLString(getElement(item1, "encount_date", null));
 					gameManagerComponent.add_analyze_encount_info_end_time[i] = getElement(item1, "end_time", (long)0);
-					gameManagerComponent.add_analyze_encount_info_analyze_id[i] = getElement(item1, "analyze_id", (int)0);
-					gameManagerComponent.add_analyze_encount_info_npc_id[i] = getElement(item1, "npc_id", (int)0);
-					gameManagerComponent.add_analyze_encount_info_npc_level[i] = getElement(item1, "npc_level", (int)0);
+					gameManagerComponent.add_analyze_encount_info_analyze_id[i] = getElement(item1, "analyze_id", 0);
+					gameManagerComponent.add_analyze_encount_info_npc_id[i] = getElement(item1, "npc_id", 0);
+					gameManagerComponent.add_analyze_encount_info_npc_level[i] = getElement(item1, "npc_level", 0);
 				}
 			}
 		}
@@ -238,9 +238,9 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 					gameManagerComponent.analyze_receive_info_analyze_encount_uniq_id[i] = getElement (item1, "analyze_encount_uniq_id", (long)0);
 					gameManagerComponent.analyze_receive_info_encount_date[i] = EncodeAes.DecryptURLString(getElement (item1, "encount_date", null));
 					gameManagerComponent.analyze_receive_info_end_time[i] = getElement (item1, "end_time", (long)0);
-					gameManagerComponent.analyze_receive_info_analyze_id[i] = getElement (item1, "analyze_id", (int)0);
-					gameManagerComponent.analyze_receive_info_npc_id[i] = getElement (item1, "npc_id", (int)0);
-					gameManagerComponent.analyze_receive_info_npc_level[i] = getElement (item1, "npc_level", (int)0);
+					gameManagerComponent.analyze_receive_info_analyze_id[i] = getElement (item1, "analyze_id", 0);
+					gameManagerComponent.analyze_receive_info_npc_id[i] = getElement (item1, "npc_id", 0);
+					gameManagerComponent.analyze_receive_info_npc_level[i] = getElement (item1, "npc_level", 0);
 					// As in the friend search, the key must exist or the indexer throws. A null
 					// value leaves all summary slots for i at their defaults, while the encounter
 					// fields above are already filled.
@@ -249,9 +249,9 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 						gameManagerComponent.analyze_receive_info_encount_player_summary_info_native_user_id[i] = getElement (item2, "native_user_id", (long)0);
 						gameManagerComponent.analyze_receive_info_encount_player_summary_info_player_id[i] = getElement (item2, "player_id", null);
 						gameManagerComponent.analyze_receive_info_encount_player_summary_info_name[i] = EncodeAes.DecryptURLString(getElement (item2, "name", null));
-						gameManagerComponent.analyze_receive_info_encount_player_summary_info_level[i] = getElement (item2, "level", (int)0);
-						gameManagerComponent.analyze_receive_info_encount_player_summary_info_is_level_plus[i] = getElement (item2, "is_level_plus", (int)0);
-						gameManagerComponent.analyze_receive_info_encount_player_summary_info_title_id[i] = getElement (item2, "title_id", (int)0);
+						gameManagerComponent.analyze_receive_info_encount_player_summary_info_level[i] = getElement (item2, "level", 0);
+						gameManagerComponent.analyze_receive_info_encount_player_summary_info_is_level_plus[i] = getElement (item2, "is_level_plus", 0);
+						gameManagerComponent.analyze_receive_info_encount_player_summary_info_title_id[i] = getElement (item2, "title_id", 0);
 						IList item3 = (IList)item2 ["avatar_parts_id_list"];
 						if (item3 != null) {
 							{
@@ -265,7 +265,7 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 								}
 							}
 						}
-						gameManagerComponent.analyze_receive_info_encount_player_summary_info_is_npc[i] = getElement (item2, "is_npc", (int)0);
+						gameManagerComponent.analyze_receive_info_encount_player_summary_info_is_npc[i] = getElement (item2, "is_npc", 0);
 						gameManagerComponent.analyze_receive_info_encount_player_summary_info_last_play_time[i] = EncodeAes.DecryptURLString(getElement (item2, "last_play_time", null));
 						// If avatar_image_path_info is null, all nine path slots for i stay null.
 						Dictionary<string, object> item4 = (Dictionary<string, object>)item2 ["avatar_image_path_info"];
@@ -310,7 +310,7 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 			{
 				// Unlike the encounter lists, entries here are not null-checked before being read.
 				Dictionary<string, object> item = (Dictionary<string, object>)player_point_list[i];
-				gameManagerComponent.update_player_point_type[i] = getElement(item, "type", (int)0);
+				gameManagerComponent.update_player_point_type[i] = getElement(item, "type", 0);
 				gameManagerComponent.update_player_point_amount[i] = getElement(item, "amount", (long)0);
 				gameManagerComponent.update_player_point_update_time[i] = getElement(item, "update_time", (long)0);
 			}
@@ -337,13 +337,13 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 			for(int i=0; i<billing_product_info_listCount; i++)
 			{
 				Dictionary<string, object> item = (Dictionary<string, object>)billing_product_info_list[i];
-				gameManagerComponent.billing_product_info_billing_device_type[i] = getElement(item, "billing_device_type", (int)0);
+				gameManagerComponent.billing_product_info_billing_device_type[i] = getElement(item, "billing_device_type", 0);
 				// product_id is stored unmodified, since it is the key used to look up the product
 				// on the store side.
 				gameManagerComponent.billing_product_info_product_id[i] = getElement(item, "product_id", null);
-				gameManagerComponent.billing_product_info_price[i] = getElement(item, "price", (int)0);
-				gameManagerComponent.billing_product_info_paid_coins[i] = getElement(item, "paid_coins", (int)0);
-				gameManagerComponent.billing_product_info_free_coins[i] = getElement(item, "free_coins", (int)0);
+				gameManagerComponent.billing_product_info_price[i] = getElement(item, "price", 0);
+				gameManagerComponent.billing_product_info_paid_coins[i] = getElement(item, "paid_coins", 0);
+				gameManagerComponent.billing_product_info_free_coins[i] = getElement(item, "free_coins", 0);
 				// Unlike player names, product name and explain are stored without decryption.
 				gameManagerComponent.billing_product_info_name[i] = getElement(item, "name", null);
 				gameManagerComponent.billing_product_info_explain[i] = getElement(item, "explain", null);
@@ -365,7 +365,7 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 			for(int i=0; i<info_popup_info_listCount; i++)
 			{
 				Dictionary<string, object> item = (Dictionary<string, object>)info_popup_info_list[i];
-				gameManagerComponent.info_popup_info_info_id[i] = getElement(item, "info_id", (int)0);
+				gameManagerComponent.info_popup_info_info_id[i] = getElement(item, "info_id", 0);
 				gameManagerComponent.info_popup_info_url[i] = getElement(item, "url", null);
 			}
 		}
@@ -387,7 +387,7 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 			for(int i=0; i<info_banner_info_listCount; i++)
 			{
 				Dictionary<string, object> item = (Dictionary<string, object>)info_banner_info_list[i];
-				gameManagerComponent.info_banner_info_info_id[i] = getElement(item, "info_id", (int)0);
+				gameManagerComponent.info_banner_info_info_id[i] = getElement(item, "info_id", 0);
 				gameManagerComponent.info_banner_info_banner_url[i] = getElement(item, "banner_url", null);
 				gameManagerComponent.info_banner_info_url[i] = getElement(item, "url", null);
 			}
@@ -412,7 +412,7 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 				Dictionary<string, object> item = (Dictionary<string, object>)soul_card_shop_product_info_list[i];
 				gameManagerComponent.soul_card_shop_product_info_uniq_id[i] = getElement(item, "uniq_id", (long)0);
 				gameManagerComponent.soul_card_shop_product_info_amount[i] = getElement(item, "amount", (long)0);
-				gameManagerComponent.soul_card_shop_product_info_price[i] = getElement(item, "price", (int)0);
+				gameManagerComponent.soul_card_shop_product_info_price[i] = getElement(item, "price", 0);
 			}
 		}
 	}
@@ -432,45 +432,45 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 			Dictionary<string, object> story_event_info = (Dictionary<string, object>)open_event_info["story_event_info"];
 			if(story_event_info != null)
 			{
-				gameManagerComponent.open_event_info_story_event_info_event_type = getElement(story_event_info, "event_type", (int)0);
-				gameManagerComponent.open_event_info_story_event_info_is_open = getElement(story_event_info, "is_open", (int)0);
-				gameManagerComponent.open_event_info_story_event_info_event_id = getElement(story_event_info, "event_id", (int)0);
+				gameManagerComponent.open_event_info_story_event_info_event_type = getElement(story_event_info, "event_type", 0);
+				gameManagerComponent.open_event_info_story_event_info_is_open = getElement(story_event_info, "is_open", 0);
+				gameManagerComponent.open_event_info_story_event_info_event_id = getElement(story_event_info, "event_id", 0);
 				gameManagerComponent.open_event_info_story_event_info_image_url = getElement(story_event_info, "image_url", null);
 				gameManagerComponent.open_event_info_story_event_info_end_time = getElement(story_event_info, "end_time", (long)0);
 			}
 			Dictionary<string, object> duel_event_info = (Dictionary<string, object>)open_event_info["duel_event_info"];
 			if(duel_event_info != null)
 			{
-				gameManagerComponent.open_event_info_duel_event_info_event_type = getElement(duel_event_info, "event_type", (int)0);
-				gameManagerComponent.open_event_info_duel_event_info_is_open = getElement(duel_event_info, "is_open", (int)0);
-				gameManagerComponent.open_event_info_duel_event_info_event_id = getElement(duel_event_info, "event_id", (int)0);
+				gameManagerComponent.open_event_info_duel_event_info_event_type = getElement(duel_event_info, "event_type", 0);
+				gameManagerComponent.open_event_info_duel_event_info_is_open = getElement(duel_event_info, "is_open", 0);
+				gameManagerComponent.open_event_info_duel_event_info_event_id = getElement(duel_event_info, "event_id", 0);
 				gameManagerComponent.open_event_info_duel_event_info_image_url = getElement(duel_event_info, "image_url", null);
 				gameManagerComponent.open_event_info_duel_event_info_end_time = getElement(duel_event_info, "end_time", (long)0);
 			}
 			Dictionary<string, object> card_event_info = (Dictionary<string, object>)open_event_info["card_event_info"];
 			if(card_event_info != null)
 			{
-				gameManagerComponent.open_event_info_card_event_info_event_type = getElement(card_event_info, "event_type", (int)0);
-				gameManagerComponent.open_event_info_card_event_info_is_open = getElement(card_event_info, "is_open", (int)0);
-				gameManagerComponent.open_event_info_card_event_info_event_id = getElement(card_event_info, "event_id", (int)0);
+				gameManagerComponent.open_event_info_card_event_info_event_type = getElement(card_event_info, "event_type", 0);
+				gameManagerComponent.open_event_info_card_event_info_is_open = getElement(card_event_info, "is_open", 0);
+				gameManagerComponent.open_event_info_card_event_info_event_id = getElement(card_event_info, "event_id", 0);
 				gameManagerComponent.open_event_info_card_event_info_image_url = getElement(card_event_info, "image_url", null);
 				gameManagerComponent.open_event_info_card_event_info_end_time = getElement(card_event_info, "end_time", (long)0);
 			}
 			Dictionary<string, object> gacha_event_info = (Dictionary<string, object>)open_event_info["gacha_event_info"];
 			if(gacha_event_info != null)
 			{
-				gameManagerComponent.open_event_info_gacha_event_info_event_type = getElement(gacha_event_info, "event_type", (int)0);
-				gameManagerComponent.open_event_info_gacha_event_info_is_open = getElement(gacha_event_info, "is_open", (int)0);
-				gameManagerComponent.open_event_info_gacha_event_info_event_id = getElement(gacha_event_info, "event_id", (int)0);
+				gameManagerComponent.open_event_info_gacha_event_info_event_type = getElement(gacha_event_info, "event_type", 0);
+				gameManagerComponent.open_event_info_gacha_event_info_is_open = getElement(gacha_event_info, "is_open", 0);
+				gameManagerComponent.open_event_info_gacha_event_info_event_id = getElement(gacha_event_info, "event_id", 0);
 				gameManagerComponent.open_event_info_gacha_event_info_image_url = getElement(gacha_event_info, "image_url", null);
 				gameManagerComponent.open_event_info_gacha_event_info_end_time = getElement(gacha_event_info, "end_time", (long)0);
 			}
 			Dictionary<string, object> shop_event_info = (Dictionary<string, object>)open_event_info["shop_event_info"];
 			if(shop_event_info != null)
 			{
-				gameManagerComponent.open_event_info_shop_event_info_event_type = getElement(shop_event_info, "event_type", (int)0);
-				gameManagerComponent.open_event_info_shop_event_info_is_open = getElement(shop_event_info, "is_open", (int)0);
-				gameManagerComponent.open_event_info_shop_event_info_event_id = getElement(shop_event_info, "event_id", (int)0);
+				gameManagerComponent.open_event_info_shop_event_info_event_type = getElement(shop_event_info, "event_type", 0);
+				gameManagerComponent.open_event_info_shop_event_info_is_open = getElement(shop_event_info, "is_open", 0);
+				gameManagerComponent.open_event_info_shop_event_info_event_id = getElement(shop_event_info, "event_id", 0);
 				gameManagerComponent.open_event_info_shop_event_info_image_url = getElement(shop_event_info, "image_url", null);
 				gameManagerComponent.open_event_info_shop_event_info_end_time = getElement(shop_event_info, "end_time", (long)0);
 			}
@@ -486,9 +486,9 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 		// that multiplier to 0, not to a neutral value.
 		if(magnificationt_info != null)
 		{
-			gameManagerComponent.magnificationt_info_duplicate_enhance_point = getElement(magnificationt_info, "duplicate_enhance_point", (int)0);
-			gameManagerComponent.magnificationt_info_enhance_exp = getElement(magnificationt_info, "enhance_exp", (int)0);
-			gameManagerComponent.magnificationt_info_player_exp = getElement(magnificationt_info, "player_exp", (int)0);
+			gameManagerComponent.magnificationt_info_duplicate_enhance_point = getElement(magnificationt_info, "duplicate_enhance_point", 0);
+			gameManagerComponent.magnificationt_info_enhance_exp = getElement(magnificationt_info, "enhance_exp", 0);
+			gameManagerComponent.magnificationt_info_player_exp = getElement(magnificationt_info, "player_exp", 0);
 		}
 	}
 
@@ -528,17 +528,17 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 			{
 				Dictionary<string, object> item = (Dictionary<string, object>)pvp_arena_point_exchange_lineup_info_list[i];
 				gameManagerComponent.pvp_arena_point_exchange_lineup_info_pvp_arena_point_exchange_lineup_uniq_id[i] = getElement(item, "pvp_arena_point_exchange_lineup_uniq_id", (long)0);
-				gameManagerComponent.pvp_arena_point_exchange_lineup_info_asset_type[i] = getElement(item, "asset_type", (int)0);
-				gameManagerComponent.pvp_arena_point_exchange_lineup_info_asset_id[i] = getElement(item, "asset_id", (int)0);
-				gameManagerComponent.pvp_arena_point_exchange_lineup_info_level[i] = getElement(item, "level", (int)0);
+				gameManagerComponent.pvp_arena_point_exchange_lineup_info_asset_type[i] = getElement(item, "asset_type", 0);
+				gameManagerComponent.pvp_arena_point_exchange_lineup_info_asset_id[i] = getElement(item, "asset_id", 0);
+				gameManagerComponent.pvp_arena_point_exchange_lineup_info_level[i] = getElement(item, "level", 0);
 				gameManagerComponent.pvp_arena_point_exchange_lineup_info_amount[i] = getElement(item, "amount", (long)0);
-				gameManagerComponent.pvp_arena_point_exchange_lineup_info_price[i] = getElement(item, "price", (int)0);
-				gameManagerComponent.pvp_arena_point_exchange_lineup_info_pvp_arena_point_exchange_limit_type[i] = getElement(item, "pvp_arena_point_exchange_limit_type", (int)0);
+				gameManagerComponent.pvp_arena_point_exchange_lineup_info_price[i] = getElement(item, "price", 0);
+				gameManagerComponent.pvp_arena_point_exchange_lineup_info_pvp_arena_point_exchange_limit_type[i] = getElement(item, "pvp_arena_point_exchange_limit_type", 0);
 				// Total and remaining buyable counts are kept separately from sold_out_flag. This
 				// code does not derive one from the others.
 				gameManagerComponent.pvp_arena_point_exchange_lineup_info_total_buyable_count[i] = getElement(item, "total_buyable_count", (long)0);
 				gameManagerComponent.pvp_arena_point_exchange_lineup_info_remain_buyable_count[i] = getElement(item, "remain_buyable_count", (long)0);
-				gameManagerComponent.pvp_arena_point_exchange_lineup_info_sold_out_flag[i] = getElement(item, "sold_out_flag", (int)0);
+				gameManagerComponent.pvp_arena_point_exchange_lineup_info_sold_out_flag[i] = getElement(item, "sold_out_flag", 0);
 			}
 		}
 	}

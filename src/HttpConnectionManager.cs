@@ -224,7 +224,7 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager> {
 			    resultCode = 99999;
 
 				WWWForm _wwwForm = new WWWForm();
-				var _headers = getHeader(toHashtable((Dictionary<string, string>)_wwwForm.headers), ConnectServer == ConnectServerType.Product);
+				var _headers = getHeader(toHashtable(_wwwForm.headers), ConnectServer == ConnectServerType.Product);
 				_wwwForm.AddField("Method", "GET");
 
 				WWW _www = new WWW(url, _wwwForm.data, toDictionary(_headers));
@@ -361,7 +361,7 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager> {
 				if (postData == null) {
 					postData = new WWWForm();
 				}
-				var _headers = getHeader(toHashtable((Dictionary<string, string>)postData.headers), ConnectServer == ConnectServerType.Product);
+				var _headers = getHeader(toHashtable(postData.headers), ConnectServer == ConnectServerType.Product);
 				// The headers are read from the form before the "Method" field is added. On a
 				// retry the same form gets another "Method" field each time round the loop.
 				postData.AddField("Method", "POST");
