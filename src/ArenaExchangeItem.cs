@@ -34,7 +34,7 @@ public class ArenaExchangeItem : MonoBehaviour {
 		transform.Find("Price").GetComponent<Text>().text = "価格：" + gameManagerComponent.pvp_arena_point_exchange_lineup_info_price[index] + "pt";
 
 		// Limit type 0 means no limit, so no count is shown.
-		if(gameManagerComponent.pvp_arena_point_exchange_lineup_info_pvp_arena_point_exchange_limit_type[index] == 0) {
+		if(gameManagerComponent.pvp_arena_point_exchange_lineup_info_pvp_arena_point_exchange_limit_type[index] == (int)PvpArenaPointExchangeLimitType.NONE) {
 			transform.Find("Limit").gameObject.SetActive(false);
 		} else {
 			transform.Find("Limit").gameObject.SetActive(true);
@@ -54,7 +54,7 @@ public class ArenaExchangeItem : MonoBehaviour {
 	public void Buy() {
 		GameManager gameManagerComponent = GameManager.Instance;
 		if(Singleton<HttpConnectionManager>.Instance.IsConnectionSuccess()
-		   && gameManagerComponent.pvp_arena_point_exchange_lineup_info_pvp_arena_point_exchange_limit_type[index] != 0) {
+		   && gameManagerComponent.pvp_arena_point_exchange_lineup_info_pvp_arena_point_exchange_limit_type[index] != (int)PvpArenaPointExchangeLimitType.NONE) {
 			gameManagerComponent.pvp_arena_point_exchange_lineup_info_remain_buyable_count[index]--;
 			if(gameManagerComponent.pvp_arena_point_exchange_lineup_info_remain_buyable_count[index] <= 0) {
 				gameManagerComponent.pvp_arena_point_exchange_lineup_info_sold_out_flag[index] = 1;

@@ -432,7 +432,7 @@ public partial class GameManager {
 		long result = 0;
 		if(this.player_point_type != null){
 			for(int i = 0; i < this.player_point_type.Length; i++){
-				if(this.player_point_type[i] == 30){
+				if(this.player_point_type[i] == (int)PlayerPointType.ENHANCE){
 					// Reads the amount at the same index as the type, so both arrays must stay in
 					// step and player_point_amount must be at least as long as player_point_type.
 					result = this.player_point_amount[i];

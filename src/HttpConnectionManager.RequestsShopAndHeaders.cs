@@ -420,45 +420,45 @@ public partial class HttpConnectionManager : Singleton<HttpConnectionManager>
 					// earlier response is kept.
 					switch (idxResponse) {
 					// The API version as reported by the server.
-					case 0:
+					case (int)RESPONSE_HEADER.X_Dramevio_BridgeApplication_API_Version:
 						// "X-Dramevio-BridgeApplication-Version":API実装バージョン
 						applicationAPIVersion = pair.Value;
 						break;
 						
 					// This replaces the session id that getHeader sends on the next request.
-					case 1:
+					case (int)RESPONSE_HEADER.X_Dramevio_BridgeApplication_SessionId:
 						// "X-Dramevio-BridgeApplication-SessionId":ゲームサーバから払い出されたセッションID
 						applicationSessionID = pair.Value;
 						break;
 						
 					// The application id as reported by the server.
-					case 2:
+					case (int)RESPONSE_HEADER.X_Dramevio_BridgeApplication_ID:
 						// "X-Dramevio-BridgeApplication-Id":アプリケーションID
 						applicationID = pair.Value;
 						break;
 						
 					// The server resource version, kept as text.
-					case 3:
+					case (int)RESPONSE_HEADER.X_Dramevio_BridgeApplication_GameResource_Version:
 						// "X-Dramevio-BridgeApplication-GameResourceVersion":サーバリソースバージョン情報
 						applicationGameResourceVersionText = pair.Value;
 						break;
 						
 					// The event id as reported by the server.
-					case 4:
+					case (int)RESPONSE_HEADER.X_Dramevio_BridgeApplication_Event_ID:
 						// "X-Dramevio-BridgeApplication-EventId":アプリケーションにて管理するゲーム固有のイベントID
 						applicationEventID = pair.Value;
 						break;
 						
 					// The error message stays set until a later response carries a non-empty one;
 					// it is not cleared here.
-					case 5:
+					case (int)RESPONSE_HEADER.X_Dramevio_BridgeApplication_ErrorMessage:
 						// "X-Dramevio-BridgeApplication-ErrorMessage":エラーメッセージ
 						errorMessage = pair.Value;
 						break;
 						
 				// Unlike the other cases, this one writes into the game manager component rather
 				// than a field of this class.
-				case 6:
+				case (int)RESPONSE_HEADER.X_Dramevio_BridgeApplication_ClientVersion_Android:
 					// "X-Dramevio-BridgeApplication-MasterResourceVersion":マスターデータバージョン
 					gameManagerComponent.client_version = pair.Value;
 					// This break leaves only the switch. The break that follows leaves the search

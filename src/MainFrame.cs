@@ -134,11 +134,11 @@ public class MainFrame :  MonoBehaviour, IStoreListener
             for (int i = 0; i < gameManagerComponent.player_point_type.Length; i++)
             {
                 // Without a type 41 entry, the paid count keeps its previous value.
-                if (gameManagerComponent.player_point_type[i] == 41)// 有償　eg:未課金
+                if (gameManagerComponent.player_point_type[i] == (int)PlayerPointType.SOUL_CARD_PAID)// 有償　eg:未課金
                 {
                     gameManagerComponent.SoulCardInfoPaidSoulCards = (int)gameManagerComponent.player_point_amount[i];
                 }
-                else if (gameManagerComponent.player_point_type[i] == 40)// 無償　eg:初期40枚
+                else if (gameManagerComponent.player_point_type[i] == (int)PlayerPointType.SOUL_CARD_FREE)// 無償　eg:初期40枚
                 {
                     // update_time is seconds since the Unix epoch in UTC. It is converted to local
                     // time so it can be subtracted from DateTime.Now.
@@ -1112,7 +1112,7 @@ public class MainFrame :  MonoBehaviour, IStoreListener
         gameObject.transform.Find("uGUI/SubCanvas/DuelOption").gameObject.SetActive(true);
         if (mode == 0)
         {
-            if (gameManagerComponent.BattleKind == 2)
+            if (gameManagerComponent.BattleKind == (int)ConstantManager.BattleKind.STORY)
             {
                 gameObject.transform.Find("uGUI/SubCanvas/DuelOption/Window/MissionInfo").gameObject.SetActive(true);
                 gameObject.transform.Find("uGUI/SubCanvas/DuelOption/Window/MissionInfo/Mission_01").gameObject.SetActive(false);
@@ -1122,15 +1122,15 @@ public class MainFrame :  MonoBehaviour, IStoreListener
                 string[] tmpStr = null;
 
                 string fileName = null;
-                if (gameManagerComponent.SelectStoryCategoryID == 1)//「メイン」ストーリー
+                if (gameManagerComponent.SelectStoryCategoryID == (int)ConstantManager.ScenarioCategory.STORY)//「メイン」ストーリー
                 {
                     fileName = "scenario_m_c" + gameManagerComponent.SelectChapterID;
                 }
-                else if (gameManagerComponent.SelectStoryCategoryID == 2)// 「サブ」ストーリー
+                else if (gameManagerComponent.SelectStoryCategoryID == (int)ConstantManager.ScenarioCategory.CHARACTER)// 「サブ」ストーリー
                 {
                     fileName = "scenario_c_c" + gameManagerComponent.SelectChapterID;
                 }
-                else if (gameManagerComponent.SelectStoryCategoryID == 3)// 「特殊」ストーリー
+                else if (gameManagerComponent.SelectStoryCategoryID == (int)ConstantManager.ScenarioCategory.EVENT)// 「特殊」ストーリー
                 {
                     fileName = "scenario_e_c" + gameManagerComponent.SelectChapterID;
                 }
@@ -2063,7 +2063,7 @@ public class MainFrame :  MonoBehaviour, IStoreListener
                 // Paid and free coin totals are each capped at 99999 after the purchase. Example:
                 // 99,000 paid coins plus a 1,200 paid coin package gives 100,200, so the purchase
                 // is refused before any server call.
-                if (gameManagerComponent.coin_info_has_paid_coins + gameManagerComponent.billing_product_info_paid_coins[index] > 99999 || gameManagerComponent.coin_info_has_free_coins + gameManagerComponent.billing_product_info_free_coins[index] > 99999)
+                if (gameManagerComponent.coin_info_has_paid_coins + gameManagerComponent.billing_product_info_paid_coins[index] > HttpConnectionManager.MAX_VALUE_PAID_COIN || gameManagerComponent.coin_info_has_free_coins + gameManagerComponent.billing_product_info_free_coins[index] > HttpConnectionManager.MAX_VALUE_FREE_COIN)
                 {
                     OpenGeneralPurposeWindow("確認", "所持上限を超えるため、購入できません。", false, true, false, false, null);
                 }
@@ -2130,8 +2130,8 @@ public class MainFrame :  MonoBehaviour, IStoreListener
                 // checked against paid soul cards plus the amount, limit 999. Asset type 50 with
                 // asset ID 30 is checked against GetKyoukaPoint plus the amount, limit 999999999.
                 // Other entries have no client-side cap.
-                if ((gameManagerComponent.pvp_arena_point_exchange_lineup_info_asset_type[index] == 50 && gameManagerComponent.pvp_arena_point_exchange_lineup_info_asset_id[index] == 41 && gameManagerComponent.SoulCardInfoPaidSoulCards + gameManagerComponent.pvp_arena_point_exchange_lineup_info_amount[index] > 999)
-                    || (gameManagerComponent.pvp_arena_point_exchange_lineup_info_asset_type[index] == 50 && gameManagerComponent.pvp_arena_point_exchange_lineup_info_asset_id[index] == 30 && gameManagerComponent.GetKyoukaPoint() + gameManagerComponent.pvp_arena_point_exchange_lineup_info_amount[index] > 999999999))
+                if ((gameManagerComponent.pvp_arena_point_exchange_lineup_info_asset_type[index] == (int)ConstantManager.MpAssetType.ITEM && gameManagerComponent.pvp_arena_point_exchange_lineup_info_asset_id[index] == (int)PlayerPointType.SOUL_CARD_PAID && gameManagerComponent.SoulCardInfoPaidSoulCards + gameManagerComponent.pvp_arena_point_exchange_lineup_info_amount[index] > 999)
+                    || (gameManagerComponent.pvp_arena_point_exchange_lineup_info_asset_type[index] == (int)ConstantManager.MpAssetType.ITEM && gameManagerComponent.pvp_arena_point_exchange_lineup_info_asset_id[index] == (int)PlayerPointType.ENHANCE && gameManagerComponent.GetKyoukaPoint() + gameManagerComponent.pvp_arena_point_exchange_lineup_info_amount[index] > 999999999))
                 {
                     OpenGeneralPurposeWindow("確認", "所持上限を超えるため、購入できません。", false, true, false, false, null);
                 }
@@ -2431,7 +2431,7 @@ public class MainFrame :  MonoBehaviour, IStoreListener
             //　ミッションと、　ノート選択窓を開けら
             if (duelOptionMode == 0)
             {
-                if (gameManagerComponent.BattleKind == 2)
+                if (gameManagerComponent.BattleKind == (int)ConstantManager.BattleKind.STORY)
                 {
                     gameObject.transform.Find("uGUI/SubCanvas/DuelOption/Window/MissionInfo").gameObject.SetActive(true);
                 }
