@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Jobs 8, 24, 25 and 32 from the start: the tutorial duel and its wrap-up, a free duel fought to the end, the
+/// From the start: the tutorial duel and its wrap-up, a free duel fought to the end, the
 /// result with the soul draw, the in-battle duel option; and the branches they rest on.
 /// </summary>
 public class BattleTests

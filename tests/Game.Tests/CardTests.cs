@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Jobs 18-21 from the start: the deck overview, card power-up, deck edit and the card album, and the
+/// From the start: the deck overview, card power-up, deck edit and the card album, and the
 /// rules they rest on (level cap, points held, SP ability text by level, deck name check, auto build, swaps, where back goes, long press).
 /// </summary>
 public class CardTests

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Job 34: the debug scenes, loaded by name.
+/// The debug scenes, loaded by name.
 /// </summary>
 public class DebugSceneTests
 {

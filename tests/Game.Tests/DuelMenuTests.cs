@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Jobs 22-23 from the start: the duel menu's ranks and the free duel setup, with the unranked
+/// From the start: the duel menu's ranks and the free duel setup, with the unranked
 /// periods, the opponent change, the deck change and auto deck, the card long press and its tutorial.
 /// </summary>
 public class DuelMenuTests

@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// Jobs 9-13 and 33 from the start (home, present box, options, coin balance, shop hub, back key), and the rules
+/// From the start (home, present box, options, coin balance, shop hub, back key), and the rules
 /// they rest on: soul-card refill by time, present count, daily login check.
 /// </summary>
 public class HomeTests

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Job 4: master data XML read into GameManager's lists by its loaders.
+/// Master data XML read into GameManager's lists by its loaders.
 /// </summary>
 public class MasterDataTests
 {

@@ -3,7 +3,7 @@ using System.Net.Sockets;
 using Xunit;
 
 /// <summary>
-/// Job 26: two players, each its own process with its own install on one game server, meet through
+/// Two players, each its own process with its own install on one game server, meet through
 /// SceneMatching and fight one battle, each picking its own cards, to the same result.
 /// </summary>
 public class OnlineDuelTests

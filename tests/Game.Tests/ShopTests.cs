@@ -4,7 +4,7 @@ using UnityEngine.Purchasing;
 using Xunit;
 
 /// <summary>
-/// Jobs 14-17 from the start: buy coins through the age check (billing answers unpaid), soul cards,
+/// From the start: buy coins through the age check (billing answers unpaid), soul cards,
 /// arena exchange and summon, with the shortages and caps they check.
 /// </summary>
 public class ShopTests
@@ -112,7 +112,7 @@ public class ShopTests
 }
 
 /// <summary>
-/// Job 14 paid: only a test's own call makes the billing stand-in pay, so this one runs the start in
+/// Paid coins: only a test's own call makes the billing stand-in pay, so this one runs the start in
 /// this process, alone, since the game keeps static state.
 /// </summary>
 [CollectionDefinition("Game in this process", DisableParallelization = true)]

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Jobs 1-3 from the start, and the protocol branches they rest on.
+/// Boot, title and a new install from the start, and the protocol branches they rest on.
 /// </summary>
 public class StartTests
 {

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Jobs 27-31 from the start: story chapters, paragraphs and playback, profile, ranking; with the
+/// From the start: story chapters, paragraphs and playback, profile, ranking; with the
 /// paragraph unlock order and the script's branches they rest on.
 /// </summary>
 public class StoryProfileTests

@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// Jobs 4-7 from the start: resource download, web pages, quit, tutorial player creation; and the branches they rest on.
+/// From the start: resource download, web pages, quit, tutorial player creation; and the branches they rest on.
 /// </summary>
 public class TitleTutorialTests
 {
