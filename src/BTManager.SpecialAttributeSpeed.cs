@@ -306,7 +306,6 @@ public partial class BTManager : MonoBehaviour {
 			// against either of two IDs.
 			for(int i = 0; i < 2; i++) {
 				if(targetPlayerID1 != PLAYER_ID_ALL && targetPlayerID1 != PLAYER_ID_MY_OR_YOU && (pID ^ targetPlayerID1) != i) continue;
-				attributeFlag = false;
 				// 使用者は除外
 				tribeFlag = (battleUnitCards[i, POSITION_ID_FRONT] != card && (battleUnitCards[i, POSITION_ID_FRONT].TribeID == useTribeID1 || battleUnitCards[i, POSITION_ID_FRONT].TribeID == useTribeID2));
 				// YOUの場合かつYou以外使用なら、使用停止へ
