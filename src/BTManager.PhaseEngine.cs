@@ -100,10 +100,6 @@ public partial class BTManager : MonoBehaviour {
 			}
 			break;
 
-		case PHASE_ID_SELECT_CARD:
-			phaseReturnValue = getSelectUnit(null);
-			break;
-
 		case PHASE_ID_POST_SELECT_CARD: {
 			int[] select = getSelectUnit(param);
 			phasePostSelectUnit(select);
@@ -633,8 +629,9 @@ public partial class BTManager : MonoBehaviour {
 			string name = (card.Type == CARD_TYPE_ID_UNIT) ? card.SpecialName : card.Name;
 			string[] message = (card.Type == CARD_TYPE_ID_SP) ? BATTLE_LOG_MESSAGE_SP_SPECIAL : (card.Type == CARD_TYPE_ID_BOOSTER) ? BATTLE_LOG_MESSAGE_BOOSTER_SPECIAL : BATTLE_LOG_MESSAGE_UNIT_SPECIAL;
 			battleLogSpecialPhase[nowPlayerID] += "&t" + nowTurnNum + "a" + nowPlayerID + "c" + (++battleLogLineNoSpecialPhase[nowPlayerID]) + "=" + message[BATTLE_LOG_MESSAGE_ID_UNIT_SPECIAL_TRIGGER] + ";" + owner + ";" + Integer.toHexstring(card.Identification);
-			setAppBattleLog(owner, "$p" + owner + "$の" + name + "\n" + getCardLogText(owner, card));
-			setSpecialInfo(baos.toByteArray(), "|p" + owner + name + "\n" + getCardLogText(owner, card), new int[] { owner, card.Type, card.Index });
+			string text = getCardLogText(owner, card);
+			setAppBattleLog(owner, "$p" + owner + "$の" + name + "\n" + text);
+			setSpecialInfo(baos.toByteArray(), "|p" + owner + name + "\n" + text, new int[] { owner, card.Type, card.Index });
 		}
 	}
 
