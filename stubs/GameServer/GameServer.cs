@@ -1,5 +1,6 @@
 // Stand-in of the game server, its session bridge and its resource (static) server: one plain HTTP server on 127.0.0.1.
 using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
@@ -29,7 +30,6 @@ namespace GameServerStandIn
 		const string Header = "X-Dramevio-BridgeApplication-";
 
 		readonly HttpListener listener = new HttpListener();
-		readonly Thread thread;
 		readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
 		readonly HashSet<string> faults = new HashSet<string>((Environment.GetEnvironmentVariable("GAME_FAULTS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries));
 		readonly Handlers game;
@@ -71,8 +71,7 @@ namespace GameServerStandIn
 			game = new Handlers(data, Path.Combine(dataDir, "server-state.json"), seed, "http://127.0.0.1:" + port, clientVersion);
 			BuildFiles(data);
 			resourceVersion = new SlicingBy8().CalcCRC32(files["GameResourceList.txt"]).ToString("x");
-			thread = new Thread(Serve) { IsBackground = true, Name = "GameServer" };
-			thread.Start();
+			new Thread(Serve) { IsBackground = true, Name = "GameServer" }.Start();
 		}
 
 		public void Dispose()
@@ -183,7 +182,7 @@ namespace GameServerStandIn
 			Send(context, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(text.ToString()));
 		}
 
-		static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+		internal static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
 		internal static string Json(JsonNode node)
 		{
@@ -285,8 +284,8 @@ namespace GameServerStandIn
 			MemoryStream png = new MemoryStream();
 			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
 			byte[] header = new byte[13];
-			BigEndian(header, 0, (uint)width);
-			BigEndian(header, 4, (uint)height);
+			BinaryPrimitives.WriteUInt32BigEndian(header, (uint)width);
+			BinaryPrimitives.WriteUInt32BigEndian(header.AsSpan(4), (uint)height);
 			header[8] = 8;
 			header[9] = 2;
 			Chunk(png, "IHDR", header);
@@ -298,19 +297,11 @@ namespace GameServerStandIn
 		static void Chunk(MemoryStream png, string type, byte[] data)
 		{
 			byte[] chunk = new byte[data.Length + 12];
-			BigEndian(chunk, 0, (uint)data.Length);
+			BinaryPrimitives.WriteUInt32BigEndian(chunk, (uint)data.Length);
 			Encoding.ASCII.GetBytes(type).CopyTo(chunk, 4);
 			data.CopyTo(chunk, 8);
-			BigEndian(chunk, data.Length + 8, new SlicingBy8().CalcCRC32(chunk.Skip(4).Take(data.Length + 4).ToArray()));
+			BinaryPrimitives.WriteUInt32BigEndian(chunk.AsSpan(data.Length + 8), new SlicingBy8().CalcCRC32(chunk[4..^4]));
 			png.Write(chunk);
-		}
-
-		static void BigEndian(byte[] bytes, int at, uint value)
-		{
-			bytes[at] = (byte)(value >> 24);
-			bytes[at + 1] = (byte)(value >> 16);
-			bytes[at + 2] = (byte)(value >> 8);
-			bytes[at + 3] = (byte)value;
 		}
 	}
 }

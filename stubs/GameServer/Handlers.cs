@@ -110,12 +110,11 @@ namespace GameServerStandIn
 				return;
 			}
 			state = (JsonObject)JsonNode.Parse(File.ReadAllText(Path.Combine(data, "seed.json")));
-			JsonObject file = string.IsNullOrEmpty(seed) ? state : (JsonObject)JsonNode.Parse(File.ReadAllText(Path.Combine(data, "seed-" + seed + ".json")));
 			state["secret"] = Convert.ToHexString(RandomNumberGenerator.GetBytes(16));
 			state["next_id"] = 1001;
 			state["accounts"] = new JsonArray();
-			if (file["user"] != null) {
-				state["seed_account"] = file.DeepClone();
+			if (!string.IsNullOrEmpty(seed)) {
+				state["seed_account"] = JsonNode.Parse(File.ReadAllText(Path.Combine(data, "seed-" + seed + ".json")));
 			}
 			Save();
 		}
@@ -125,21 +124,19 @@ namespace GameServerStandIn
 		{
 			JsonObject file = (JsonObject)state["seed_account"];
 			NewAccount(file["user"]);
-			JsonObject create = file["create_player"] as JsonObject;
-			if (create != null) {
-				CreatePlayer(S(create["name"]), (JsonArray)create["avatar_parts_id_list"]);
-				Player["free_coins"] = L(create["free_coins"]);
-				Player["paid_coins"] = L(create["paid_coins"]);
-				foreach (JsonObject point in Objects(create["points"])) {
-					Point(I(point["type"]))["amount"] = L(point["amount"]);
-					Point(I(point["type"]))["update_time"] = Now - L(point["minutes_ago"]) * 60;
-				}
-				foreach (JsonNode cleared in (JsonArray)create["cleared_paragraphs"] ?? new JsonArray()) {
-					ClearParagraph(I(cleared[0]), I(cleared[1]), I(cleared[2]), I(cleared[3]));
-				}
-				foreach (JsonObject score in Objects(create["scores"])) {
-					((JsonArray)Player["scores"]).Add(new JsonObject { ["time"] = Now - L(score["days_ago"]) * 86400, ["score"] = L(score["score"]) });
-				}
+			JsonObject create = (JsonObject)file["create_player"];
+			CreatePlayer(S(create["name"]), (JsonArray)create["avatar_parts_id_list"]);
+			Player["free_coins"] = L(create["free_coins"]);
+			Player["paid_coins"] = L(create["paid_coins"]);
+			foreach (JsonObject point in Objects(create["points"])) {
+				Point(I(point["type"]))["amount"] = L(point["amount"]);
+				Point(I(point["type"]))["update_time"] = Now - L(point["minutes_ago"]) * 60;
+			}
+			foreach (JsonNode cleared in (JsonArray)create["cleared_paragraphs"] ?? new JsonArray()) {
+				ClearParagraph(I(cleared[0]), I(cleared[1]), I(cleared[2]), I(cleared[3]));
+			}
+			foreach (JsonObject score in Objects(create["scores"])) {
+				((JsonArray)Player["scores"]).Add(new JsonObject { ["time"] = Now - L(score["days_ago"]) * 86400, ["score"] = L(score["score"]) });
 			}
 		}
 
@@ -157,9 +154,11 @@ namespace GameServerStandIn
 
 		JsonObject User => account?["user"] as JsonObject;
 
+		static readonly System.Text.Json.JsonSerializerOptions stateJson = new System.Text.Json.JsonSerializerOptions(GameServer.jsonOptions) { WriteIndented = true };
+
 		void Save()
 		{
-			File.WriteAllText(statePath + ".tmp", state.ToJsonString(new System.Text.Json.JsonSerializerOptions { WriteIndented = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
+			File.WriteAllText(statePath + ".tmp", state.ToJsonString(stateJson));
 			File.Move(statePath + ".tmp", statePath, true);
 		}
 
@@ -196,6 +195,8 @@ namespace GameServerStandIn
 		}
 
 		static long Now => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
+		static JsonObject ServerTime() => new JsonObject { ["result"] = 0, ["server_time"] = Now };
 
 		long NextId()
 		{
@@ -243,7 +244,7 @@ namespace GameServerStandIn
 
 		JsonObject PointRecord()
 		{
-			return new JsonObject { ["player_point_list"] = Copy(Objects(Player["points"])) };
+			return new JsonObject { ["player_point_list"] = Player["points"].DeepClone() };
 		}
 
 		JsonObject Point(int type)
@@ -252,8 +253,9 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>Spends free soul cards (with the ones come back since update_time, keeping the part of 30 minutes already run), then paid ones.</summary>
-		void SpendSouls(long count)
+		void SpendSouls(Grant grant, long count)
 		{
+			grant.PointsChanged = true;
 			JsonObject free = Point((int)PlayerPointType.SOUL_CARD_FREE), paid = Point((int)PlayerPointType.SOUL_CARD_PAID);
 			long amount = L(free["amount"]), time = L(free["update_time"]), back = (Now - time) / 1800, have = Math.Min(5, amount + back);
 			long fromFree = Math.Min(have, count);
@@ -262,24 +264,25 @@ namespace GameServerStandIn
 			paid["amount"] = L(paid["amount"]) - (count - fromFree);
 		}
 
-		void SpendCoins(long price, bool paidOnly)
+		void SpendCoins(Grant grant, long price, bool paidOnly)
 		{
+			grant.CoinsChanged = true;
 			JsonObject p = Player;
 			long fromFree = paidOnly ? 0 : Math.Min(L(p["free_coins"]), price);
 			p["free_coins"] = L(p["free_coins"]) - fromFree;
 			p["paid_coins"] = L(p["paid_coins"]) - (price - fromFree);
 		}
 
-		ResultCode CheckName(string name)
+		ResultCode CheckName(string name, ResultCode tooShort = ResultCode.PLAYER_NAME_SHORT, ResultCode tooLong = ResultCode.PLAYER_NAME_LONG, ResultCode ngWord = ResultCode.PLAYER_NAME_NG_WORD)
 		{
 			if (string.IsNullOrWhiteSpace(name)) {
-				return ResultCode.PLAYER_NAME_SHORT;
+				return tooShort;
 			}
 			if (new StringInfo(name).LengthInTextElements > I(state["starter"]["name_max_length"])) {
-				return ResultCode.PLAYER_NAME_LONG;
+				return tooLong;
 			}
 			if (((JsonArray)state["ng_words"]).Any(w => name.Contains(S(w)))) {
-				return ResultCode.PLAYER_NAME_NG_WORD;
+				return ngWord;
 			}
 			return ResultCode.SUCCESS;
 		}
@@ -680,7 +683,7 @@ namespace GameServerStandIn
 			JsonObject p = Player;
 			switch (pid) {
 			case 2002:
-				return r.Add(2003, new JsonObject { ["result"] = 0, ["server_time"] = Now });
+				return r.Add(2003, ServerTime());
 			case 2004:
 				return r.Add(2005, new JsonObject { ["result"] = 0, ["android"] = clientVersion });
 			case 3000:
@@ -696,13 +699,13 @@ namespace GameServerStandIn
 				if (User == null && string.IsNullOrEmpty(userId) && state["seed_account"] != null) {
 					SeedAccount();
 				}
-				if (User == null || string.IsNullOrEmpty(userId) && Player == null) {
+				if (User == null) {
 					return r.Done(3007, ResultCode.RECORD_NOT_FOUND);
 				}
 				return r.Add(3015, UserInfo()).Done(3007);
 			case 3012:
 				r.Session = S(q["native_session_id"]);
-				return r.Add(2003, new JsonObject { ["result"] = 0, ["server_time"] = Now }).Done(3013);
+				return r.Add(2003, ServerTime()).Done(3013);
 			case 4000:
 				return Load(r).Done(4001);
 			case 4100:
@@ -732,10 +735,8 @@ namespace GameServerStandIn
 				return DeckUpdate(r, q);
 			case 12010:
 				return DeckAuto(r, q);
-			case 12020: {
-				ResultCode code = CheckName(S(q["name"]));
-				return r.Done(12021, code == ResultCode.PLAYER_NAME_SHORT ? ResultCode.DECK_NAME_SHORT : code == ResultCode.PLAYER_NAME_LONG ? ResultCode.DECK_NAME_LONG : code == ResultCode.PLAYER_NAME_NG_WORD ? ResultCode.DECK_NAME_NG_WORD : code);
-			}
+			case 12020:
+				return r.Done(12021, CheckName(S(q["name"]), ResultCode.DECK_NAME_SHORT, ResultCode.DECK_NAME_LONG, ResultCode.DECK_NAME_NG_WORD));
 			case 14000:
 				return r.Add(14001, new JsonObject {
 					["gacha_info_list"] = Urls(state["gacha"]), ["ticket_item_info"] = Objects(p["items"]).First(x => I(x["item_id"]) == I(state["ticket_item_id"])).DeepClone(),
@@ -785,13 +786,12 @@ namespace GameServerStandIn
 				return r.Add(21011, new JsonObject { ["ranking_high_score_rank_info_list"] = ranks }).Done(21012);
 			}
 			case 25000:
-				return r.Add(25001, new JsonObject { ["soul_card_shop_product_info_list"] = Copy(Objects(state["soul_card_shop"])) }).Done(25002);
+				return r.Add(25001, new JsonObject { ["soul_card_shop_product_info_list"] = state["soul_card_shop"].DeepClone() }).Done(25002);
 			case 25003: {
 				JsonObject product = Objects(state["soul_card_shop"]).First(x => L(x["uniq_id"]) == L(q["uniq_id"]));
-				SpendCoins(L(product["price"]), false);
 				Grant grant = new Grant();
+				SpendCoins(grant, L(product["price"]), false);
 				Give(grant, 50, (int)PlayerPointType.SOUL_CARD_PAID, 0, L(product["amount"]));
-				grant.CoinsChanged = true;
 				Emit(r, grant);
 				return r.Done(25004);
 			}
@@ -845,15 +845,15 @@ namespace GameServerStandIn
 		{
 			JsonObject p = Player;
 			r.Add(4002, UserInfo()).Add(4003, PlayerRecord())
-				.Add(4004, new JsonObject { ["unit_info_list"] = Copy(Objects(p["units"])) })
-				.Add(4005, new JsonObject { ["sp_info_list"] = Copy(Objects(p["sps"])) })
-				.Add(4006, new JsonObject { ["booster_info_list"] = Copy(Objects(p["boosters"])) })
+				.Add(4004, new JsonObject { ["unit_info_list"] = p["units"].DeepClone() })
+				.Add(4005, new JsonObject { ["sp_info_list"] = p["sps"].DeepClone() })
+				.Add(4006, new JsonObject { ["booster_info_list"] = p["boosters"].DeepClone() })
 				.Add(4007, new JsonObject { ["deck_info_list"] = Decks() })
-				.Add(4008, new JsonObject { ["avatar_parts_info_list"] = Copy(Objects(p["avatar_parts"])) })
-				.Add(4009, new JsonObject { ["item_info_list"] = Copy(Objects(p["items"])) })
-				.Add(4010, new JsonObject { ["title_info_list"] = Copy(Objects(p["titles"])) })
+				.Add(4008, new JsonObject { ["avatar_parts_info_list"] = p["avatar_parts"].DeepClone() })
+				.Add(4009, new JsonObject { ["item_info_list"] = p["items"].DeepClone() })
+				.Add(4010, new JsonObject { ["title_info_list"] = p["titles"].DeepClone() })
 				.Add(4011, new JsonObject { ["present_info_list"] = Presents() })
-				.Add(4012, new JsonObject { ["player_skill_info_list"] = Copy(Objects(p["skills"])) })
+				.Add(4012, new JsonObject { ["player_skill_info_list"] = p["skills"].DeepClone() })
 				.Add(4013, new JsonObject { ["gacha_point_info_list"] = new JsonArray() })
 				.Add(4014, Story())
 				.Add(4015, new JsonObject { ["friend_info_list"] = new JsonArray(), ["friend_info_request_list"] = new JsonArray(), ["friend_info_receive_list"] = new JsonArray() })
@@ -1009,8 +1009,7 @@ namespace GameServerStandIn
 			int count = I(series["number_of_assets"]);
 			Grant grant = new Grant();
 			if (pid == 14010) {
-				SpendCoins(I(series["price"]), I(series["paid_coin_flag"]) == 1);
-				grant.CoinsChanged = true;
+				SpendCoins(grant, I(series["price"]), I(series["paid_coin_flag"]) == 1);
 			} else {
 				JsonObject ticket = Objects(p["items"]).First(x => I(x["item_id"]) == I(state[pid == 14014 ? "recovery_ticket_item_id" : "ticket_item_id"]));
 				if (L(ticket["amount"]) < count) {
@@ -1088,7 +1087,6 @@ namespace GameServerStandIn
 			JsonObject p = Player;
 			JsonObject battle = Objects(p["battles"]).First(b => L(b["battle_uniq_id"]) == L(q["battle_uniq_id"]));
 			bool win = I(q["battle_result"]) == 1;
-			JsonObject before = Story();
 			if (pid == 20206) {
 				JsonObject pvp = (JsonObject)p["pvp"];
 				long point = I(battle["pvp_battle_kind"]) != (int)PvpBattleKind.FREE ? 0 : win ? 30 : 10;
@@ -1102,6 +1100,7 @@ namespace GameServerStandIn
 				long total = parts.Sum();
 				int rank = total >= 8000 ? 1 : total >= 4000 ? 2 : total >= 1500 ? 3 : 4;
 				((JsonArray)p["scores"]).Add(new JsonObject { ["time"] = Now, ["score"] = total });
+				JsonObject before = Story();
 				if (win && I(battle["battle_kind"]) == 2) {
 					ClearParagraph(I(battle["chapter_id"]), I(battle["section_id"]), I(battle["paragraph_id"]), rank);
 				}
@@ -1115,8 +1114,8 @@ namespace GameServerStandIn
 				r.Add(20008, new JsonObject { ["battle_end_info"] = info })
 					.Add(5009, new JsonObject { ["level"] = I(p["level"]), ["is_level_plus"] = I(p["is_level_plus"]) })
 					.Add(5010, new JsonObject { ["exp"] = L(p["exp"]) });
+				StoryChanges(r, before);
 			}
-			StoryChanges(r, before);
 			return r.Done(pid + 1);
 		}
 
@@ -1124,17 +1123,16 @@ namespace GameServerStandIn
 		{
 			JsonObject p = Player;
 			JsonObject battle = Objects(p["battles"]).First(b => L(b["battle_uniq_id"]) == battleId);
-			SpendSouls(amount);
+			Grant grant = new Grant();
+			SpendSouls(grant, amount);
 			JsonObject who = Opponent(S(battle["type"]), L(battle["id"]));
 			List<(int, int, int)> lineup = Objects(who["units"]).Select(u => (10, I(u["unit_id"]), I(u["level"]))).Concat(Objects(who["sps"]).Select(s => (11, I(s["sp_id"]), I(s["level"])))).ToList();
 			JsonObject counters = (JsonObject)p["counters"];
-			Grant grant = new Grant();
 			for (long n = 0; n < amount; n++) {
 				var card = lineup[(int)(L(counters["soul"]) % lineup.Count)];
 				counters["soul"] = L(counters["soul"]) + 1;
 				Give(grant, card.Item1, card.Item2, 1, 1);
 			}
-			grant.PointsChanged = true;
 			Emit(r, grant);
 			return r.Done(20012);
 		}
