@@ -662,9 +662,14 @@ namespace GameServerStandIn
 			return new Reply().Add(2001, new JsonObject { ["result"] = 0, ["environment_info"] = urls });
 		}
 
+		/// <summary>The record that carries a request's result: pid + 1, but pid + 2 where pid + 1 carries the data.</summary>
+		static readonly Dictionary<int, int> resultIds = new Dictionary<int, int> {
+			[14000] = 14002, [15010] = 15012, [21001] = 21003, [21010] = 21012, [25000] = 25002, [29000] = 29002, [50010] = 50012, [50020] = 50022,
+		};
+
 		public static Reply Fail(int pid, ResultCode code)
 		{
-			return new Reply().Done(pid + 1, code);
+			return new Reply().Done(resultIds.GetValueOrDefault(pid, pid + 1), code);
 		}
 
 		public Reply Call(int pid, string param, string userId)
