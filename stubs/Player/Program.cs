@@ -182,7 +182,7 @@ public static class Program
 	/// </summary>
 	static T Get<T>(GameObject go) where T : Component
 	{
-		return go.GetComponents<Component>().OfType<T>().FirstOrDefault();
+		return go.GetComponents<T>().FirstOrDefault();
 	}
 
 	static void Print(Transform t, string path)

@@ -31,24 +31,14 @@ namespace Unity.IO.Compression
 		/// </summary>
 		public int Read(byte[] array, int offset, int count)
 		{
-			int total = 0;
 			try
 			{
-				while (total < count)
-				{
-					int read = stream.Read(array, offset + total, count - total);
-					if (read == 0)
-					{
-						break;
-					}
-					total += read;
-				}
+				return stream.ReadAtLeast(array.AsSpan(offset, count), count, false);
 			}
 			catch (System.IO.InvalidDataException e)
 			{
 				throw new InvalidDataException(e.Message, e);
 			}
-			return total;
 		}
 
 		public void Dispose()

@@ -136,11 +136,6 @@ namespace UnityEngine.Networking
 			}
 		}
 
-		private void Awake()
-		{
-			instance = this;
-		}
-
 		/// <summary>
 		/// Runs a Command where it is called on the server; on the client, queues it for the server instead.
 		/// </summary>
@@ -637,15 +632,7 @@ namespace UnityEngine.Networking.Match
 		/// </summary>
 		internal static string Service(Uri baseUri)
 		{
-			string target = null;
-			foreach (string entry in (Environment.GetEnvironmentVariable("GAME_HOST_MAP") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
-			{
-				string[] pair = entry.Split('=', 2);
-				if (pair.Length == 2 && baseUri != null && string.Equals(pair[0].Trim(), baseUri.Host, StringComparison.OrdinalIgnoreCase))
-				{
-					target = pair[1].Trim();
-				}
-			}
+			string target = baseUri == null ? null : HostMap.Mapped(baseUri.Host);
 			if (target == null)
 			{
 				string port = Environment.GetEnvironmentVariable("GAME_MATCHMAKER_PORT");

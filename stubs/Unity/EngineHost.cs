@@ -122,7 +122,7 @@ namespace UnityEngine
 				requests.RemoveAll(w => w.isDone);
 				pending = requests.ToArray();
 			}
-			if (pending.Length > 0) Task.WaitAny(Task.WhenAll(pending.Select(w => w.Task)), Task.Delay(TimeSpan.FromSeconds(40)));
+			Task.WaitAll(pending.Select(w => w.Task).ToArray(), TimeSpan.FromSeconds(40));
 		}
 
 		internal static GameObject[] RootsSnapshot()

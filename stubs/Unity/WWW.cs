@@ -7,6 +7,8 @@ using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Plugins")]
+
 namespace UnityEngine
 {
 	/// <summary>A web request, sent at once in the background; done when the answer has arrived.</summary>
@@ -149,19 +151,7 @@ namespace UnityEngine
 		internal static Uri Rewrite(string url)
 		{
 			var uri = new Uri(url);
-			string target = null;
-			string map = Environment.GetEnvironmentVariable("GAME_HOST_MAP");
-			if (!string.IsNullOrEmpty(map))
-			{
-				foreach (string entry in map.Split(','))
-				{
-					int eq = entry.IndexOf('=');
-					if (eq > 0 && string.Equals(entry.Substring(0, eq).Trim(), uri.Host, StringComparison.OrdinalIgnoreCase))
-					{
-						target = entry.Substring(eq + 1).Trim();
-					}
-				}
-			}
+			string target = Mapped(uri.Host);
 			if (target == null && uri.Host.EndsWith(".example", StringComparison.OrdinalIgnoreCase))
 			{
 				string port = Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
@@ -169,6 +159,21 @@ namespace UnityEngine
 			}
 			if (target == null) return uri;
 			return new Uri("http://" + target + uri.PathAndQuery);
+		}
+
+		/// <summary>The 127.0.0.1:port GAME_HOST_MAP gives for the host, else null.</summary>
+		internal static string Mapped(string host)
+		{
+			string target = null;
+			foreach (string entry in (Environment.GetEnvironmentVariable("GAME_HOST_MAP") ?? "").Split(','))
+			{
+				int eq = entry.IndexOf('=');
+				if (eq > 0 && string.Equals(entry.Substring(0, eq).Trim(), host, StringComparison.OrdinalIgnoreCase))
+				{
+					target = entry.Substring(eq + 1).Trim();
+				}
+			}
+			return target;
 		}
 	}
 
