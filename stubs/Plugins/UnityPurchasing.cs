@@ -99,7 +99,7 @@ namespace UnityEngine.Purchasing
 	{
 	}
 
-	public interface IGooglePlayConfiguration : IStoreConfiguration
+	public interface IGooglePlayConfiguration
 	{
 		void SetPublicKey(string key);
 	}
@@ -127,9 +127,9 @@ namespace UnityEngine.Purchasing
 			return this;
 		}
 
-		public T Configure<T>() where T : IStoreConfiguration
+		public T Configure<T>()
 		{
-			return (T)(IStoreConfiguration)new GooglePlayConfiguration();
+			return (T)(object)new GooglePlayConfiguration();
 		}
 
 		private class GooglePlayConfiguration : IGooglePlayConfiguration
@@ -236,10 +236,6 @@ namespace UnityEngine.Purchasing
 namespace UnityEngine.Purchasing.Extension
 {
 	public interface IPurchasingModule
-	{
-	}
-
-	public interface IStoreConfiguration
 	{
 	}
 }

@@ -80,9 +80,8 @@ namespace UnityEngine
 			return (T)Load(path, typeof(T));
 		}
 
-		public static AsyncOperation UnloadUnusedAssets()
+		public static void UnloadUnusedAssets()
 		{
-			return new AsyncOperation { done = true };
 		}
 	}
 

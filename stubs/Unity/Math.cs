@@ -177,25 +177,16 @@ namespace UnityEngine
 	/// <summary>Rectangle.</summary>
 	public struct Rect
 	{
-		public float x;
-		public float y;
-		public float width;
-		public float height;
-
 		public Rect(float x, float y, float width, float height)
 		{
-			this.x = x;
-			this.y = y;
-			this.width = width;
-			this.height = height;
 		}
 	}
 
 	/// <summary>A ray: origin and direction.</summary>
 	public struct Ray
 	{
-		public Vector3 origin { get; set; }
-		public Vector3 direction { get; set; }
+		public Vector3 origin { get; }
+		public Vector3 direction { get; }
 
 		public Ray(Vector3 origin, Vector3 direction)
 		{

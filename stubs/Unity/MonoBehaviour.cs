@@ -50,10 +50,9 @@ namespace UnityEngine
 			{
 				switch (waitFor)
 				{
-					case null: return true;
 					case WaitForSeconds _: return Time.time >= waitUntil - 1e-5f;
 					case WWW w: return w.isDone;
-					case AsyncOperation a: return a.isDone;
+					case AsyncOperation a: return a.done;
 					case Coroutine c: return c.done;
 					default: return true;
 				}
@@ -102,10 +101,5 @@ namespace UnityEngine
 	public class AsyncOperation
 	{
 		internal bool done;
-
-		public bool isDone
-		{
-			get { return done; }
-		}
 	}
 }

@@ -37,11 +37,6 @@ namespace UnityEngine
 		}
 
 		/// <summary>Deep copy of a game object (or of the game object of a component) with its children and components.</summary>
-		public static Object Instantiate(Object original)
-		{
-			return Cloner.Instantiate(original, null, null);
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Cloner.Instantiate(original, position, rotation);
@@ -87,13 +82,7 @@ namespace UnityEngine
 		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
-			if (srcGo == null)
-			{
-				Object copy = (Object)MemberwiseCopy(original);
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
+			GameObject srcGo = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject cloneGo = CloneTree(srcGo, null, map);
 			cloneGo.name = srcGo.name + "(Clone)";
@@ -194,11 +183,6 @@ namespace UnityEngine
 				return n;
 			}
 			return v;
-		}
-
-		static object MemberwiseCopy(object o)
-		{
-			return typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, null);
 		}
 	}
 

@@ -1,5 +1,4 @@
 // Stand-in of the Unity engine (UnityEngine.UI, .Events, .EventSystems): UI components hold their values; nothing is drawn.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -78,8 +77,6 @@ namespace UnityEngine.UI
 	/// <summary>A UI element that can be pressed or selected.</summary>
 	public class Selectable : UIBehaviour
 	{
-		Image imageValue;
-
 		public bool interactable { get; set; } = true;
 
 		public SpriteState spriteState { get; set; }
@@ -87,8 +84,7 @@ namespace UnityEngine.UI
 		/// <summary>The target image: the Image of the same object unless set.</summary>
 		public Image image
 		{
-			get { return imageValue != null ? imageValue : imageValue = GetComponent<Image>(); }
-			set { imageValue = value; }
+			get { return GetComponent<Image>(); }
 		}
 	}
 
