@@ -268,9 +268,8 @@ public partial class BTManager : MonoBehaviour {
 		}
 		// HP０なら敗北はバトル終了
 		for (int i = 0; i < 2; i++) {
-			// The end line is written only for HP strictly below 0, while exactly 0 still ends the
-			// battle through the checks above and below.
-			if (paramHP[i] < 0) {
+			// The end line is written for each side whose HP is 0 or below.
+			if (paramHP[i] <= 0) {
 				// バトルログ記録
 				switch (cpPhaseID) {
 					// Phase ids outside these cases end the battle without writing a log line.
