@@ -440,9 +440,9 @@ public partial class BTManager : MonoBehaviour {
 		case 55: {
 			// 効果パラメータを取得
 			short targetPlayerID = specialEfficacyParam[0];
-			// The parameter is added to the card's use count; with SpecialUseNum 3 and parameter 2
-			// the value is 5. The cast truncates sums beyond the short range.
-			short retreatSpeed = (short)(card.SpecialUseNum + specialEfficacyParam[1]);
+			// The parameter is added to the owner's attack power; with power 60 and parameter 2
+			// the value is 62. The cast truncates sums beyond the short range.
+			short retreatSpeed = (short)(getNowPower(pID) + specialEfficacyParam[1]);
 
 			// 効果適用
 			for(short i=0; i<2; i++) {

@@ -67,6 +67,17 @@ public class BattleRulesTests
 		Run(bt);
 		Assert.Equal(2, bt.battleResult);
 		Assert.Equal(0, bt.getNowHP(BTManager.PLAYER_ID_USER));
+
+		// Efficacy 151 sets the opponent's HP to exactly 0 in the special phase, and the end line
+		// for that side goes into the special phase log.
+		UnitCardStruct doom = Unit(301, 100, 10);
+		doom.NeedAP = 0;
+		doom.SpecialEfficacyID = new int[] { 151 };
+		doom.SpecialEfficacyParam = new short[][] { new short[] { 1, 0 } };
+		bt = Battle(10, 10, doom);
+		Run(bt);
+		Assert.Equal(1, bt.battleResult);
+		Assert.Contains("&t1a0c2=71;1;0", bt.getBattleLog());
 	}
 
 	[Fact]
@@ -84,6 +95,21 @@ public class BattleRulesTests
 		Assert.Equal(3, bt.battleResult);
 		Assert.Equal(0, bt.getNowHP(BTManager.PLAYER_ID_USER));
 		Assert.Equal(0, bt.getNowHP(BTManager.PLAYER_ID_CPU));
+	}
+
+	[Fact]
+	public void TurnOrderAbilityByPowerAddsTheOwnersPowerAtTheNextTurnStart()
+	{
+		// Efficacy 55: the owner's speed gains its attack power (30 front + 30 rear) plus 5.
+		UnitCardStruct haste = Unit(301, 100, 30);
+		haste.NeedAP = 0;
+		haste.SpecialEfficacyID = new int[] { 55 };
+		haste.SpecialEfficacyParam = new short[][] { new short[] { 0, 5 } };
+		BTManager bt = Battle(30, 30, haste);
+		Run(bt, BTManager.PHASE_ID_POST_SET_ATK_ODR);
+		Run(bt, BTManager.PHASE_ID_EXERCISE_SPECIAL_EFFICACY);
+		Assert.Equal(20 + 65, bt.getNowSpeed(BTManager.PLAYER_ID_USER));
+		Assert.Equal(20, bt.getNowSpeed(BTManager.PLAYER_ID_CPU));
 	}
 
 	[Fact]
