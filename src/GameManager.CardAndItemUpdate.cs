@@ -284,18 +284,17 @@ public partial class GameManager {
 			for (int i = 0; i < level_update_sp_info_sp_uniq_id.Length; ++i) {
 				for (int j = 0; j < sp_info_sp_uniq_id.Length; ++j) {
 					if (level_update_sp_info_sp_uniq_id[i] == sp_info_sp_uniq_id[j]) {
-						// sp_id is replaced outright, while every other field keeps the larger of
-						// the stored and incoming values. A stale update therefore never lowers a
-						// value: for example, a stored level 7 against an incoming 5 stays 7.
+						// sp_id, is_locked and is_new are replaced outright, while every other
+						// field keeps the larger of the stored and incoming values. A stale update
+						// therefore never lowers a value: for example, a stored level 7 against an
+						// incoming 5 stays 7.
 						sp_info_sp_id[j]			= level_update_sp_info_sp_id[i];
 						sp_info_level[j]			= Mathf.Max(sp_info_level[j], level_update_sp_info_level[i]);
 						// Mathf.Max has no long overload, so the long fields use a comparison that
 						// keeps the larger value.
 						sp_info_exp[j]        		= (sp_info_exp[j] < level_update_sp_info_exp[i])			? level_update_sp_info_exp[i]			: sp_info_exp[j];
-						// is_locked and is_new are also merged by maximum, so an update can set
-						// them from 0 to 1 but never back from 1 to 0.
-						sp_info_is_locked[j]        = Mathf.Max(sp_info_is_locked[j], level_update_sp_info_is_locked[i]);
-						sp_info_is_new[j]			= Mathf.Max(sp_info_is_new[j], level_update_sp_info_is_new[i]);
+						sp_info_is_locked[j]        = level_update_sp_info_is_locked[i];
+						sp_info_is_new[j]			= level_update_sp_info_is_new[i];
 						sp_info_number_of_cards[j]	= Mathf.Max(sp_info_number_of_cards[j], level_update_sp_info_number_of_cards[i]);
 						sp_info_number_of_use[j]	= Mathf.Max(sp_info_number_of_use[j], level_update_sp_info_number_of_use[i]);
 						sp_info_rarity[j]			= Mathf.Max(sp_info_rarity[j], level_update_sp_info_rarity[i]);

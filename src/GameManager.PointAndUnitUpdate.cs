@@ -510,7 +510,8 @@ public partial class GameManager
 			for (int index = 0; index < level_update_unit_info_unit_uniq_id.Length; index++) {
 				for(int index1 = 0; index1 < unit_info_unit_uniq_id.Length; index1++){
 					if(level_update_unit_info_unit_uniq_id[index] == unit_info_unit_uniq_id[index1]){
-						// unit_id is the only field taken as sent. Every other field keeps the
+						// unit_id and the is_locked and is_new flags are taken as sent, so an update
+						// can unlock a card or clear its new mark. Every other field keeps the
 						// larger of the held and incoming values, so a stale or reordered update
 						// never lowers a value. For example, held level 5 with incoming 3 stays 5,
 						// and held exp 800 with incoming 1200 becomes 1200.
@@ -519,8 +520,8 @@ public partial class GameManager
 						// exp and create_time are long, so the comparison is written out here
 						// instead of using Mathf.Max.
 						unit_info_exp[index1] = unit_info_exp[index1] < level_update_unit_info_exp[index] ? level_update_unit_info_exp[index] : unit_info_exp[index1];
-						unit_info_is_locked[index1] = Mathf.Max(unit_info_is_locked[index1],level_update_unit_info_is_locked[index]);
-						unit_info_is_new[index1] = Mathf.Max(unit_info_is_new[index1],level_update_unit_info_is_new[index]);
+						unit_info_is_locked[index1] = level_update_unit_info_is_locked[index];
+						unit_info_is_new[index1] = level_update_unit_info_is_new[index];
 						unit_info_number_of_cards[index1] = Mathf.Max(unit_info_number_of_cards[index1],level_update_unit_info_number_of_cards[index]);
 						unit_info_number_of_use[index1] = Mathf.Max(unit_info_number_of_use[index1],level_update_unit_info_number_of_use[index]);
 						unit_info_rarity[index1] = Mathf.Max(unit_info_rarity[index1],level_update_unit_info_rarity[index]);
